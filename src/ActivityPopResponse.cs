@@ -1,0 +1,9 @@
+namespace IxroLia
+{
+    /// <summary>
+    /// Has no members.
+    /// </summary>
+    public class ActivityPopResponse
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace IxroLia
+{
+    /// <summary>
+    /// Has no members.
+    /// </summary>
+    public class ActivityPopUIData
+    {
+
+    }
+}

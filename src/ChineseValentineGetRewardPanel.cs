@@ -1,0 +1,15 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Google.Protobuf;
+using LitJson;
+using DG.Tweening;
+
+namespace IxroLia
+{
+    /// <summary>
+    /// A BaseUIPanel subclass that adds no members in this file.
+    /// </summary>
+    public class ChineseValentineGetRewardPanel:BaseUIPanel
+    {
+    }
+}

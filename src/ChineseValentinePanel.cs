@@ -1,0 +1,18 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Google.Protobuf;
+using LitJson;
+using DG.Tweening;
+using IxroLia.UIComponent;
+using VelviLix;
+using IxroLia.UIComponent.SuperScrollView;
+
+namespace IxroLia
+{
+    /// <summary>
+    /// A BaseUIPanel subclass that adds no members in this file.
+    /// </summary>
+    public class ChineseValentinePanel:BaseUIPanel
+    {
+    }
+}

@@ -1,0 +1,156 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace IxroLia
+{
+    /// <summary>
+    /// Runs a queue of BaseMainPanelAnim entries one after another. Each one calls ProcessNext when
+    /// it finishes, and OnAnimationCompleted fires after the last entry or a forced stop.
+    /// </summary>
+    public class MainPanelAnimController : MonoBehaviour
+    {
+        private List<BaseMainPanelAnim> _currentAnimations = new List<BaseMainPanelAnim>();
+        private int _animationIndex;
+
+        private void Start()
+        {
+            // Overrides any value set before Start, including the one MainPanel sets when it adds
+            // this component.
+            ShouldDisplayPreLevelDialog = true;
+        }
+
+        public bool AnimationFlowInProgress { get; private set; }
+        public Action OnAnimationCompleted;
+        public bool ShouldDisplayPreLevelDialog;
+
+        private BaseMainPanelAnim currentMainPanelAnim;
+
+        public BaseMainPanelAnim CurrentMapAnimation
+        {
+            get { return currentMainPanelAnim; }
+        }
+
+        public GameObject MapTutorialReference;
+
+        public void StartAnimationFlow()
+        {
+            // Guards against overlapping flows. AnimationFlowInProgress stays true until
+            // OnFlowComplete runs.
+            if (AnimationFlowInProgress || ShouldWaitForMapManager)
+                return;
+
+            AnimationFlowInProgress = true;
+            StartCoroutine(WaitAndStartMapFlow());
+        }
+
+        public void StartAnimationFlowOnFocusIn()
+        {
+            if (AnimationFlowInProgress || ShouldWaitForMapManager)
+                return;
+
+            AnimationFlowInProgress = true;
+
+            // Focus-in starts at once, without the 0.5 second wait used by StartAnimationFlow.
+            _currentAnimations = GetMapAnimations(true);
+            StartAnimations();
+        }
+
+        public bool ShouldWaitForMapManager { get; set; }
+
+        private void OnDestroy()
+        {
+            OnAnimationCompleted = null;
+        }
+
+        private List<BaseMainPanelAnim> GetMapAnimations(bool isFocusedIn)
+        {
+            // On the first showing, before any level has been played, the queue is empty and the
+            // flag is cleared so this happens only once.
+            if (MainPanel.IsFirstTime
+            && !LevelBuilder.UserPlayedALevel)
+            {
+                MainPanel.IsFirstTime = false;
+                return new List<BaseMainPanelAnim>();
+            }
+
+            var animations = new List<BaseMainPanelAnim>();
+            // Fixed order: limited task, cash-out, and then the next-level prompt only when the
+            // level was entered normally.
+            animations.Add(new OpenLimitedTaskAnimation(ProcessNext));
+            animations.Add(new OpenCashOutAnimation(ProcessNext));
+			switch (LevelManager.Instance.LevelEnterType)
+            {
+                case LevelEnterType.Normal:
+                    animations.Add(new OpenNextLevelAnimation(ProcessNext));
+                    break;
+            }
+            return animations;
+
+        }
+
+        /// <summary>
+        /// Only logs when the UI manager or panel is missing; uiManager.GetUIPanel still runs even
+        /// after the null log. It then clears the in-progress flag and notifies the listener.
+        /// </summary>
+        protected void OnFlowComplete()
+        {
+            var uiManager = StageManager.getInstance().CurrentStage.UIManager;
+            if (uiManager == null)
+                Logger.LogError("没有找到UIManager");
+            MainPanel panel = (MainPanel)uiManager.GetUIPanel((int)PanelID.MainPanel, UICollection.EUIParentType.UICanvas);
+            if (panel == null)
+                Logger.LogError("没有找到MainPanel");
+            AnimationFlowInProgress = false;
+            if (OnAnimationCompleted != null)
+            {
+               OnAnimationCompleted();
+            }
+        }
+
+        /// <summary>
+        /// Waits half a second to let story do anything it wants
+        /// before triggering the animations.
+        /// </summary>
+        private System.Collections.IEnumerator WaitAndStartMapFlow()
+        {
+            yield return TaskManager.Instance.GetWaitForSecond(0.5f); // story
+
+            _currentAnimations = GetMapAnimations(false);
+            StartAnimations();
+        }        
+
+        /// <summary>
+        /// Clears the callback of the animation just finished before moving on, so a late call from
+        /// it cannot advance the queue twice.
+        /// </summary>
+        protected void ProcessNext(bool isForceCompleate)
+        {
+            _animationIndex++;
+
+            if (!isForceCompleate && _animationIndex < _currentAnimations.Count)
+            {
+                if (currentMainPanelAnim != null)
+                    currentMainPanelAnim.finishCallBack = null;
+
+                currentMainPanelAnim = _currentAnimations[_animationIndex];
+                currentMainPanelAnim.Process();
+            }
+            else
+            {
+                OnFlowComplete();
+            }
+        }
+
+        /// <summary>
+        /// Assumes a non-empty list. The empty list GetMapAnimations returns on the first showing
+        /// makes the indexing throw, and AnimationFlowInProgress stays true.
+        /// </summary>
+        private void StartAnimations()
+        {
+            _animationIndex = 0;
+            currentMainPanelAnim = _currentAnimations[_animationIndex];
+            currentMainPanelAnim.Process();
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace IxroLia
+{
+    /// <summary>
+    /// 离线地块显示
+    /// </summary>
+    public class OfflineRentAnimation
+    {
+    }
+}

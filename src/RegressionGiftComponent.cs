@@ -1,0 +1,17 @@
+using PDef;
+using UnityEngine;
+using UnityEngine.UI;
+using DG.Tweening;
+using IxroLia.UIComponent;
+using Protocol;
+using ClientData;
+
+namespace IxroLia
+{
+    /// <summary>
+    /// No members of its own; it relies on GameUIComponent.
+    /// </summary>
+    public class RegressionGiftComponent : GameUIComponent
+    {
+    }
+}

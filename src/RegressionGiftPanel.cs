@@ -1,0 +1,11 @@
+using UnityEngine.CustomUI;
+
+namespace IxroLia
+{
+    /// <summary>
+    /// No members of its own; it relies on BaseUIPanel.
+    /// </summary>
+    public class RegressionGiftPanel : BaseUIPanel
+    {
+    }
+}

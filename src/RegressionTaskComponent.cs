@@ -1,0 +1,20 @@
+using System.Timers;
+using DG.Tweening;
+using IxroLia.UIComponent;
+using UnityEngine;
+using Timer = System.Timers.Timer;
+using Protocol;
+using PDef;
+using IxroLia.Json;
+using UnityEngine.UI;
+
+
+namespace IxroLia
+{
+    /// <summary>
+    /// No members of its own; it relies on GameUIComponent.
+    /// </summary>
+    public class RegressionTaskComponent : GameUIComponent
+    {
+    }
+}

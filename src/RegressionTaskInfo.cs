@@ -1,0 +1,15 @@
+using System.Timers;
+using DG.Tweening;
+using IxroLia.UIComponent;
+using UnityEngine;
+using Timer = System.Timers.Timer;
+
+namespace IxroLia
+{
+    /// <summary>
+    /// No members of its own; it relies on GameUIComponent.
+    /// </summary>
+    public class RegressionTaskInfo : GameUIComponent
+    {
+    }
+}

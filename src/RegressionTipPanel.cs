@@ -1,0 +1,14 @@
+using DG.Tweening;
+using UnityEngine;
+using UnityEngine.CustomUI;
+using ClientData;
+
+namespace IxroLia
+{
+    /// <summary>
+    /// No members of its own; it relies on BaseUIPanel.
+    /// </summary>
+    public class RegressionTipPanel : BaseUIPanel
+    {
+    }
+}

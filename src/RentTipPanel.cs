@@ -1,0 +1,12 @@
+using ClientData;
+using UnityEngine.CustomUI;
+
+namespace IxroLia
+{
+    /// <summary>
+    /// No members of its own; it relies on BaseUIPanel.
+    /// </summary>
+    public class RentTipPanel : BaseUIPanel
+    {
+    }
+}

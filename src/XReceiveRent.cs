@@ -1,0 +1,15 @@
+using PGas;
+using UnityEngine;
+using PGuild;
+using UnityEngine.UI;
+
+namespace IxroLia
+{
+    /// <summary>
+    /// Singleton with no members of its own.
+    /// </summary>
+    public class XReceiveRent : SingletonBase<XReceiveRent>
+    {
+        
+    }
+}
