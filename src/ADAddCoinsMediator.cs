@@ -18,7 +18,7 @@ namespace IxroLia
         {
             get
             {
-                return (ADAddCoinsPanel) StageManager.getInstance().CurrentStage.UIManager.ShowUI((int)EUIType.ADAddCoinsPanel, null, UICollection.EUIParentType.MainUI);
+                return (ADAddCoinsPanel) StageManager.getInstance().CurrentStage.UIManager.ShowUI((int)UIConst.StagePanelId.ADAddCoinsPanel, null, UICollection.EUIParentType.MainUI);
             }
         }
 

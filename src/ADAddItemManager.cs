@@ -98,7 +98,7 @@ namespace IxroLia
         {
             int stageId = StageManager.getInstance().CurrentStage.stageId;
             // World stage maps to 0 and every other stage to 1.
-            return stageId == (int) EStageId.WORLD ? 0 : 1;
+            return stageId == StageManager.LEVEL2_STAGE ? 0 : 1;
         }
 
         /// <summary>

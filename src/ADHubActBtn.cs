@@ -12,7 +12,7 @@ namespace IxroLia
         {
             base.OnInit();
             ActId = (int) POthers.EActivityId.ADHUB;
-            showPanelId =  (int)EUIType.ADHubPanel;
+            showPanelId =  (int)UIConst.StagePanelId.ADHubPanel;
             param = null;
             icon = GetUIComponentByPath<Image>("icon");
             // The icon is forced visible on init and again on every show.

@@ -47,10 +47,10 @@ namespace IxroLia
             {
                 // The dialog's parent canvas depends on whether the current stage is the world
                 // stage.
-                UICollection.EUIParentType parentType = (StageManager.getInstance().CurrentStage.stageId == (int)EStageId.WORLD)
+                UICollection.EUIParentType parentType = (StageManager.getInstance().CurrentStage.stageId == StageManager.LEVEL2_STAGE)
                     ? UICollection.EUIParentType.UICanvas
                     : UICollection.EUIParentType.LmDownloadCanvas;
-                BoxTipPanel panel = StageManager.getInstance().CurrentStage.UIManager.ShowUI((int)EUIType.BoxTipPanel, null, parentType) as BoxTipPanel;
+                BoxTipPanel panel = StageManager.getInstance().CurrentStage.UIManager.ShowUI((int)UIConst.StagePanelId.BoxTipPanel, null, parentType) as BoxTipPanel;
                 panel.Refresh(BoxTipPanel.EBoxTipType.TwoBtn, PackagedLanguage.AD_Life_Tip_toString(), sureCallBack, cancleCallback);
                 panel.SetBtnText("base_btn_txt_qx", "base_btn_txt_qd");
                 return false;

@@ -12,7 +12,7 @@ namespace IxroLia
         private Action<POthers.STC_Ad_Reward_MSG> callback;
 
         public ADRewardGetRequest(Action<POthers.STC_Ad_Reward_MSG> callback) {
-            CreateGenericMessage(POthers.P.Id.CtsAdReward);
+            CreateGenericMessage(P.Id.CtsAdReward);
             this.callback = callback;
         }
 

@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using conf;
 
-using bytes;
-using public_config;
 using PFeatures;
 
 namespace IxroLia

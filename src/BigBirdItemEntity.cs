@@ -2,10 +2,6 @@ namespace IxroLia
 {
 	using UnityEngine;
 	using UnityEngine.UI;
-	using Solnonix.Util;
-	using UnityEngine.Events;
-	using UnityEngine.Video;
-	using CaptainScript;
 	using DG.Tweening;
 
 	public class BigBirdItemEntity : BaseItemEntity

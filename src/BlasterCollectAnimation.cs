@@ -1,9 +1,7 @@
 namespace IxroLia
 {
 	using DG.Tweening;
-	using Solnonix.Util;
 	using System.Collections.Generic;
-	using HC;
 	using UnityEngine;
 	public class BlasterCollectAnimation : BaseAnim
 	{

@@ -1,7 +1,5 @@
 namespace IxroLia
 {
-	using HC;
-	using Solnonix.Util;
 	using UnityEngine;
 
 	/// <summary>

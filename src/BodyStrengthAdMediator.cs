@@ -17,7 +17,7 @@ namespace IxroLia
         {
             get
             {
-                return ((BodyStrengthPanel)StageManager.getInstance().CurrentStage.UIManager.GetUIPanel((int)UIConst.UIType.Life, UICollection.EUIParentType.UICanvas));
+                return ((BodyStrengthPanel)StageManager.getInstance().CurrentStage.UIManager.GetUIPanel((int)UIConst.StagePanelId.BodyStrengthPanel, UICollection.EUIParentType.UICanvas));
             }
         }
 
@@ -69,8 +69,8 @@ namespace IxroLia
             }
             else if(LifeHelper.Instance.IsCountMax())
             {
-                var UIType = (StageManager.getInstance().CurrentStage.stageId == (int)UIConst.Stage.MapStage ? UICollection.EUIParentType.UICanvas : UICollection.EUIParentType.HUDCanvas);
-                BoxTipPanel BoxTipPanel = StageManager.getInstance().CurrentStage.UIManager.ShowUI((int)UIConst.UIType.BoxTipPanel, null, UIType) as BoxTipPanel;
+                var UIType = (StageManager.getInstance().CurrentStage.stageId == StageManager.LEVEL2_STAGE ? UICollection.EUIParentType.UICanvas : UICollection.EUIParentType.HUDCanvas);
+                BoxTipPanel BoxTipPanel = StageManager.getInstance().CurrentStage.UIManager.ShowUI((int)UIConst.StagePanelId.BoxTipPanel, null, UIType) as BoxTipPanel;
                 BoxTipPanel.Refresh(BoxTipPanel.EBoxTipType.TwoBtn, PackagedLanguage.AD_Life_Tip_toString(), delegate ()
                 {
                     ShowAD_Internal();
@@ -129,9 +129,9 @@ namespace IxroLia
                 LifeHelper.Instance.Refill(PackagedParam.LifeInitValue(), "AdAddLife");
                 var Stage = StageManager.getInstance().CurrentStage;
                 // Inside a game the panel closes itself after the refill.
-                if (Stage.stageId == (int)UIConst.Stage.Game)
+                if (Stage.stageId == StageManager.GAMEPLAY)
                 {
-                    Stage.UIManager.HideUI((int)UIConst.UIType.Life, UICollection.EUIParentType.UICanvas);
+                    Stage.UIManager.HideUI((int)UIConst.StagePanelId.BodyStrengthPanel, UICollection.EUIParentType.UICanvas);
                 }
                 SDKLogUtil.getInstance().LogAdvertisement(((int)ADType.BodyStrengthAd).ToString(), "", "2", "", "");
             }

@@ -147,7 +147,7 @@ namespace IxroLia
 
         private void OnClosedBtnClicked(GameObject go)
         {
-            mUIManager.HideUI((int)UIConst.UIType.Life, UICollection.EUIParentType.UICanvas);
+            mUIManager.HideUI((int)UIConst.StagePanelId.BodyStrengthPanel, UICollection.EUIParentType.UICanvas);
         }
 
         private void OnAdPlayBtnClicked(GameObject go)

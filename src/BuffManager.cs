@@ -1,8 +1,5 @@
 using PFeatures;
 using PItem;
-using PlayerBurst;
-using PRequest;
-using Plugins.Beebyte.Obfuscator;
 
 
 namespace IxroLia

@@ -1,4 +1,3 @@
-using PBase;
 using PItem;
 using UnityEngine;
 using UnityEngine.UI;
@@ -111,7 +110,7 @@ namespace IxroLia
 
         void OnClosedBtnClicked(GameObject go)
         {
-            mUIManager.HideUI((int)UICollection.Panel.BulletinPanel);
+            mUIManager.HideUI((int)UIConst.StagePanelId.BulletinPanel);
         }
 
         /// <summary>

@@ -1,4 +1,3 @@
-using ZensaZa;
 using POthers;
 using System.Security.Cryptography.X509Certificates;
 using System.Text.RegularExpressions;

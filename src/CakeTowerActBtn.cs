@@ -14,7 +14,7 @@ namespace IxroLia
         {
             base.OnInit();
             this.ActId = 2;
-            this.showPanelId = (int)UICollection.Panel.CakeTowerActPanel;
+            this.showPanelId = (int)UIConst.StagePanelId.CakeTowerPanel;
             this.param = null;
             this.icon = GetUIComponentByPath<Image>("icon");
             this.icon.gameObject.SetActive(true);

@@ -1,7 +1,6 @@
 using PFeatures;
 using DG.Tweening;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
 
 namespace IxroLia

@@ -3,7 +3,6 @@ using IxroLia.UIComponent;
 using Google.Protobuf.Collections;
 using PHongBao;
 using System.Collections.Generic;
-using UI;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -354,7 +353,7 @@ namespace IxroLia
 
         private void OnGoToTask(GameObject go)
         {
-            StageManager.getInstance().CurrentStage.UIManager.ShowUI((int)UICollection.Export.C_UICollection.PigTask, null);
+            StageManager.getInstance().CurrentStage.UIManager.ShowUI((int)UIConst.StagePanelId.LimitedGameTaskPanel, null);
         }
 
         private void OnRushLevel(GameObject go)
@@ -373,7 +372,7 @@ namespace IxroLia
                 SimpleTipPanel.Show(string.Format(PackagedErrorCode.NO_HAVE_LEVEL_toString(), max_enter_level));
                 return;
             }
-            mUIManager.ShowUI((int)UICollection.Export.C_UICollection.PigLevelDetail);
+            mUIManager.ShowUI((int)UIConst.StagePanelId.PreparePlayPanel);
         }
         
         private void RefreshCashCancel(string obj)
@@ -412,7 +411,7 @@ namespace IxroLia
 
         private void OnClose(GameObject go)
         {
-            mUIManager.HideUI((int)UICollection.Export.C_UICollection.CashOut, UICollection.EUIParentType.UICanvas);
+            mUIManager.HideUI((int)UIConst.StagePanelId.CashOutPanel, UICollection.EUIParentType.UICanvas);
             TutorialUtil.TryNext<TutorialOnceMainPanelCashOut>(7);
         }
         public override UIConst.UIType GetUIType()

@@ -1,4 +1,3 @@
-using RapidJson;
 using System.Collections.Generic;
 using UnityEngine;
 

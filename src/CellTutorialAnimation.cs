@@ -1,5 +1,4 @@
 using DG.Tweening;
-using Rapid;
 using UnityEngine;
 
 namespace IxroLia

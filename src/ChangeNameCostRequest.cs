@@ -1,6 +1,5 @@
 using System;
 using Google.Protobuf;
-using P = PAccount;
 
 namespace IxroLia
 {
@@ -10,9 +9,9 @@ namespace IxroLia
     /// </summary>
     public class ChangeNameCostRequest : ProtocolRequest
     {
-        private Action<P.STC_ChangeName_Cost_MSG, BackReason> callback;
+        private Action<PAccount.STC_ChangeName_Cost_MSG, BackReason> callback;
 
-        public ChangeNameCostRequest(Action<P.STC_ChangeName_Cost_MSG, BackReason> callback)
+        public ChangeNameCostRequest(Action<PAccount.STC_ChangeName_Cost_MSG, BackReason> callback)
         {
             CreateGenericMessage(P.Id.CtsChangeNameCost);
             this.callback = callback;
@@ -29,16 +28,16 @@ namespace IxroLia
 
         protected override System.Type STC_Protocol_Type()
         {
-            return typeof(P.STC_ChangeName_Cost_MSG);
+            return typeof(PAccount.STC_ChangeName_Cost_MSG);
         }
     }
 
     public class ChangeNameCostResponse : ProtocolResponse
     {
-        private Action<P.STC_ChangeName_Cost_MSG, BackReason> callback;
-        private P.STC_ChangeName_Cost_MSG replyMsg;
+        private Action<PAccount.STC_ChangeName_Cost_MSG, BackReason> callback;
+        private PAccount.STC_ChangeName_Cost_MSG replyMsg;
 
-        public ChangeNameCostResponse(Action<P.STC_ChangeName_Cost_MSG, BackReason> callback, ChangeNameCostRequest owner, ByteString initReply, BackReason reason) : base(owner, reason)
+        public ChangeNameCostResponse(Action<PAccount.STC_ChangeName_Cost_MSG, BackReason> callback, ChangeNameCostRequest owner, ByteString initReply, BackReason reason) : base(owner, reason)
         {
             this.callback = callback;
             // On failure the payload is not parsed, so HandleFailure passes a null message with
@@ -47,7 +46,7 @@ namespace IxroLia
             {
                 return;
             }
-            replyMsg = this.DeserializeData<P.STC_ChangeName_Cost_MSG>(initReply);
+            replyMsg = this.DeserializeData<PAccount.STC_ChangeName_Cost_MSG>(initReply);
         }
 
         public override void HandleFailure(BackReason reason)

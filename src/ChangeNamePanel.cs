@@ -153,7 +153,7 @@ namespace IxroLia
                 nameInput.text = string.Empty;
                 mUIManager.HideUI(536, UICollection.EUIParentType.UICanvas);
                 // Listeners receive the new name only after the panel has been hidden.
-                Singleton<GameEventSys>.Instance.TriggerHandler(UIEventDefine.UpdateName, msg.NewName);
+                Singleton.Instance.TriggerHandler(UIEventDefine.UpdateName, msg.NewName);
             }
         }
 

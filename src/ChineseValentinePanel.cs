@@ -4,8 +4,6 @@ using Google.Protobuf;
 using LitJson;
 using DG.Tweening;
 using IxroLia.UIComponent;
-using VelviLix;
-using IxroLia.UIComponent.SuperScrollView;
 
 namespace IxroLia
 {

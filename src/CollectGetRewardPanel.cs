@@ -281,7 +281,7 @@ namespace IxroLia
                 else if (type == EItemType.FakeDiamond)
                 {
                     m_DelayDiamond += list.m_DataList[index].m_Amount;
-                    Singleton<CsTutorial>.Instance.TriggerHandler(UIEventDefine.IsUpdateShowDiamond, false);
+                    Singleton.Instance.TriggerHandler(UIEventDefine.IsUpdateShowDiamond, false);
                 }
 
                 // hasAddToBag stops rewards that the caller has already granted from being saved a
@@ -462,7 +462,7 @@ void OnOpen0AnimEnd1(Spine.TrackEntry trackEntry) {
 
         private void PlayCoinAnimation()
         {
-            var homeUI = (MainPanel)StageManager.getInstance().CurrentStage.UIManager.GetUIPanel((int)EUIID.MainPanel);
+            var homeUI = (MainPanel)StageManager.getInstance().CurrentStage.UIManager.GetUIPanel((int)UIConst.StagePanelId.MainPanel);
             var uiAnimationMgr = homeUI.mainPanelAnimMgr;
             if (uiAnimationMgr == null)
             {
@@ -494,7 +494,7 @@ void OnOpen0AnimEnd1(Spine.TrackEntry trackEntry) {
 
         private void PlayDiamondAnimation()
         {
-            var homeUI = (MainPanel)StageManager.getInstance().CurrentStage.UIManager.GetUIPanel((int)EUIID.MainPanel);
+            var homeUI = (MainPanel)StageManager.getInstance().CurrentStage.UIManager.GetUIPanel((int)UIConst.StagePanelId.MainPanel);
             var uiAnimationMgr = homeUI.mainPanelAnimMgr;
             if (uiAnimationMgr == null)
             {
@@ -557,7 +557,7 @@ void OnOpen0AnimEnd1(Spine.TrackEntry trackEntry) {
                 list.m_DataList.Add(data);
             }
 
-            StageManager.getInstance().CurrentStage.UIManager.ShowUI((int)EUIID.CollectGetRewardPanel, list, UICollection.EUIParentType.MainUI);
+            StageManager.getInstance().CurrentStage.UIManager.ShowUI((int)UIConst.StagePanelId.CollectGetRewardPanel, list, UICollection.EUIParentType.MainUI);
         }
 
         public enum ShowType

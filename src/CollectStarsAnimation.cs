@@ -26,7 +26,7 @@ namespace IxroLia
             }
             else
             {
-                CollectStarsPanel panel = (CollectStarsPanel)StageManager.getInstance().CurrentStage.UIManager.ShowUI(UICollection.UIPanelEnum.CollectStarsPanel, true, UICollection.EUIParentType.MainUI);
+                CollectStarsPanel panel = (CollectStarsPanel)StageManager.getInstance().CurrentStage.UIManager.ShowUI((short)UIConst.StagePanelId.CollectStarsPanel, true, UICollection.EUIParentType.MainUI);
                 panel.SetAnimCallback(() =>
                 {
                     if (finishCallBack != null)

@@ -12,7 +12,7 @@ namespace IxroLia
         {
             base.OnInit();
             ActId = 7;
-            showPanelId = UICollection.UIPanelEnum.CollectStarsPanel;
+            showPanelId = (short)UIConst.StagePanelId.CollectStarsPanel;
             // The panel is opened with true as its parameter.
             param = true;
         }

@@ -48,7 +48,7 @@ namespace IxroLia
             {
                 if (Bag.Inst.GetItemCount(EItemType.Life) <= 0)
                 {
-                    LogicHandler.mUIManager.ShowUI(UICollection.UIPanelEnum.BuyEnergyPanel, null, UICollection.EUIParentType.MainUI);
+                    LogicHandler.mUIManager.ShowUI((short)UIConst.StagePanelId.BodyStrengthPanel, null, UICollection.EUIParentType.MainUI);
                     return;
                 }
             }
@@ -60,7 +60,7 @@ namespace IxroLia
                 SimpleTipPanel.Show(string.Format(PackagedErrorCode.NO_HAVE_LEVEL_toString(), maxLevel));
                 return;
             }
-            LogicHandler.mUIManager.ShowUI(UICollection.UIPanelEnum.WaitEnterPanel, null, UICollection.EUIParentType.MainUI);
+            LogicHandler.mUIManager.ShowUI((short)UIConst.StagePanelId.PreparePlayPanel, null, UICollection.EUIParentType.MainUI);
         }
 
         private bool CheckIsInBuff()

@@ -1,4 +1,3 @@
-using Drasario;
 using System;
 
 using Google.Protobuf;

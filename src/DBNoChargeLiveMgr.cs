@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using SqlCipher4Unity3D;
-using UIModel;
 
 namespace IxroLia
 {

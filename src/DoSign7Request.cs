@@ -1,7 +1,6 @@
 using Google.Protobuf;
 using PFeatures;
 using System;
-using P = PBMessage;
 
 namespace IxroLia {
 	/// <summary>

@@ -1,6 +1,5 @@
 using DG.Tweening;
 using UnityEngine;
-using W3.Client;
 
 namespace IxroLia {
 	/// <summary>

@@ -17,7 +17,7 @@ namespace IxroLia
         {
             // Hides through the stage UI manager on the UICanvas parent, which must match the
             // parent it was shown on.
-            mUIManager.HideUI((int)EUIId.EndPlayPanel, UICollection.EUIParentType.UICanvas);
+            mUIManager.HideUI((int)UIConst.StagePanelId.EndPlayPanel, UICollection.EUIParentType.UICanvas);
         }
 
         protected void InitLayout()

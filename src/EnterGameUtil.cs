@@ -15,7 +15,7 @@ namespace IxroLia
             if (!CheckIsInBuff() && Bag.Inst.GetItemCount(EItemType.Life) < PackagedParam.LifeLevelCost())
             {
                 UICollection mUIManager = StageManager.getInstance().CurrentStage.UIManager;
-                mUIManager.ShowUI((int)EUIId.BuyEnergyPanel, null, UICollection.EUIParentType.MainUI);
+                mUIManager.ShowUI((int)UIConst.StagePanelId.BodyStrengthPanel, null, UICollection.EUIParentType.MainUI);
                 return;
             }
 

@@ -3,7 +3,6 @@ using UnityEngine;
 using System.Linq;
 using UnityEngine.UI;
 using DG.Tweening;
-using DG.Tweening.Plugins.Options;
 
 namespace IxroLia
 {

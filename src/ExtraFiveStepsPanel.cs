@@ -502,7 +502,7 @@ namespace IxroLia
             {
                 outTween.AppendCallback(() =>
                 {
-                    mUIManager.HideUI((int) UIConst.UIType.ExtraFiveStepsPanel, UICollection.EUIParentType.UICanvas);
+                    mUIManager.HideUI((int) UIConst.StagePanelId.ExtraFiveStepsPanel, UICollection.EUIParentType.UICanvas);
                 });
             }
 
@@ -511,7 +511,7 @@ namespace IxroLia
                 // Declining leads to the lose panel, which receives the stored close callback.
                 if (!buyDone)
                 {
-                    LoseClearPanel loseClearPanel = (LoseClearPanel)mUIManager.ShowUI((int)UIConst.UIType.LoseClearPanel, null, UICollection.EUIParentType.UI2);
+                    LoseClearPanel loseClearPanel = (LoseClearPanel)mUIManager.ShowUI((int)UIConst.StagePanelId.LoseClearPanel, null, UICollection.EUIParentType.UI2);
                     loseClearPanel.Refresh(levelValue, false);
                     loseClearPanel.SetCloseCallback(callBack);
                 }
@@ -560,7 +560,7 @@ namespace IxroLia
             sequence.AppendCallback(() =>
             {
                 fiveStepEffectGo.gameObject.SetActive(false);
-                mUIManager.HideUI((int) UIConst.UIType.ExtraFiveStepsPanel, UICollection.EUIParentType.UICanvas);
+                mUIManager.HideUI((int) UIConst.StagePanelId.ExtraFiveStepsPanel, UICollection.EUIParentType.UICanvas);
             });
         }
 

@@ -46,7 +46,7 @@ namespace IxroLia
             // Without a network a tip panel shows and login is not attempted.
             if (!NetworkState.IsNetReachable())
             {
-                mUIManager.ShowUI((int)UIConst.UIType.NetWorkMiniTipsPanel, PackagedErrorCode.LOGIN_NO_NET_toString());
+                mUIManager.ShowUI((int)UIConst.StagePanelId.NetTipPanel, PackagedErrorCode.LOGIN_NO_NET_toString());
                 return;
             }
             

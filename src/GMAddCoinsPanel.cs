@@ -135,13 +135,13 @@ namespace IxroLia
         {
             // Local commands act only in the Level2 and GamePlay stages; in any other stage they
             // are dropped silently.
-            var type = (StageType) StageManager.getInstance().CurrentStage.stageId;
+            var type = StageManager.getInstance().CurrentStage.stageId;
             switch (type)
             {
-                case StageType.Level2:
+                case StageManager.LEVEL2_STAGE:
                     OnLevel2Stage(values);
                     break;
-                case StageType.GamePlay:
+                case StageManager.GAMEPLAY:
                     OnGamePlayStage(values);
                     break;
             }

@@ -60,7 +60,7 @@ namespace IxroLia
 
         void OnSuperLoginCallback(STC_AccountLogin_MSG msg, int errorCode)
         {
-            Singleton.Instance.TriggerHandler<STC_AccountLogin_MSG, int>(UIEventDefine.OnGMSuperLogin, msg, errorCode);
+            Singleton.Instance.TriggerHandler<STC_AccountLogin_MSG, BackReason>(UIEventDefine.OnGMSuperLogin, msg, (BackReason)errorCode);
         }
     }
 }

@@ -125,7 +125,7 @@ namespace IxroLia
             // The boss is hidden before the hall stage is entered, so it is not left over in the
             // hall.
             LevelManager.Instance.HidenBoss(); 
-            StageManager.getInstance().EnterStage((int)GameStateEnum.StageMainHall);
+            StageManager.getInstance().EnterStage(StageManager.LEVEL2_STAGE);
         }
 
         void OnLeave2StageLoadingOut()
@@ -139,7 +139,7 @@ namespace IxroLia
             // this panel is hidden.
             m_Ani.SetTrigger(m_OutStr);
             yield return TaskManager.Instance.GetWaitForSecond(0.5f);
-            MarqueePanel marqueePanel = (MarqueePanel)StageManager.getInstance().CurrentStage.UIManager.ShowUI((int)UIPanelType.MqSeaAndStarPanel);
+            MarqueePanel marqueePanel = (MarqueePanel)StageManager.getInstance().CurrentStage.UIManager.ShowUI((int)UIConst.StagePanelId.MarqueePanel);
             Hiden(); 
         }
         /// <summary>
@@ -154,7 +154,7 @@ namespace IxroLia
         IEnumerator EnterGame()
         {
             yield return TaskManager.Instance.GetWaitForSecond(0.5f);
-            StageManager.getInstance().EnterStage((int)GameStateEnum.StageGame);
+            StageManager.getInstance().EnterStage(StageManager.GAMEPLAY);
         }
 
         void OnGamePlayLoadingOut()

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using Google.Protobuf;
+using IxroLia;
 
 public class GameNetwork
 {

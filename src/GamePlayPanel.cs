@@ -2,8 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
 using Newtonsoft.Json; 
-using Google.Impl; 
-using Client.Scripts.Game.Guidance;
 using DG.Tweening;
 
 namespace IxroLia {

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using DG.Tweening;
 using UnityEngine;
-using GameCloud;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
@@ -128,39 +127,39 @@ namespace IxroLia
             base.OnEnterStage();
             (SingletonBase<NetSender>.Instance).CheckLog = false;
 
-            UIManager.RegisterUIPanel<GamePlayPanel>("GamePlayPanel", (int)EPanelDefine.GamePlayPanel);
-            UIManager.RegisterUIPanel<JiangLiYuPanel>("JiangLiYuPanel", (int)EPanelDefine.JiangLiYuPanel);
-            uiManager.RegisterUIPanel<TutorialPanel>("TutorialPanel", (int)EPanelDefine.TutorialPanel, false);
-            uiManager.RegisterUIPanel<WinClearPanel>("WinClearPanel", (int)EPanelDefine.WinClearPanel, false);
-            uiManager.RegisterUIPanel<LoseClearPanel>("LoseClearPanel", (int)EPanelDefine.LoseClearPanel, false);
-            uiManager.RegisterUIPanel<ExtraFiveStepsPanel>("ExtraFiveStepsPanel", (int)EPanelDefine.ExtraFiveStepsPanel, false);
-            uiManager.RegisterUIPanel<CarBGPanel>("CarBGPanel", (int)EPanelDefine.CarBGPanel);
-            uiManager.RegisterUIPanel<BossAppearPanel>("BossAppearPanel", (int)EPanelDefine.BossAppearPanel);
-            uiManager.RegisterUIPanel<WinLogoPanel>("WinLogoPanel", (int)EPanelDefine.WinLogoPanel);
-            uiManager.RegisterUIPanel<GMAddCoinsPanel>("GMAddCoinsPanel", (int)EPanelDefine.GMAddCoinsPanel);
-            uiManager.RegisterUIPanel<EffectInfoPanel>("EffectInfoPanel", (int)EPanelDefine.EffectInfoPanel);
-            uiManager.RegisterUIPanel<TipPanel>("TipPanel", (int)EPanelDefine.TipPanel);
-            uiManager.RegisterUIPanel<BuyGoodPanel>("BuyGoodPanel", (int)EPanelDefine.BuyGoodPanel);
-            uiManager.RegisterUIPanel<SwitchBagVersionPanel>("SwitchBagVersionPanel", (int)EPanelDefine.SwitchBagVersionPanel);
-            uiManager.RegisterUIPanel<MarqueePanel>("MarqueePanel", (int)EPanelDefine.MarqueePanel);
-            uiManager.RegisterUIPanel<BoxTipPanel>("BoxTipPanel", (int)EPanelDefine.BoxTipPanel);
-            uiManager.RegisterUIPanel<BodyStrengthPanel>("BodyStrengthPanel", (int)EPanelDefine.BodyStrengthPanel);
-            uiManager.RegisterUIPanel<ChineseValentineGetRewardPanel>("ChineseValentineGetRewardPanel", (int)EPanelDefine.ChineseValentineGetRewardPanel);
-            UIManager.RegisterUIPanel<BadNetPanel>("BadNetPanel", (int)EPanelDefine.BadNetPanel, false);
-            uiManager.RegisterUIPanel<ShareRoleInfoPanel>("ShareRoleInfoPanel", (int)EPanelDefine.ShareRoleInfoPanel);
-            uiManager.RegisterUIPanel<ShareWinPanel>("ShareWinPanel", (int)EPanelDefine.ShareWinPanel);
-            uiManager.RegisterUIPanel<FirstThreeStarPanel>("FirstThreeStarPanel", (int)EPanelDefine.FirstThreeStarPanel);
-            uiManager.RegisterUIPanel<OpenRewardPanel>("OpenRewardPanel", (int)EPanelDefine.OpenRewardPanel);
-            uiManager.RegisterUIPanel<ChuXuHongBaoPanel>("ChuXuHongBaoPanel", (int)EPanelDefine.ChuXuHongBaoPanel);
-            uiManager.RegisterUIPanel<CashOutPanel>("CashOutPanel", (int)EPanelDefine.CashOutPanel);
+            UIManager.RegisterUIPanel<GamePlayPanel>("GamePlayPanel", (int)UIConst.StagePanelId.GamePlayPanel);
+            UIManager.RegisterUIPanel<JiangLiYuPanel>("JiangLiYuPanel", (int)UIConst.StagePanelId.JiangLiYuPanel);
+            uiManager.RegisterUIPanel<TutorialPanel>("TutorialPanel", (int)UIConst.StagePanelId.TutorialPanel, false);
+            uiManager.RegisterUIPanel<WinClearPanel>("WinClearPanel", (int)UIConst.StagePanelId.WinClearPanel, false);
+            uiManager.RegisterUIPanel<LoseClearPanel>("LoseClearPanel", (int)UIConst.StagePanelId.LoseClearPanel, false);
+            uiManager.RegisterUIPanel<ExtraFiveStepsPanel>("ExtraFiveStepsPanel", (int)UIConst.StagePanelId.ExtraFiveStepsPanel, false);
+            uiManager.RegisterUIPanel<CarBGPanel>("CarBGPanel", (int)UIConst.StagePanelId.CarBGPanel);
+            uiManager.RegisterUIPanel<BossAppearPanel>("BossAppearPanel", (int)UIConst.StagePanelId.BossAppearPanel);
+            uiManager.RegisterUIPanel<WinLogoPanel>("WinLogoPanel", (int)UIConst.StagePanelId.WinLogoPanel);
+            uiManager.RegisterUIPanel<GMAddCoinsPanel>("GMAddCoinsPanel", (int)UIConst.StagePanelId.GMAddCoinsPanel);
+            uiManager.RegisterUIPanel<EffectInfoPanel>("EffectInfoPanel", (int)UIConst.StagePanelId.EffectInfoPanel);
+            uiManager.RegisterUIPanel<TipPanel>("TipPanel", (int)UIConst.StagePanelId.TipPanel);
+            uiManager.RegisterUIPanel<BuyGoodPanel>("BuyGoodPanel", (int)UIConst.StagePanelId.BuyGoodPanel);
+            uiManager.RegisterUIPanel<SwitchBagVersionPanel>("SwitchBagVersionPanel", (int)UIConst.StagePanelId.SwitchBagVersionPanel);
+            uiManager.RegisterUIPanel<MarqueePanel>("MarqueePanel", (int)UIConst.StagePanelId.MarqueePanel);
+            uiManager.RegisterUIPanel<BoxTipPanel>("BoxTipPanel", (int)UIConst.StagePanelId.BoxTipPanel);
+            uiManager.RegisterUIPanel<BodyStrengthPanel>("BodyStrengthPanel", (int)UIConst.StagePanelId.BodyStrengthPanel);
+            uiManager.RegisterUIPanel<ChineseValentineGetRewardPanel>("ChineseValentineGetRewardPanel", (int)UIConst.StagePanelId.ChineseValentineGetRewardPanel);
+            UIManager.RegisterUIPanel<BadNetPanel>("BadNetPanel", (int)UIConst.StagePanelId.BadNetPanel, false);
+            uiManager.RegisterUIPanel<ShareRoleInfoPanel>("ShareRoleInfoPanel", (int)UIConst.StagePanelId.ShareRoleInfoPanel);
+            uiManager.RegisterUIPanel<ShareWinPanel>("ShareWinPanel", (int)UIConst.StagePanelId.ShareWinPanel);
+            uiManager.RegisterUIPanel<FirstThreeStarPanel>("FirstThreeStarPanel", (int)UIConst.StagePanelId.FirstThreeStarPanel);
+            uiManager.RegisterUIPanel<OpenRewardPanel>("OpenRewardPanel", (int)UIConst.StagePanelId.OpenRewardPanel);
+            uiManager.RegisterUIPanel<ChuXuHongBaoPanel>("ChuXuHongBaoPanel", (int)UIConst.StagePanelId.ChuXuHongBaoPanel);
+            uiManager.RegisterUIPanel<CashOutPanel>("CashOutPanel", (int)UIConst.StagePanelId.CashOutPanel);
             Support.RegMsg<POthers.CTS_Shared_MSG, POthers.STC_Shared_MSG>(P.Id.CtsShared, P.Id.StcShared);
             Support.RegMsg<PHongBao.CTS_HongBao_Get_MSG, PHongBao.STC_HongBao_Get_MSG>(P.Id.CtsHongBaoGet, P.Id.StcHongBaoGet);
             Support.RegMsg<PHongBao.CTS_HongBao_Get_YuE_MSG, PHongBao.STC_HongBao_Get_YuE_MSG>(P.Id.StcHongBaoGetYuE, P.Id.StcHongBaoGetYuE);
             Support.RegMsg<POthers.CTS_LOOK_AD_MSG, POthers.STC_LOOK_AD_MSG>(P.Id.CtsLookAd, P.Id.StcLookAd);
             Support.RegMsg<PQuest.CTS_ZJQuestData_MSG, PQuest.STC_ZJQuestData_MSG>(P.Id.CtsZjquestData, P.Id.StcZjquestData);
             //--sdk
-            Singleton<EventManager>.Instance.AddClientHandler<String>(UIEventDefine.SDKLoginSuccess, SDKUtil.OnSDKLoginSuccess);
-            Singleton<EventManager>.Instance.AddClientHandler<String>(UIEventDefine.SDKLoginFail, SDKUtil.OnSDKLoginFail);
+            Singleton.Instance.AddClientHandler<String>(UIEventDefine.SDKLoginSuccess, SDKUtil.OnSDKLoginSuccess);
+            Singleton.Instance.AddClientHandler<String>(UIEventDefine.SDKLoginFail, SDKUtil.OnSDKLoginFail);
 
 
             // The INIT work itself runs on the next DoFrameUpdate.
@@ -178,13 +177,13 @@ namespace IxroLia
         /// </summary>
         void PreLoadWinClearPanelAsset()
         {
-            uiManager.PreLoadPanel((int)EPanelDefine.WinLogoPanel, UICollection.EUIParentType.UI2);
-            uiManager.PreLoadPanel((int)EPanelDefine.WinClearPanel, UICollection.EUIParentType.UICanvas);
+            uiManager.PreLoadPanel((int)UIConst.StagePanelId.WinLogoPanel, UICollection.EUIParentType.UI2);
+            uiManager.PreLoadPanel((int)UIConst.StagePanelId.WinClearPanel, UICollection.EUIParentType.UICanvas);
 
 
             if (LevelManager.Instance.LevelEnterType == LevelEnterType.ChineseValentine)
             {
-                uiManager.PreLoadPanel((int)EPanelDefine.ChineseValentineGetRewardPanel, UICollection.EUIParentType.UITop);
+                uiManager.PreLoadPanel((int)UIConst.StagePanelId.ChineseValentineGetRewardPanel, UICollection.EUIParentType.UITop);
             }
             //预热补间动画字符图片
             for (int i=0;i<10;++ i)
@@ -227,8 +226,8 @@ namespace IxroLia
 
         private void InitUI()
         {
-            gamePlayPanel = (GamePlayPanel)uiManager.ShowUI((int)EPanelDefine.GamePlayPanel);
-            uiManager.ShowUI((int)EPanelDefine.JiangLiYuPanel);
+            gamePlayPanel = (GamePlayPanel)uiManager.ShowUI((int)UIConst.StagePanelId.GamePlayPanel);
+            uiManager.ShowUI((int)UIConst.StagePanelId.JiangLiYuPanel);
             gameState = GAMEPlAY_STATE.LOADSCENE;
         }
 
@@ -356,7 +355,7 @@ namespace IxroLia
             GameEventManager.Instance.Fire(GameEvent.GuideNext, 0);
             yield return TaskManager.Instance.GetWaitForSecond(0.05f);
 
-            Singleton<EventManager>.Instance.TriggerConstHandler(UIEventDefine.GamePlayLoadingOut);
+            Singleton.Instance.TriggerConstHandler(UIEventDefine.GamePlayLoadingOut);
             // A life is used only once loading is finished and play is about to begin.
             LifeHelper.Instance.UseLife();
             missionStartTime = TimeUtil.GetServerTime();
@@ -366,7 +365,7 @@ namespace IxroLia
                 LevelManager.Instance.LevelEnterType.ToString(), SDKUtil.cliVersion, DBCache.Inst.userMsg);
             yield return null;
 
-            MarqueePanel marqueePanel = uiManager.ShowUI((int)EPanelDefine.MarqueePanel,null,UICollection.EUIParentType.UICanvas) as MarqueePanel;
+            MarqueePanel marqueePanel = uiManager.ShowUI((int)UIConst.StagePanelId.MarqueePanel,null,UICollection.EUIParentType.UICanvas) as MarqueePanel;
         }
         #endregion
 

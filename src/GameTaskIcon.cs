@@ -1,7 +1,6 @@
 using UnityEngine;
 using IxroLia.UIComponent;
 using UnityEngine.UI;
-using GameCloud;
 
 namespace IxroLia {
 public class GameTaskIcon : GameUIComponent {

@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using PQuest;
-using DBDefine;
 using UnityEngine;
 using UnityEngine.UI;
 using IxroLia.UIComponent;
-using GameCloud;
 
 namespace IxroLia
 {
@@ -249,7 +247,7 @@ namespace IxroLia
             task.ClaimFlag = 1;
             task.finished = true;
             Refresh(task);
-            Singleton<EventManager>.Instance.TriggerHandler(UIEventDefine.LimitedTaskClaimTask);
+            Singleton.Instance.TriggerHandler(UIEventDefine.LimitedTaskClaimTask);
         }
 
         public Transform GetClaimBtn()

@@ -1,7 +1,7 @@
 using Google.Protobuf;
 using System;
-using static PFeatures;
-using static P;
+using PFeatures;
+using P;
 using UnityEngine;
 
 namespace IxroLia

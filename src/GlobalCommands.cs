@@ -1,7 +1,6 @@
 using System;
 using Google.Protobuf;
 using PAccount;
-using PPackage;
 
 namespace IxroLia
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using PUnion;
-using SQLite4Unity3d;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -70,7 +69,7 @@ namespace IxroLia
         //ui事件
         void RegisterUIEvent()
         {
-            Singleton<UIEventManager>.Instance.AddClientHandler(UIEventDefine.LiveGet, InitAskBtn);
+            Singleton.Instance.AddClientHandler(UIEventDefine.LiveGet, InitAskBtn);
         }
 
         protected override sealed void OnInit()
@@ -144,7 +143,7 @@ namespace IxroLia
                 askLiveRect.anchoredPosition = askUp;
                 asdCd.enabled = true;
                 redPoint.SetActive(false);
-                Singleton<UIEventManager>.Instance.TriggerHandler(UIEventDefine.GuildHelpRed, false);
+                Singleton.Instance.TriggerHandler(UIEventDefine.GuildHelpRed, false);
             }
             else
             {
@@ -155,7 +154,7 @@ namespace IxroLia
                 // limit checked on click.
                 var dot = DBCache.Inst.live.List.Count < 10;
                 redPoint.SetActive(dot);
-                Singleton<UIEventManager>.Instance.TriggerHandler(UIEventDefine.GuildHelpRed, dot);
+                Singleton.Instance.TriggerHandler(UIEventDefine.GuildHelpRed, dot);
             }
         }
 
@@ -491,7 +490,7 @@ namespace IxroLia
 
         public void RemoveUIEvent()
         {
-            Singleton<UIEventManager>.Instance.RemoveClientHandler(UIEventDefine.LiveGet, InitAskBtn);
+            Singleton.Instance.RemoveClientHandler(UIEventDefine.LiveGet, InitAskBtn);
         }
     }
 }

@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using GF.ProtoDATAPUnion;
 using System.Collections.Generic;
-using GF.AdvancedMachine.WellaVo.Helper;
 
 namespace IxroLia
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using IxroLia.UIComponent;
-using IxroLia.SQLAccess.BasicData;
 
 namespace IxroLia
 {

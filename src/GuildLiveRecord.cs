@@ -1,9 +1,6 @@
 using IxroLia.UIComponent;
-using IxroLia.SQLAccess.General;
-using Ruler;
 using UnityEngine;
 using UnityEngine.UI;
-using GF.ProtoDATAPUnion;
 
 /// <summary>
 /// Plain holder for a server help entry. timeRecord is never set by this constructor.
@@ -64,12 +61,12 @@ namespace IxroLia
             }
 
             var req = new LiveConfirmRequest(OnConfirmCallback);
-            var reqData = (GF.ProtoDATAPUnion.PUnion.CTS_UserLive_Confirm_MSG)req.baseMessage.MessageData;
+            var reqData = (PUnion.CTS_UserLive_Confirm_MSG)req.baseMessage.MessageData;
             reqData.Keys.Add(liveData.Key);
             NetSender.Instance.Send(req);
         }
 
-        private void OnConfirmCallback(GF.ProtoDATAPUnion.PUnion.STC_UserLive_Confirm_MSG msg, BackReason reason)
+        private void OnConfirmCallback(PUnion.STC_UserLive_Confirm_MSG msg, BackReason reason)
         {
             if (reason != BackReason.OnSuccess)
             {

@@ -94,19 +94,19 @@ namespace IxroLia {
         {
             UICollection sceneUI = StageManager.getInstance().CurrentStage.UIManager;
             sceneUI.RegisterUIPanel<TeamPanel>("TeamPanel",
-                                               EUIPanleType.TeamPanel,
+                                               (short)UIConst.StagePanelId.TeamPanel,
                                                true);
             sceneUI.RegisterUIPanel<SelectBadgePanel>("SelectBadgePanel",
-                                                      EUIPanleType.SelectBadgePanel,
+                                                      (short)UIConst.StagePanelId.SelectBadgePanel,
                                                       true);
             sceneUI.RegisterUIPanel<GuildDetailInfoPanel>("GuildDetailInfoPanel",
-                                                          EUIPanleType.GuildDetailInfoPanel,
+                                                          (short)UIConst.StagePanelId.GuildDetailInfoPanel,
                                                           true);
             sceneUI.RegisterUIPanel<TeamInfoPanel>("TeamInfoPanel",
-                                                   EUIPanleType.TeamInfoPanel,
+                                                   (short)UIConst.StagePanelId.TeamInfoPanel,
                                                    true);
             sceneUI.RegisterUIPanel<TeamEditPanel>("TeamEditPanel",
-                                                   EUIPanleType.TeamEditPanel,
+                                                   (short)UIConst.StagePanelId.TeamEditPanel,
                                                    true);
         }
 

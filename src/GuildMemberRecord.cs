@@ -1,6 +1,5 @@
 using System;
 using IxroLia.UIComponent;
-using UIEvent;
 using UnityEngine;
 using UnityEngine.UI;
 namespace IxroLia

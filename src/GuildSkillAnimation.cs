@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using IxroLia.UIComponent;
-using UIEvent;
 namespace IxroLia
 {
 	public class GuildSkillAnimation:BaseMainPanelAnim

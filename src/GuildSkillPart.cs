@@ -607,12 +607,12 @@ namespace IxroLia
             var manager = StageManager.getInstance().CurrentStage.UIManager;
 
             short topUIID = manager.GetTopDialogID();
-            if (topUIID == UIConst.GUILD_PANEL)
+            if (topUIID == (short)UIConst.StagePanelId.TeamPanel)
             {
-                manager.HideUI(UIConst.GUILD_PANEL, UICollection.EUIParentType.UICanvas);
+                manager.HideUI((short)UIConst.StagePanelId.TeamPanel, UICollection.EUIParentType.UICanvas);
             }
 
-            var panel = (GuildSkillTipPanel)manager.ShowUI(UIConst.GUILD_SKILL_TIP, null, UICollection.EUIParentType.MainUI);
+            var panel = (GuildSkillTipPanel)manager.ShowUI((short)UIConst.StagePanelId.GuildSkillTipPanel, null, UICollection.EUIParentType.MainUI);
 
             panel.RefreshPanel(skillTipType, data);
             if (callback != null)
@@ -699,7 +699,7 @@ namespace IxroLia
         private void Join()
         {
             mUIManager.HideUI(mUIId, UICollection.EUIParentType.UICanvas);
-            mUIManager.ShowUI(UIConst.GUILD_PANEL, EGuildPanelFunctionIndex.Join, UICollection.EUIParentType.MainUI);
+            mUIManager.ShowUI((short)UIConst.StagePanelId.TeamPanel, EGuildPanelFunctionIndex.Join, UICollection.EUIParentType.MainUI);
         }
         protected void OnMidBtnClicked(GameObject go)
         {
@@ -732,7 +732,7 @@ namespace IxroLia
             goGetEff.transform.parent = mRoot.transform.parent;
 
             mUIManager.HideUI(mUIId, UICollection.EUIParentType.UICanvas);
-            Transform trans = ((MainPanel)mUIManager.GetUIPanel(UIConst.MAIN_HOME_PANEL_ID, UICollection.EUIParentType.UICanvas)).homePanel.guildSkillBuffBtn.gameObject.transform;
+            Transform trans = ((MainPanel)mUIManager.GetUIPanel((short)UIConst.StagePanelId.MainPanel, UICollection.EUIParentType.UICanvas)).homePanel.guildSkillBuffBtn.gameObject.transform;
             Vector3 pos = trans.position;
 
             var sequence = DG.Tweening.DOTween.Sequence();

@@ -1,7 +1,6 @@
 using UnityEngine.UI;
 using UnityEngine;
 using PUnion;
-using PackagedProtocols;
 
 namespace IxroLia
 {
@@ -221,7 +220,7 @@ namespace IxroLia
 
         void OnGuildInfoBtnClicked(GameObject go)
         {
-            LogicHandler.mUIManager.ShowUI((int)WindowID.GuildInfoPanel, GuildData, UICollection.EUIParentType.MainUI);
+            LogicHandler.mUIManager.ShowUI((int)UIConst.StagePanelId.TeamInfoPanel, GuildData, UICollection.EUIParentType.MainUI);
         }
     }
 }

@@ -1,4 +1,3 @@
-using PackagedProtocols;
 using PUnion;
 using UnityEngine;
 
@@ -108,7 +107,7 @@ namespace IxroLia
 
             SimpleTipPanel.Show(PackagedErrorCode.GUILD_EDIT_SUCC_toString());
 
-            UIManager.HideUI((int)WindowID.ManageGuildPanel,UICollection.EUIParentType.UICanvas);
+            UIManager.HideUI((int)UIConst.StagePanelId.TeamEditPanel,UICollection.EUIParentType.UICanvas);
             GuildManager.Instance.SetUnion(
                 msg.Info.LvMin,
                 msg.Info.Open,

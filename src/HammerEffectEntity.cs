@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using DG.Tweening;
+using IxroLia;
 
 /// <summary>
 /// 锤子特效。

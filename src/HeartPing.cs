@@ -2,8 +2,8 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using DG.Tweening;
-using ObviLia;
 using UnityEngine;
+using IxroLia;
 
 /// <summary>
 /// 心跳包

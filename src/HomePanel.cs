@@ -1,5 +1,3 @@
-using FenvoVan;
-using FenvoVan.ConfigHub;
 using UnityEngine;
 using UnityEngine.UI;
 

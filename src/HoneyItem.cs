@@ -1,3 +1,4 @@
+using IxroLia;
 /// <summary>
 /// 蜂蜜
 /// </summary>

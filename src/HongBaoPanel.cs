@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using HighNet;
 using POthers;
 using PHongBao;
 using System.Collections.Generic;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using PHongBao;
 using Google.Protobuf;
-using TableConfig;
 
 namespace IxroLia
 {

@@ -2,9 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using IxroLia.ConfigData;
 using IxroLia.UIComponent;
-using IxroLia.Net;
 
 namespace IxroLia
 {
@@ -58,59 +56,59 @@ namespace IxroLia
         {
             GuildManager.RegistPanels();
 
-            uiManager.RegisterUIPanel<MainPanel>(UIPath.MainPanel, (int)UIPanelType.MainPanel, true);
-            uiManager.RegisterUIPanel<EmailPanel>(UIPath.EmailPanel, (int)UIPanelType.EmailPanel, true);
-            uiManager.RegisterUIPanel<EmailOpenPanel>(UIPath.EmailOpenPanel, (int)UIPanelType.EmailOpenPanel, true);
-            uiManager.RegisterUIPanel<SettingPanel>(UIPath.SettingPanel, (int)UIPanelType.SettingPanel, true);
-            uiManager.RegisterUIPanel<SelfInfoPanel>(UIPath.SelfInfoPanel, (int)UIPanelType.SelfInfoPanel, true);
-            uiManager.RegisterUIPanel<PreparePlayPanel>(UIPath.PreparePlayPanel, (int)UIPanelType.PreparePlayPanel, false);
-            uiManager.RegisterUIPanel<BuyGoodPanel>(UIPath.BuyGoodPanel, (int)UIPanelType.BuyGoodPanel, true);
-            uiManager.RegisterUIPanel<BodyStrengthPanel>(UIPath.BodyStrengthPanel, (int)UIPanelType.BodyStrengthPanel, true);
-            uiManager.RegisterUIPanel<ChangeNamePanel>(UIPath.ChangeNamePanel, (int)UIPanelType.ChangeNamePanel, true);
-            uiManager.RegisterUIPanel<CakeTowerPanel>(UIPath.CakeTowerPanel, (int)UIPanelType.CakeTowerPanel, true);           
-            UIManager.RegisterUIPanel<StarTournamentPanel>(UIPath.StarTournamentPanel, (int)UIPanelType.StarTournamentPanel, true);
-            UIManager.RegisterUIPanel<StarTournamentNoOpenPanel>(UIPath.StarTournamentNoOpenPanel, (int)UIPanelType.StarTournamentNoOpenPanel, true);
-            uiManager.RegisterUIPanel<EndPlayPanel>(UIPath.EndPlayPanel, (int)UIPanelType.EndPlayPanel, true);
-            uiManager.RegisterUIPanel<LoseHeartPanel>(UIPath.LoseHeartPanel, (int)UIPanelType.LoseHeartPanel, true);
-            uiManager.RegisterUIPanel<NoStepNumberPanel>(UIPath.NoStepNumberPanel, (int)UIPanelType.NoStepNumberPanel, true);
-            uiManager.RegisterUIPanel<ConfirmChangeNamePanel>(UIPath.ConfirmChangeNamePanel, (int)UIPanelType.ConfirmChangeNamePanel, true);
-            uiManager.RegisterUIPanel<GMAddCoinsPanel>(UIPath.GMAddCoinsPanel, (int)UIPanelType.GMAddCoinsPanel, true);
-            uiManager.RegisterUIPanel<BulletinPanel>(UIPath.BulletinPanel, (int)UIPanelType.BulletinPanel, true);
-            UIManager.RegisterUIPanel<OpenRewardPanel>(UIPath.OpenRewardPanel, (int)UIPanelType.OpenRewardPanel, true);         
-            uiManager.RegisterUIPanel<ConfirmQuitPanel>(UIPath.ConfirmQuitPanel, (int)UIPanelType.ConfirmQuitPanel, true);           
-            uiManager.RegisterUIPanel<TutorialPanel>(UIPath.TutorialPanel, (int)UIPanelType.TutorialPanel, true);
-            uiManager.RegisterUIPanel<ZJBGameTaskPanel>(UIPath.LimitedGameTaskPanel, (int)UIPanelType.ZJBGameTaskPanel, true);
-            uiManager.RegisterUIPanel<SwitchBagVersionPanel>(UIPath.SwitchBagVersionPanel, (int)UIPanelType.SwitchBagVersionPanel, true);           
-            uiManager.RegisterUIPanel<TurntablePanel>(UIPath.TurntablePanel, (int)UIPanelType.TurntablePanel, true);           
-            uiManager.RegisterUIPanel<Sign7Panel>(UIPath.Sign7Panel, (int)UIPanelType.Sign7Panel, true);
-            uiManager.RegisterUIPanel<MarqueePanel>(UIPath.MarqueePanel, (int)UIPanelType.MarqueePanel, true);
-            uiManager.RegisterUIPanel<ActivityPopPanel>(UIPath.ActivityPopPanel, (int)UIPanelType.ActivityPopPanel, false);           
-            uiManager.RegisterUIPanel<CollectStarsPanel>(UIPath.CollectStarsPanel, (int)UIPanelType.CollectStarsPanel, true);
-            uiManager.RegisterUIPanel<StarBoxesPanel>(UIPath.StarBoxesPanel, (int)UIPanelType.StarBoxesPanel, true);
-            uiManager.RegisterUIPanel<StarChangllgeInfoPanel>(UIPath.StarChangllgeInfoPanel, (int)UIPanelType.StarChangllgeInfoPanel, true);
-            uiManager.RegisterUIPanel<CollectGetRewardPanel>(UIPath.CollectGetRewardPanel, (int)UIPanelType.CollectGetRewardPanel, true);
-            UIManager.RegisterUIPanel<WelfareGiftPanel>(UIPath.WelfareGiftPanel, (int)UIPanelType.WelfareGiftPanel, true);
-            UIManager.RegisterUIPanel<ChineseValentinePanel>(UIPath.ChineseValentinePanel, (int)UIPanelType.ChineseValentinePanel, true);
-            UIManager.RegisterUIPanel<PlayInfoPanel>(UIPath.PlayInfoPanel, (int)UIPanelType.PlayInfoPanel, true);
-            UIManager.RegisterUIPanel<BadNetPanel>(UIPath.BadNetPanel, (int)UIPanelType.BadNetPanel, false);
-            UIManager.RegisterUIPanel<FruitPartyPanel>(UIPath.FruitPartyPanel, (int)UIPanelType.FruitPartyPanel, true);                     
-            uiManager.RegisterUIPanel<TeamGiftBoxPanel>(UIPath.TeamGiftBoxPanel, (int)UIPanelType.TeamGiftBoxPanel, true);
-            UIManager.RegisterUIPanel<GuildBattlePanel>(UIPath.GuildBattlePanel, (int)UIPanelType.GuildBattlePanel, true);
-            UIManager.RegisterUIPanel<GuildBattlePreparePanel>(UIPath.GuildBattlePreparePanel, (int)UIPanelType.GuildBattlePreparePanel, true);
-            UIManager.RegisterUIPanel<ActivityRulePanel>(UIPath.ActivityRulePanel, (int)UIPanelType.ActivityRulePanel, true);
-            UIManager.RegisterUIPanel<WeekSignPanel>(UIPath.WeekSignPanel, (int)UIPanelType.WeekSignPanel, true);
-            UIManager.RegisterUIPanel<ShopPanel>(UIPath.ShopPanel, (int)UIPanelType.ShopPanel, true);
-            UIManager.RegisterUIPanel<ShopBottlePanel>(UIPath.ShopBottlePanel, (int)UIPanelType.ShopBottlePanel, true);
-            UIManager.RegisterUIPanel<YiYuanPanel>(UIPath.YiYuanPanel, (int)UIPanelType.YiYuanPanel, true);
-            UIManager.RegisterUIPanel<ShareRoleInfoPanel>(UIPath.ShareRoleInfoPanel, (int)UIPanelType.ShareRoleInfoPanel, true);
-            UIManager.RegisterUIPanel<GuildSkillTipPanel>(UIPath.GuildSkillTipPanel, (int)UIPanelType.GuildSkillTipPanel, false);
-            UIManager.RegisterUIPanel<RegressionGiftPanel>(UIPath.RegressionGiftPanel, (int)UIPanelType.RegressionGiftPanel, true);
-            UIManager.RegisterUIPanel<RegressionTipPanel>(UIPath.RegressionTipPanel, (int)UIPanelType.RegressionTipPanel, true);                       
-            uiManager.RegisterUIPanel<RentTipPanel>(UIPath.RentTipPanel, (int)UIPanelType.RentTipPanel, true);
-            UIManager.RegisterUIPanel<MonthCardPanel>(UIPath.MonthCardPanel, (int)UIPanelType.MonthCardPanel, true);
-            UIManager.RegisterUIPanel<CashOutPanel>(UIPath.CashOutPanel, (int)UIPanelType.CashOutPanel, true);
-            UIManager.RegisterUIPanel<ADAddCoinsPanel>(UIPath.ADAddCoinsPanel, (int)UIPanelType.ADAddCoinsPanel, true);
-            UIManager.RegisterUIPanel<ChuXuHongBaoPanel>(UIPath.ChuXuHongBaoPanel, (int)UIPanelType.ChuXuHongBaoPanel, true);
+            uiManager.RegisterUIPanel<MainPanel>("MainPanel", (int)UIConst.StagePanelId.MainPanel, true);
+            uiManager.RegisterUIPanel<EmailPanel>("EmailPanel", (int)UIConst.StagePanelId.EmailPanel, true);
+            uiManager.RegisterUIPanel<EmailOpenPanel>("EmailOpenPanel", (int)UIConst.StagePanelId.EmailOpenPanel, true);
+            uiManager.RegisterUIPanel<SettingPanel>("SettingPanel", (int)UIConst.StagePanelId.SettingPanel, true);
+            uiManager.RegisterUIPanel<SelfInfoPanel>("SelfInfoPanel", (int)UIConst.StagePanelId.SelfInfoPanel, true);
+            uiManager.RegisterUIPanel<PreparePlayPanel>("PreparePlayPanel", (int)UIConst.StagePanelId.PreparePlayPanel, false);
+            uiManager.RegisterUIPanel<BuyGoodPanel>("BuyGoodPanel", (int)UIConst.StagePanelId.BuyGoodPanel, true);
+            uiManager.RegisterUIPanel<BodyStrengthPanel>("BodyStrengthPanel", (int)UIConst.StagePanelId.BodyStrengthPanel, true);
+            uiManager.RegisterUIPanel<ChangeNamePanel>("ChangeNamePanel", (int)UIConst.StagePanelId.ChangeNamePanel, true);
+            uiManager.RegisterUIPanel<CakeTowerPanel>("CakeTowerPanel", (int)UIConst.StagePanelId.CakeTowerPanel, true);           
+            UIManager.RegisterUIPanel<StarTournamentPanel>("StarTournamentPanel", (int)UIConst.StagePanelId.StarTournamentPanel, true);
+            UIManager.RegisterUIPanel<StarTournamentNoOpenPanel>("StarTournamentNoOpenPanel", (int)UIConst.StagePanelId.StarTournamentNoOpenPanel, true);
+            uiManager.RegisterUIPanel<EndPlayPanel>("EndPlayPanel", (int)UIConst.StagePanelId.EndPlayPanel, true);
+            uiManager.RegisterUIPanel<LoseHeartPanel>("LoseHeartPanel", (int)UIConst.StagePanelId.LoseHeartPanel, true);
+            uiManager.RegisterUIPanel<NoStepNumberPanel>("NoStepNumberPanel", (int)UIConst.StagePanelId.NoStepNumberPanel, true);
+            uiManager.RegisterUIPanel<ConfirmChangeNamePanel>("ConfirmChangeNamePanel", (int)UIConst.StagePanelId.ConfirmChangeNamePanel, true);
+            uiManager.RegisterUIPanel<GMAddCoinsPanel>("GMAddCoinsPanel", (int)UIConst.StagePanelId.GMAddCoinsPanel, true);
+            uiManager.RegisterUIPanel<BulletinPanel>("BulletinPanel", (int)UIConst.StagePanelId.BulletinPanel, true);
+            UIManager.RegisterUIPanel<OpenRewardPanel>("OpenRewardPanel", (int)UIConst.StagePanelId.OpenRewardPanel, true);         
+            uiManager.RegisterUIPanel<ConfirmQuitPanel>("ConfirmQuitPanel", (int)UIConst.StagePanelId.ConfirmQuitPanel, true);           
+            uiManager.RegisterUIPanel<TutorialPanel>("TutorialPanel", (int)UIConst.StagePanelId.TutorialPanel, true);
+            uiManager.RegisterUIPanel<ZJBGameTaskPanel>("LimitedGameTaskPanel", (int)UIConst.StagePanelId.LimitedGameTaskPanel, true);
+            uiManager.RegisterUIPanel<SwitchBagVersionPanel>("SwitchBagVersionPanel", (int)UIConst.StagePanelId.SwitchBagVersionPanel, true);           
+            uiManager.RegisterUIPanel<TurntablePanel>("TurntablePanel", (int)UIConst.StagePanelId.TurntablePanel, true);           
+            uiManager.RegisterUIPanel<Sign7Panel>("Sign7Panel", (int)UIConst.StagePanelId.Sign7Panel, true);
+            uiManager.RegisterUIPanel<MarqueePanel>("MarqueePanel", (int)UIConst.StagePanelId.MarqueePanel, true);
+            uiManager.RegisterUIPanel<ActivityPopPanel>("ActivityPopPanel", (int)UIConst.StagePanelId.ActivityPopPanel, false);           
+            uiManager.RegisterUIPanel<CollectStarsPanel>("CollectStarsPanel", (int)UIConst.StagePanelId.CollectStarsPanel, true);
+            uiManager.RegisterUIPanel<StarBoxesPanel>("StarBoxesPanel", (int)UIConst.StagePanelId.StarBoxesPanel, true);
+            uiManager.RegisterUIPanel<StarChangllgeInfoPanel>("StarChangllgeInfoPanel", (int)UIConst.StagePanelId.StarChangllgeInfoPanel, true);
+            uiManager.RegisterUIPanel<CollectGetRewardPanel>("CollectGetRewardPanel", (int)UIConst.StagePanelId.CollectGetRewardPanel, true);
+            UIManager.RegisterUIPanel<WelfareGiftPanel>("WelfareGiftPanel", (int)UIConst.StagePanelId.WelfareGiftPanel, true);
+            UIManager.RegisterUIPanel<ChineseValentinePanel>("ChineseValentinePanel", (int)UIConst.StagePanelId.ChineseValentinePanel, true);
+            UIManager.RegisterUIPanel<PlayInfoPanel>("PlayInfoPanel", (int)UIConst.StagePanelId.PlayInfoPanel, true);
+            UIManager.RegisterUIPanel<BadNetPanel>("BadNetPanel", (int)UIConst.StagePanelId.BadNetPanel, false);
+            UIManager.RegisterUIPanel<FruitPartyPanel>("FruitPartyPanel", (int)UIConst.StagePanelId.FruitPartyPanel, true);                     
+            uiManager.RegisterUIPanel<TeamGiftBoxPanel>("TeamGiftBoxPanel", (int)UIConst.StagePanelId.TeamGiftBoxPanel, true);
+            UIManager.RegisterUIPanel<GuildBattlePanel>("GuildBattlePanel", (int)UIConst.StagePanelId.GuildBattlePanel, true);
+            UIManager.RegisterUIPanel<GuildBattlePreparePanel>("GuildBattlePreparePanel", (int)UIConst.StagePanelId.GuildBattlePreparePanel, true);
+            UIManager.RegisterUIPanel<ActivityRulePanel>("ActivityRulePanel", (int)UIConst.StagePanelId.ActivityRulePanel, true);
+            UIManager.RegisterUIPanel<WeekSignPanel>("WeekSignPanel", (int)UIConst.StagePanelId.WeekSignPanel, true);
+            UIManager.RegisterUIPanel<ShopPanel>("ShopPanel", (int)UIConst.StagePanelId.ShopPanel, true);
+            UIManager.RegisterUIPanel<ShopBottlePanel>("ShopBottlePanel", (int)UIConst.StagePanelId.ShopBottlePanel, true);
+            UIManager.RegisterUIPanel<YiYuanPanel>("YiYuanPanel", (int)UIConst.StagePanelId.YiYuanPanel, true);
+            UIManager.RegisterUIPanel<ShareRoleInfoPanel>("ShareRoleInfoPanel", (int)UIConst.StagePanelId.ShareRoleInfoPanel, true);
+            UIManager.RegisterUIPanel<GuildSkillTipPanel>("GuildSkillTipPanel", (int)UIConst.StagePanelId.GuildSkillTipPanel, false);
+            UIManager.RegisterUIPanel<RegressionGiftPanel>("RegressionGiftPanel", (int)UIConst.StagePanelId.RegressionGiftPanel, true);
+            UIManager.RegisterUIPanel<RegressionTipPanel>("RegressionTipPanel", (int)UIConst.StagePanelId.RegressionTipPanel, true);                       
+            uiManager.RegisterUIPanel<RentTipPanel>("RentTipPanel", (int)UIConst.StagePanelId.RentTipPanel, true);
+            UIManager.RegisterUIPanel<MonthCardPanel>("MonthCardPanel", (int)UIConst.StagePanelId.MonthCardPanel, true);
+            UIManager.RegisterUIPanel<CashOutPanel>("CashOutPanel", (int)UIConst.StagePanelId.CashOutPanel, true);
+            UIManager.RegisterUIPanel<ADAddCoinsPanel>("ADAddCoinsPanel", (int)UIConst.StagePanelId.ADAddCoinsPanel, true);
+            UIManager.RegisterUIPanel<ChuXuHongBaoPanel>("ChuXuHongBaoPanel", (int)UIConst.StagePanelId.ChuXuHongBaoPanel, true);
         }
 
         private void RegistProto()
@@ -190,7 +188,7 @@ namespace IxroLia
             Singleton.Instance.TriggerConstHandler(UIEventDefine.Leave2StageLoadingOut);
             // The marquee panel is shown after the loading screen is told to leave, so it sits
             // over the finished menu.
-            MarqueePanel panel = uiManager.ShowUI((int)UIPanelType.MarqueePanel) as MarqueePanel;
+            MarqueePanel panel = uiManager.ShowUI((int)UIConst.StagePanelId.MarqueePanel) as MarqueePanel;
 
             SDKUtil.LoadAD(false);
 
@@ -199,11 +197,11 @@ namespace IxroLia
         private void InitLevel2Stage()
         {
 
-            MainPanel mp = uiManager.ShowUI((int)UIPanelType.MainPanel) as MainPanel;
+            MainPanel mp = uiManager.ShowUI((int)UIConst.StagePanelId.MainPanel) as MainPanel;
 
             // The tutorial panel is moved under the main panel's tutorial parent, so the main
             // panel must be shown first or mp is not yet available.
-            TutorialPanel tp = StageManager.getInstance().CurrentStage.UIManager.ShowUI((int)UIPanelType.TutorialPanel) as TutorialPanel;
+            TutorialPanel tp = StageManager.getInstance().CurrentStage.UIManager.ShowUI((int)UIConst.StagePanelId.TutorialPanel) as TutorialPanel;
             tp.GetSelf().transform.SetParent(mp.tutorialParent.transform);       
             GuildManager.InitAndOpen();
             // Preloads the pre-play panel under the main top layer so the first level-button tap
@@ -214,7 +212,7 @@ namespace IxroLia
         private void InitPPP()
         {
             //预加载PPP
-            uiManager.PreLoadPanel((int)UIPanelType.PreparePlayPanel, UICollection.EUIParentType.MainUITop);
+            uiManager.PreLoadPanel((int)UIConst.StagePanelId.PreparePlayPanel, UICollection.EUIParentType.MainUITop);
 
         }
 

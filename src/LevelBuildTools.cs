@@ -1,4 +1,3 @@
-using IxroLia.Utils;
 using System;
 using System.Collections.Generic;
 

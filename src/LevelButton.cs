@@ -158,7 +158,7 @@ namespace IxroLia
                 return;
             }
             
-            LogicHandler.mUIManager.ShowUI((int)UIPanelType.PreparePlayPanel, null, UICollection.EUIParentType.MainUI);
+            LogicHandler.mUIManager.ShowUI((int)UIConst.StagePanelId.PreparePlayPanel, null, UICollection.EUIParentType.MainUI);
 
         }
     }

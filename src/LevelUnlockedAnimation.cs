@@ -11,7 +11,7 @@ namespace IxroLia {
 		public LevelUnlockedAnimation(Action<bool> onComplete) : base(onComplete) {
 			// Assumes the main panel is already open; the cast yields null otherwise, and the
 			// field lookups would then throw.
-			MainPanel panel = StageManager.getInstance().CurrentStage.UIManager.GetUIPanel((int)Window_UI_ID.Main, UICollection.EUIParentType.UICanvas) as MainPanel;
+			MainPanel panel = StageManager.getInstance().CurrentStage.UIManager.GetUIPanel((int)UIConst.StagePanelId.MainPanel, UICollection.EUIParentType.UICanvas) as MainPanel;
 			if (_levelButton == null) {
 				_levelButton = panel.homePanel.levelBtn;
 			}

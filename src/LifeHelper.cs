@@ -258,7 +258,7 @@ namespace IxroLia
         {
             DBCache.Inst.bag.AddItemCount(EItemType.Life, addLifeCount, "帮别人点心");
             MainPanel panel = StageManager.getInstance().
-               CurrentStage.UIManager.GetUIPanel((int)Window_UI_ID.Main, UICollection.EUIParentType.UICanvas) as MainPanel;
+               CurrentStage.UIManager.GetUIPanel((int)UIConst.StagePanelId.MainPanel, UICollection.EUIParentType.UICanvas) as MainPanel;
 
             // Gifted lives are added without the cap, and the count goes straight to the collect
             // animation.

@@ -1,12 +1,7 @@
 using PUnion;
 using System;
 using System.Collections.Generic;
-using FenvoVan;
-using FenvoVan.Config.Game;
-using FenvoVan.Config.UnionLive;
-using DragonU3DSDK.Asset;
 using IxroLia.UIComponent;
-using I2.Loc;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

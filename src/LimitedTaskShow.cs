@@ -1,8 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using DG.Tweening;
-using FenvoVan;
-using DragonU3DSDK.Network.API.ILProtocol;
 using IxroLia.UIComponent;
 using UnityEngine;
 using UnityEngine.UI;
@@ -63,7 +61,7 @@ namespace IxroLia
         private void OnMainTaskProgressChanged(Queue<DBGameTask> adTask)
         {
             gameObject.transform.parent.localPosition = OldPosition;
-            FenvoVan.Logger.LogGreen("adTask Count:" + adTask.Count);
+            Logger.LogGreen("adTask Count:" + adTask.Count);
             if (adTask.Count == 0)
             {
                 return;
@@ -83,8 +81,8 @@ namespace IxroLia
             // The bar starts one step below the current value so the fill to curValue is visible.
             // Example: current 3 of goal 10 animates from 0.2 to 0.3.
             var tmp = int.Parse(curTask.CurValue) - 1;
-            FenvoVan.Logger.LogGreen("Progress:" + (float)tmp / goalValue);
-            FenvoVan.Logger.LogGreen("Progress2:" + (float)curValue / goalValue);
+            Logger.LogGreen("Progress:" + (float)tmp / goalValue);
+            Logger.LogGreen("Progress2:" + (float)curValue / goalValue);
             progress.value = (float)tmp / goalValue;
             squence.Append(gameObject.transform.parent.DOLocalMoveY(0, SHOW_INTERVAL_2));
             squence.Append(progress.DOValue((float) curValue / goalValue, 1f).SetEase(Ease.InCubic));
@@ -92,7 +90,7 @@ namespace IxroLia
             squence.Append(gameObject.transform.parent.DOLocalMoveX(600, SHOW_INTERVAL_2));
             squence.OnComplete(() =>
             {
-                FenvoVan.Logger.LogGreen("Sequence step complete:" +adTask);
+                Logger.LogGreen("Sequence step complete:" +adTask);
                 gameObject.transform.parent.localPosition = OldPosition;
                 OnMainTaskProgressChanged(adTask);
             });

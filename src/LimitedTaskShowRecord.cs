@@ -1,5 +1,4 @@
 using DG.Tweening;
-using FenvoVan;
 using IxroLia.UIComponent;
 using UnityEngine;
 using UnityEngine.UI;

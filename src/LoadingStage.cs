@@ -1,7 +1,4 @@
 using System.Collections;
-using FenvoVan;
-using FenvoVan.Config.UnionLive;
-using DragonU3DSDK.Storage;
 using IxroLia.UIComponent;
 using SQLite.Attribute;
 using UnityEngine;

@@ -1,5 +1,4 @@
 using IxroLia;
-using IxroLia.NetHandle;
 using Google.Protobuf;
 using PAccount;
 

@@ -1,4 +1,3 @@
-using IxroLia.NetHandle;
 using Google.Protobuf;
 using PAccount;
 using UnityEngine;

@@ -1,14 +1,9 @@
 using IxroLia;
 using UnityEngine;
 using System.Collections;
-using glacier.GLProtocol.FrameWork;
-using dzSDK.API;
-using ResourceManage;
 using System.Collections.Generic;
-using glacier.Http;
 using DG.Tweening;
 using UnityEngine.UI;
-using IxroLia.NetHandle;
 using IxroLia.UI;
 
 namespace IxroLia
@@ -129,10 +124,10 @@ namespace IxroLia
             bgImage.SetActive(true);
 
 
-            uiManager.RegisterUIPanel<FirstLoginPanel>("FirstLoginPanel", (int)IxroLia.UI.DefaultPanel.FirstLoginPanel, true);
-            uiManager.RegisterUIPanel<NetTipPanel>("NetTipPanel", (int)IxroLia.UI.DefaultPanel.NetTipPanel, true);
-            uiManager.RegisterUIPanel<SelectServerPanel>("SelectServerPanel", (int)IxroLia.UI.DefaultPanel.SelectServerPanel, true);
-            uiManager.RegisterUIPanel<GMSuperLoginPanel>("GMSuperLoginPanel", (int)IxroLia.UI.DefaultPanel.GMSuperLoginPanel, true);
+            uiManager.RegisterUIPanel<FirstLoginPanel>("FirstLoginPanel", (int)UIConst.StagePanelId.FirstLoginPanel, true);
+            uiManager.RegisterUIPanel<NetTipPanel>("NetTipPanel", (int)UIConst.StagePanelId.NetTipPanel, true);
+            uiManager.RegisterUIPanel<SelectServerPanel>("SelectServerPanel", (int)UIConst.StagePanelId.SelectServerPanel, true);
+            uiManager.RegisterUIPanel<GMSuperLoginPanel>("GMSuperLoginPanel", (int)UIConst.StagePanelId.GMSuperLoginPanel, true);
              
             Singleton.Instance.AddClientHandler<string>(UIEventDefine.SDKLoginSuccess, OnSDKLoginSuccess);
             Singleton.Instance.AddClientHandler<string>(UIEventDefine.SDKLoginFail, OnSDKLoginFail);
@@ -152,7 +147,7 @@ namespace IxroLia
                 if (isFirstLogoin())
                 {
                     Debug.Log("go first login~~~~~");
-                    uiManager.ShowUI((int)IxroLia.UI.DefaultPanel.FirstLoginPanel);
+                    uiManager.ShowUI((int)UIConst.StagePanelId.FirstLoginPanel);
                 }
                 else
                 {
@@ -169,7 +164,7 @@ namespace IxroLia
                 if (isFirstLogoin())
                 {
                     Debug.Log("go first login notNet~~~~~");
-                    uiManager.ShowUI((int)IxroLia.UI.DefaultPanel.NetTipPanel, PackagedErrorCode.LOGIN_NO_NET_toString());
+                    uiManager.ShowUI((int)UIConst.StagePanelId.NetTipPanel, PackagedErrorCode.LOGIN_NO_NET_toString());
                     
                 }
                 else
@@ -201,8 +196,8 @@ namespace IxroLia
         }
         void InitComicUI()
         {
-            ComicPanel comicPanel = uiManager.RegisterUIPanel<ComicPanel>("ComicPanel", (int)IxroLia.UI.DefaultPanel.ComicPanel, true);
-            comicPanel = uiManager.ShowUI((int)IxroLia.UI.DefaultPanel.ComicPanel) as ComicPanel;
+            ComicPanel comicPanel = uiManager.RegisterUIPanel<ComicPanel>("ComicPanel", (int)UIConst.StagePanelId.ComicPanel, true);
+            comicPanel = uiManager.ShowUI((int)UIConst.StagePanelId.ComicPanel) as ComicPanel;
             comicPanel.SetBg(blackImage);
         }
         void OnComicUILoaded(AssetBundleData data)
@@ -261,7 +256,7 @@ namespace IxroLia
             int count = select_dict.Count;
             if (count>1)
             {
-                uiManager.ShowUI((int)IxroLia.UI.DefaultPanel.SelectServerPanel);
+                uiManager.ShowUI((int)UIConst.StagePanelId.SelectServerPanel);
                 return;
             }
             if (count == 1)
@@ -306,7 +301,7 @@ namespace IxroLia
 
         void GMSuperLogin()
         {
-            uiManager.ShowUI((int)IxroLia.UI.DefaultPanel.GMSuperLoginPanel);
+            uiManager.ShowUI((int)UIConst.StagePanelId.GMSuperLoginPanel);
         }
         void OnGMSuperLoginCallBack(PAccount.STC_AccountLogin_MSG msg, BackReason backReason)
         {
@@ -335,7 +330,7 @@ namespace IxroLia
 
                 if (isFirstLogoin())
                 {
-                    uiManager.ShowUI((int)IxroLia.UI.DefaultPanel.NetTipPanel, GetServerTip());
+                    uiManager.ShowUI((int)UIConst.StagePanelId.NetTipPanel, GetServerTip());
                     return;
                 }
                 else if (backReason == BackReason.ERROR2) //包过期,不处理了
@@ -413,7 +408,7 @@ namespace IxroLia
         public void OnSDKLoginFail(string msg)
         {
             SimpleTipPanel.Show(PackagedErrorCode.SDK_LOGIN_FAIL_toString());
-            uiManager.ShowUI((int)IxroLia.UI.DefaultPanel.FirstLoginPanel);
+            uiManager.ShowUI((int)UIConst.StagePanelId.FirstLoginPanel);
             // Re-enables the start button so the player can retry the SDK login.
             Singleton.Instance.TriggerHandler<bool>(UIEventDefine.IsClickStartGame, true);
             SDKUtil.OnSDKLoginFail(msg);

@@ -1,6 +1,5 @@
 using System;
 using IxroLia;
-using IxroLia.NetHandle;
 using Google.Protobuf;
 using POthers;
 

@@ -1,4 +1,3 @@
-using StateEvents;
 using UnityEngine;
 using UnityEngine.UI;
 using System;
@@ -373,7 +372,7 @@ namespace IxroLia
             if (callBack != null)
                 callBack();
             giveHeartType = 0;
-            mUIManager.HideUI((int)UIConst.UICollection.UILoseClearPanel, UICollection.EUIParentType.UI2);
+            mUIManager.HideUI((int)UIConst.StagePanelId.LoseClearPanel, UICollection.EUIParentType.UI2);
         }
         void OnRetryBtnClicked(GameObject go)
         {
@@ -413,7 +412,7 @@ namespace IxroLia
                             }
                         }
 
-                        mUIManager.ShowUI((int)UIConst.UICollection.UIShop, null, UICollection.EUIParentType.UI2);
+                        mUIManager.ShowUI((int)UIConst.StagePanelId.ShopPanel, null, UICollection.EUIParentType.UI2);
                         return;
                     }
 
@@ -422,7 +421,7 @@ namespace IxroLia
                     // Boosters are thrown in and the panel is hidden before Retry starts the
                     // level. UseLife runs after, and always, even with infinite life.
                     TryUseItem();
-                    mUIManager.HideUI((int)UIConst.UICollection.UILoseClearPanel, UICollection.EUIParentType.UI2);
+                    mUIManager.HideUI((int)UIConst.StagePanelId.LoseClearPanel, UICollection.EUIParentType.UI2);
                     LevelManager.Instance.Retry();
                     LifeHelper.Instance.UseLife();
                     if (TutorialDataManager.currentTutorial is TutorialOnceRetryBtn)

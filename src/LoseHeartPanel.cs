@@ -1,4 +1,3 @@
-using StateEvents;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -21,7 +20,7 @@ namespace IxroLia
 
         void OnClosedBtnClicked(GameObject go)
         {
-            mUIManager.HideUI((int)UIConst.UICollection.LoseHeart, UICollection.EUIParentType.UICanvas);
+            mUIManager.HideUI((int)UIConst.StagePanelId.LoseHeartPanel, UICollection.EUIParentType.UICanvas);
         }
 
         #region panel init

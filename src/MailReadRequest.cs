@@ -4,7 +4,6 @@ using Google.Protobuf;
 using GEngine.Message;
 using PMail;
 using IxroLia;
-using ProtoBuf;
 
 namespace IxroLia
 {

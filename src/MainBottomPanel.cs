@@ -80,7 +80,7 @@ namespace IxroLia
 			}
 			else
 			{
-				StageManager.getInstance().CurrentStage.UIManager.ShowUI(UIID.LimitedTaskPanel, null, UICollection.EUIParentType.MainUI);
+				StageManager.getInstance().CurrentStage.UIManager.ShowUI((short)UIConst.StagePanelId.LimitedGameTaskPanel, null, UICollection.EUIParentType.MainUI);
 			}
 		}
 		
@@ -127,7 +127,7 @@ namespace IxroLia
 			}
 			else
 			{
-				LogicHandler.mUIManager.ShowUI(UIID.AlertStylePanel, msg.DangWei, UICollection.EUIParentType.MainUI);
+				LogicHandler.mUIManager.ShowUI((short)UIConst.StagePanelId.CashOutPanel, msg.DangWei, UICollection.EUIParentType.MainUI);
 			}
 		}
 		
@@ -165,7 +165,7 @@ namespace IxroLia
 			}
 			else
 			{
-				LogicHandler.mUIManager.ShowUI(UIID.EmailPanel, null, UICollection.EUIParentType.MainUI);
+				LogicHandler.mUIManager.ShowUI((short)UIConst.StagePanelId.EmailPanel, null, UICollection.EUIParentType.MainUI);
 			}
 		}
 
@@ -182,7 +182,7 @@ namespace IxroLia
 				// Any active tutorial is advanced before the guild list opens.
 				TutorialPanel.Instance.tutorialForcePart.Next(null, false);
 			}
-			LogicHandler.mUIManager.ShowUI(UIID.GuildSearchListPanel, null, UICollection.EUIParentType.MainUI);
+			LogicHandler.mUIManager.ShowUI((short)UIConst.StagePanelId.TeamPanel, null, UICollection.EUIParentType.MainUI);
 		}
 
 

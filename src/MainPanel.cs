@@ -1,4 +1,3 @@
-using DG.Tweening.Core.Enums;
 using DG.Tweening;
 using System;
 using System.Collections;
@@ -142,12 +141,12 @@ namespace IxroLia
             // Network listener registration is deferred by a coroutine instead of being done
             // inline.
             TaskManager.Instance.CreateTask(RegisterLifeMsg());
-            Singleton<EventRouter>.Instance.AddClientHandler(UIEventDefine.SlideOut, slideUIOut);
-            Singleton<EventRouter>.Instance.AddClientHandler(UIEventDefine.SlideInto, slideUIInto);
-            Singleton<EventRouter>.Instance.AddClientHandler(UIEventDefine.TopDiamondIn, TopDiamondIn);
-            Singleton<EventRouter>.Instance.AddClientHandler(UIEventDefine.TopCoinIn, TopCoinIn);
-            Singleton<EventRouter>.Instance.AddClientHandler(UIEventDefine.RefreshLevel, RefreshLevel);
-            Singleton<EventRouter>.Instance.AddClientHandler<int>(UIEventDefine.HartRedPoint, OnRefreshRedPoind);
+            Singleton.Instance.AddClientHandler(UIEventDefine.SlideOut, slideUIOut);
+            Singleton.Instance.AddClientHandler(UIEventDefine.SlideInto, slideUIInto);
+            Singleton.Instance.AddClientHandler(UIEventDefine.TopDiamondIn, TopDiamondIn);
+            Singleton.Instance.AddClientHandler(UIEventDefine.TopCoinIn, TopCoinIn);
+            Singleton.Instance.AddClientHandler(UIEventDefine.RefreshLevel, RefreshLevel);
+            Singleton.Instance.AddClientHandler<int>(UIEventDefine.HartRedPoint, OnRefreshRedPoind);
         }
         static public bool IsFirstTime = false;
 
@@ -274,12 +273,12 @@ namespace IxroLia
                 TaskManager.Instance.StopTask(emailTask, true);
             }
             SocialSession.GetInst().RemoveListener((ComNum)MessageID.STC_UserLive_Add, OnUserLiveAdd);
-            Singleton<EventRouter>.Instance.RemoveClientHandler(UIEventDefine.SlideOut, slideUIOut);
-            Singleton<EventRouter>.Instance.RemoveClientHandler(UIEventDefine.SlideInto, slideUIInto);
-            Singleton<EventRouter>.Instance.RemoveClientHandler(UIEventDefine.TopDiamondIn, TopDiamondIn);
-            Singleton<EventRouter>.Instance.RemoveClientHandler(UIEventDefine.TopCoinIn, TopCoinIn);
-            Singleton<EventRouter>.Instance.RemoveClientHandler(UIEventDefine.RefreshLevel, RefreshLevel);
-            Singleton<EventRouter>.Instance.RemoveClientHandler<int>(UIEventDefine.HartRedPoint, OnRefreshRedPoind);
+            Singleton.Instance.RemoveClientHandler(UIEventDefine.SlideOut, slideUIOut);
+            Singleton.Instance.RemoveClientHandler(UIEventDefine.SlideInto, slideUIInto);
+            Singleton.Instance.RemoveClientHandler(UIEventDefine.TopDiamondIn, TopDiamondIn);
+            Singleton.Instance.RemoveClientHandler(UIEventDefine.TopCoinIn, TopCoinIn);
+            Singleton.Instance.RemoveClientHandler(UIEventDefine.RefreshLevel, RefreshLevel);
+            Singleton.Instance.RemoveClientHandler<int>(UIEventDefine.HartRedPoint, OnRefreshRedPoind);
         }
 
         private void OnUserLiveAdd(KeyValues<string, object> kv)
@@ -289,7 +288,7 @@ namespace IxroLia
             LifeHelper.Instance.SaveLive2DB(add_msg.HelpInfo);
 
             EmailPanel.ReSetFlagReadLife();
-            Singleton<EventRouter>.Instance.TriggerHandler(UIEventDefine.LifeRefreshRed);
+            Singleton.Instance.TriggerHandler(UIEventDefine.LifeRefreshRed);
         }
 
 

@@ -98,7 +98,7 @@ namespace IxroLia
             var uiManager = StageManager.getInstance().CurrentStage.UIManager;
             if (uiManager == null)
                 Logger.LogError("没有找到UIManager");
-            MainPanel panel = (MainPanel)uiManager.GetUIPanel((int)PanelID.MainPanel, UICollection.EUIParentType.UICanvas);
+            MainPanel panel = (MainPanel)uiManager.GetUIPanel((int)UIConst.StagePanelId.MainPanel, UICollection.EUIParentType.UICanvas);
             if (panel == null)
                 Logger.LogError("没有找到MainPanel");
             AnimationFlowInProgress = false;

@@ -219,8 +219,8 @@ public class MainPanelCollectMgr : MonoBehaviour
                     if(collectItemSum<=0)
                     {
                         parent.gameObject.SetActive(false);
-                        Singleton<EventRouter>.Instance.TriggerHandler(UIEventDefine.IsUpdateShowDiamond,true);
-                        Singleton<EventRouter>.Instance.TriggerHandler(UIEventDefine.UpdateDiamond,true);
+                        Singleton.Instance.TriggerHandler(UIEventDefine.IsUpdateShowDiamond,true);
+                        Singleton.Instance.TriggerHandler(UIEventDefine.UpdateDiamond,true);
                     }
 
                 });

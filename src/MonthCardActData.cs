@@ -1,4 +1,3 @@
-using JaltaLix;
 using UnityEngine;
 
 namespace IxroLia

@@ -1,7 +1,6 @@
 using System;
 using Google.Protobuf;
 using PShop;
-using Shared;
 
 namespace IxroLia
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
-using DarkTonic.MasterAudio;
 using IxroLia.UIComponent;
 using DG.Tweening;
 using UITool = IxroLia.UIComponent.UITool;
@@ -763,7 +762,7 @@ namespace IxroLia
 
 		private void RefreshSharePart()
 		{
-		    LogicHandler.mUIManager.ShowUI((int)EUIList.UIShareWinClearPanel, UICollection.EUIParentType.UICanvas, UICollection.EUIParentType.UICanvas);
+		    LogicHandler.mUIManager.ShowUI((int)UIConst.StagePanelId.ShareWinPanel, UICollection.EUIParentType.UICanvas, UICollection.EUIParentType.UICanvas);
 
 			ConfShare conf = ConfShare.Get((int)EShareType.WinClearPanel);
 			if (null == conf)
@@ -787,7 +786,7 @@ namespace IxroLia
 
 	    private void OnShareBtnClicked(GameObject go)
 	    {
-	        LogicHandler.mUIManager.ShowUI((int) EUIList.UIScratchConsume, EShareType.WinClearPanel, UICollection.EUIParentType.UIShare);
+	        LogicHandler.mUIManager.ShowUI((int) UIConst.StagePanelId.ShareRoleInfoPanel, EShareType.WinClearPanel, UICollection.EUIParentType.UIShare);
         }
 
         private void ShowFistThreeStarPanel()
@@ -805,7 +804,7 @@ namespace IxroLia
 			{
 				return;
 			}
-            LogicHandler.mUIManager.ShowUI((int)EUIList.UIShareFirstThreeStarPanel, null, UICollection.EUIParentType.UIShare);
+            LogicHandler.mUIManager.ShowUI((int)UIConst.StagePanelId.FirstThreeStarPanel, null, UICollection.EUIParentType.UIShare);
 		}
 
 		public void UnActiveShareRewardDesGo()

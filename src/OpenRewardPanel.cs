@@ -65,13 +65,13 @@ namespace IxroLia
             stageId = StageManager.getInstance().GetCurrentStage().stageId;
             // In any other stage no panel is shown and rewardPanel stays null, so passing a
             // callback there would throw.
-            if (stageId == Stage.stage_game)
+            if (stageId == StageManager.LEVEL2_STAGE)
             {
-                rewardPanel = (OpenRewardPanel)StageManager.getInstance().CurrentStage.UIManager.ShowUI(UIPanelName.OpenRewardPanel, arg, UICollection.EUIParentType.MainUITop);
+                rewardPanel = (OpenRewardPanel)StageManager.getInstance().CurrentStage.UIManager.ShowUI((short)UIConst.StagePanelId.OpenRewardPanel, arg, UICollection.EUIParentType.MainUITop);
             }
-            else if (stageId == Stage.stage_share)
+            else if (stageId == StageManager.GAMEPLAY)
             {
-                rewardPanel = (OpenRewardPanel)StageManager.getInstance().CurrentStage.UIManager.ShowUI(UIPanelName.OpenRewardPanel, arg, UICollection.EUIParentType.UIShare);
+                rewardPanel = (OpenRewardPanel)StageManager.getInstance().CurrentStage.UIManager.ShowUI((short)UIConst.StagePanelId.OpenRewardPanel, arg, UICollection.EUIParentType.UIShare);
             }
 
 
@@ -94,7 +94,7 @@ namespace IxroLia
             RewardPanelArg arg = new RewardPanelArg(1);
             arg.HasAdded = hasAdd;
             arg.AddReward(rewardItem.Id, rewardItem.Pid, rewardItem.ItemNum, reason);
-            OpenRewardPanel rewardPanel = (OpenRewardPanel)StageManager.getInstance().CurrentStage.UIManager.ShowUI(UIPanelName.OpenRewardPanel, arg, UICollection.EUIParentType.MainUITop);
+            OpenRewardPanel rewardPanel = (OpenRewardPanel)StageManager.getInstance().CurrentStage.UIManager.ShowUI((short)UIConst.StagePanelId.OpenRewardPanel, arg, UICollection.EUIParentType.MainUITop);
             if (closedCallback != null)
             {
                 rewardPanel.OnClosed = closedCallback;
@@ -155,13 +155,13 @@ namespace IxroLia
 
             // Coins queued in DelayedCoins and the diamond total fly to the main panel only on the
             // game stage.
-            if (stageId == Stage.stage_game)
+            if (stageId == StageManager.LEVEL2_STAGE)
             {
                 PlayCoinAnimation();
                 PlayDiamondAnimation(rewDiamondCount);
             }
 
-            mUIManager.HideUI(UIPanelName.OpenRewardPanel, UICollection.EUIParentType.UICanvas);
+            mUIManager.HideUI((short)UIConst.StagePanelId.OpenRewardPanel, UICollection.EUIParentType.UICanvas);
 
             if (callBack != null)
             {
@@ -183,7 +183,7 @@ namespace IxroLia
         /// </summary>
         public static void PlayCoinAnimation()
         {
-            MainPanel mainPanel = (MainPanel)StageManager.getInstance().CurrentStage.UIManager.GetUIPanel(ConstantData.UIPanelName.MainPanel, UICollection.EUIParentType.UICanvas);
+            MainPanel mainPanel = (MainPanel)StageManager.getInstance().CurrentStage.UIManager.GetUIPanel((short)UIConst.StagePanelId.MainPanel, UICollection.EUIParentType.UICanvas);
             MainPanelCollectMgr panelCollector = mainPanel.mainPanelAnimMgr;
 
             if (panelCollector == null)
@@ -212,7 +212,7 @@ namespace IxroLia
         }
         static void PlayDiamondAnimation(int amount)
         {
-            MainPanel mainPanel = (MainPanel)StageManager.getInstance().CurrentStage.UIManager.GetUIPanel(ConstantData.UIPanelName.MainPanel, UICollection.EUIParentType.UICanvas);
+            MainPanel mainPanel = (MainPanel)StageManager.getInstance().CurrentStage.UIManager.GetUIPanel((short)UIConst.StagePanelId.MainPanel, UICollection.EUIParentType.UICanvas);
             MainPanelCollectMgr panelCollector = mainPanel.mainPanelAnimMgr;
 
             if (panelCollector == null)

@@ -31,7 +31,7 @@ namespace IxroLia
                     long time = TimeUtil.GetServerTime();
                     Bag.Inst.SetItemData(EItemType.Sign7Date, time);
                     var sign7_PAnel = (Sign7Panel)StageManager.getInstance().CurrentStage.UIManager.
-                        ShowUI(UIPanelName.Sign7_Panel, null, UICollection.EUIParentType.MainUI);
+                        ShowUI((short)UIConst.StagePanelId.Sign7Panel, null, UICollection.EUIParentType.MainUI);
                     // Clicks are re-enabled only when the panel calls OnSign7Closed.
                     sign7_PAnel.SetAnimCallback(OnSign7Closed);
                 }

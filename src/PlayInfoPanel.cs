@@ -1,5 +1,4 @@
 using IxroLia;
-using SQLite4Unity3d;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;

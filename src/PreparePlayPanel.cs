@@ -4,7 +4,6 @@ using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
-using Cross;
 using UnityEngine.EventSystems;
 
 namespace IxroLia
@@ -154,8 +153,8 @@ namespace IxroLia
             prepareItems[2].SetItemType(EItemType.DiscoBall);
             prepareItems[3].SetItemType(EItemType.BeforePlayThreeStep);
             // These handlers are removed in OnDestroy, and both lists must stay in step.
-            Singleton<UIEventSystem>.Instance.AddClientHandler(UIEventDefine.ActivityEnterGame, ResponseLevelBtnClicked);
-            Singleton<UIEventSystem>.Instance.AddClientHandler<EItemType>(UIEventDefine.PurchaseProps, OnPurchasePropsEvent);
+            Singleton.Instance.AddClientHandler(UIEventDefine.ActivityEnterGame, ResponseLevelBtnClicked);
+            Singleton.Instance.AddClientHandler<EItemType>(UIEventDefine.PurchaseProps, OnPurchasePropsEvent);
         }
 
         private void RefreshLevelText()
@@ -613,8 +612,8 @@ namespace IxroLia
 
         protected override void OnDestroy()
         {
-            Singleton<UIEventSystem>.Instance.RemoveClientHandler(UIEventDefine.ActivityEnterGame, ResponseLevelBtnClicked);
-            Singleton<UIEventSystem>.Instance.RemoveClientHandler<EItemType>(UIEventDefine.PurchaseProps,OnPurchasePropsEvent);
+            Singleton.Instance.RemoveClientHandler(UIEventDefine.ActivityEnterGame, ResponseLevelBtnClicked);
+            Singleton.Instance.RemoveClientHandler<EItemType>(UIEventDefine.PurchaseProps,OnPurchasePropsEvent);
         }
 
         public Transform GetPlayBtn()

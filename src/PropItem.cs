@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using System;
 using System.Collections;
 using DG.Tweening;
-using DG.Tweening.Core;
 
 
 namespace IxroLia

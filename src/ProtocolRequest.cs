@@ -1,5 +1,4 @@
 using System;
-using GEngine.Common;
 using GEngine.Message;
 using Google.Protobuf;
 
@@ -150,7 +149,7 @@ namespace IxroLia
         /// Returns default(T) on any parse error. For a reference message type that is null, so
         /// callers must handle null.
         /// </summary>
-        public IMessage DeserializeData<T>(ByteString stcdata) where T : IMessage
+        public T DeserializeData<T>(ByteString stcdata) where T : IMessage
         {
             try
             {

@@ -1,7 +1,5 @@
-using WelraNor.Guru_Core.Config.Tables;
-using WelraNor.Guru_Core.DB.Tables;
-using WelraNor.Guru_Core.Model;
 using System;
+using IxroLia;
 public class RealBagUtil
 {
     private const int LimitItem_Start = 201;

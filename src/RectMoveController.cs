@@ -1,4 +1,3 @@
-using GameDefine;
 
 namespace IxroLia
 {

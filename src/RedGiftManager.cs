@@ -4,9 +4,7 @@ using System.Collections.Generic;
 using PDef;
 using POthers;
 using System;
-using SuperGame;
 using PHongBao;
-using UICollection;
 using Task = SuperGame.Task;
 
 namespace IxroLia

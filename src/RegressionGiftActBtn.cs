@@ -1,4 +1,3 @@
-using ClientData;
 using UnityEngine.UI;
 
 namespace IxroLia

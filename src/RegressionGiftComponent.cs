@@ -3,8 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
 using IxroLia.UIComponent;
-using Protocol;
-using ClientData;
 
 namespace IxroLia
 {

@@ -1,4 +1,3 @@
-using UnityEngine.CustomUI;
 
 namespace IxroLia
 {

@@ -5,7 +5,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Timer = System.Timers.Timer;
 using PDef;
-using Protocol;
 using Google.Protobuf.Collections;
 
 namespace IxroLia

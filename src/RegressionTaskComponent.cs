@@ -3,9 +3,7 @@ using DG.Tweening;
 using IxroLia.UIComponent;
 using UnityEngine;
 using Timer = System.Timers.Timer;
-using Protocol;
 using PDef;
-using IxroLia.Json;
 using UnityEngine.UI;
 
 

@@ -1,7 +1,5 @@
 using DG.Tweening;
 using UnityEngine;
-using UnityEngine.CustomUI;
-using ClientData;
 
 namespace IxroLia
 {

@@ -1,8 +1,6 @@
 using DG.Tweening;
 using UnityEngine;
-using UnityEngine.CustomUI;
 using UnityEngine.UI;
-using ClientData;
 using IxroLia.UIComponent;
 
 namespace IxroLia

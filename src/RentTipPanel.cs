@@ -1,5 +1,3 @@
-using ClientData;
-using UnityEngine.CustomUI;
 
 namespace IxroLia
 {

@@ -3,8 +3,6 @@ using UnityEngine;
 using PDef;
 using Newtonsoft.Json;
 using Google.Protobuf;
-using PhaseCode;
-using TitanFramework;
 
 //消息回复
 namespace IxroLia
@@ -12,6 +10,15 @@ namespace IxroLia
 
     internal class ReservedRequest : ProtocolRequest
     {
+        // Has no message of its own: no reply id or type, and any reply is a plain ReservedResponse.
+        protected override P.Id STC_Protocol_Id() { return P.Id.Default; }
+
+        protected override Type STC_Protocol_Type() { return null; }
+
+        protected override void BuildResponse(ByteString data, BackReason reason)
+        {
+            Reply = new ReservedResponse(this, reason);
+        }
     }
 
     internal class ReservedResponse : ProtocolResponse

@@ -1,4 +1,3 @@
-using SgLib;
 
 namespace IxroLia
 {

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using IxroLia;
-using IxroLia.GameGUIData;
-using glacier.Http;
 using UnityEngine;
 
 namespace IxroLia

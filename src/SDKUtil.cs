@@ -1,6 +1,4 @@
 using IxroLia;
-using IxroLia.GameGUIData;
-using glacier.Http;
 using UnityEngine;
 
 namespace IxroLia

@@ -14,12 +14,12 @@ namespace IxroLia
         /// </summary>
         public static string GetLevelStr(int level)
         {
-            return ABModeManager.CurMode == ABDefine.ABMode.EditorMode ? LevelBuildTools.ToLevelStr(level) : LevelBuildTools.ToLevelBStr(level);
+            return ABModeManager.CurMode == ABMode.A ? LevelBuildTools.ToLevelStr(level) : LevelBuildTools.ToLevelBStr(level);
         }
 
         public static string GetLevelNameStr(int level)
         {
-            return ABModeManager.CurMode == ABDefine.ABMode.EditorMode ? LevelBuildTools.ToLevelNameStr(level) : LevelBuildTools.ToLevelBNameStr(level);
+            return ABModeManager.CurMode == ABMode.A ? LevelBuildTools.ToLevelNameStr(level) : LevelBuildTools.ToLevelBNameStr(level);
         }
     }
 }

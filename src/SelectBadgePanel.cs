@@ -40,7 +40,7 @@ namespace IxroLia
 
         private void OnClosedBtnClicked(GameObject go)
         {
-            mUIManager.HideUI(UI_Panel_Index.SelectBadge, UICollection.EUIParentType.UICanvas);
+            mUIManager.HideUI((short)UIConst.StagePanelId.SelectBadgePanel, UICollection.EUIParentType.UICanvas);
         }
 
         private void OnSelectedBtnClicked(GameObject go)
@@ -55,7 +55,7 @@ namespace IxroLia
                 Singleton.Instance.TriggerHandler<string>(UIEventDefine.GuildEditIcon, iconName);
             }
 
-            mUIManager.HideUI(UI_Panel_Index.SelectBadge, UICollection.EUIParentType.UICanvas);
+            mUIManager.HideUI((short)UIConst.StagePanelId.SelectBadgePanel, UICollection.EUIParentType.UICanvas);
         }
     }
 }

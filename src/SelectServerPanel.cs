@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using IxroLia.UIComponent;
-using glacier.Http;
 
 namespace IxroLia
 {
@@ -97,7 +96,7 @@ namespace IxroLia
             LoginStage.SetServerTip(serverNotice);
             Singleton.Instance.TriggerHandler(UIEventDefine.SelectSeverFinished);
 
-            LogicHandler.mUIManager.HideUI(UI_Panel_Index.SelectServerPanel, UICollection.EUIParentType.UICanvas);
+            LogicHandler.mUIManager.HideUI((short)UIConst.StagePanelId.SelectServerPanel, UICollection.EUIParentType.UICanvas);
         }
 
         #endregion

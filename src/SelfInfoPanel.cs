@@ -123,7 +123,7 @@ namespace IxroLia
 	        data.diamondCost = msg.DiamondCost;
 	        data.userid = int.Parse(DBCache.Inst.user.UserId);
 	        data.oldName = Bag.Inst.GetItemData(EItemType.UserName);
-	        mUIManager.ShowUI(UI_Panel_Index.ChangeNamePanel, data, UICollection.EUIParentType.MainUI);
+	        mUIManager.ShowUI((short)UIConst.StagePanelId.ChangeNamePanel, data, UICollection.EUIParentType.MainUI);
         }
 
         private void OnClosedBtnClicked(GameObject go)
@@ -133,7 +133,7 @@ namespace IxroLia
 
         private void OnShareBtnClicked(GameObject go)
         {
-            mUIManager.ShowUI(UI_Panel_Index.SharePanel, EShareType.RoleInfoPanel, UICollection.EUIParentType.MainUI);
+            mUIManager.ShowUI((short)UIConst.StagePanelId.ShareRoleInfoPanel, EShareType.RoleInfoPanel, UICollection.EUIParentType.MainUI);
         }
 
         public override UIConst.UIType GetUIType()

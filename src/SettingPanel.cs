@@ -179,7 +179,7 @@ namespace IxroLia
             DBHelper.Inst.CloseDB();
             SingletonBase<ShopService>.Instance.Clear();
             // Switching to the log-on stage comes last, after all session state is cleared.
-            StageManager.getInstance().EnterStage(StageType.LogOn);
+            StageManager.getInstance().EnterStage(StageManager.LOGIN_STAGE);
         }
 
         private void OnClosedBtnClicked(GameObject go)
@@ -190,7 +190,7 @@ namespace IxroLia
                 TaskManager.Instance.StopTask(_task, false);
                 _task = null;
             }
-            mUIManager.HideUI(UIId.SettingPanel, UICollection.EUIParentType.UICanvas);
+            mUIManager.HideUI((short)UIConst.StagePanelId.SettingPanel, UICollection.EUIParentType.UICanvas);
         }
 
         private void LoadMusicFlag()

@@ -25,7 +25,7 @@ namespace IxroLia
             // current stage UI.
             Singleton.Instance.TriggerHandler(UIEventDefine.SlideOut);
             UICollection mUIManager = StageManager.getInstance().CurrentStage.UIManager;
-            mUIManager.ShowUI(UIId.ShareWinLevelPanel, null, UICollection.EUIParentType.UICanvas);
+            mUIManager.ShowUI((short)UIConst.StagePanelId.ShareBuildingsPanel, null, UICollection.EUIParentType.UICanvas);
         }
     }
 }

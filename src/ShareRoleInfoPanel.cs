@@ -271,7 +271,7 @@ namespace IxroLia
             mUIManager.HideUI(mUIId, UICollection.EUIParentType.UICanvas);
             if (shareFromType == EShareType.WinClearPanel)
             {
-                WinClearPanel winClearPanel = (WinClearPanel)mUIManager.GetUIPanel(UIId.WinClearPanel, UICollection.EUIParentType.UICanvas);
+                WinClearPanel winClearPanel = (WinClearPanel)mUIManager.GetUIPanel((short)UIConst.StagePanelId.WinClearPanel, UICollection.EUIParentType.UICanvas);
                 winClearPanel.normalPart.UnActiveShareRewardDesGo();
             }
 

@@ -3,7 +3,6 @@ using IxroLia.UIComponent;
 using UnityEngine;
 using UnityEngine.UI;
 using PShop;
-using Logic;
 
 namespace IxroLia
 {

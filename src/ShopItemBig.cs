@@ -1,9 +1,7 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using crazyJamResult;
 using DG.Tweening;
-using Logic;
 using PShop;
 
 namespace IxroLia
@@ -58,7 +56,7 @@ namespace IxroLia
             // Bottle-type items open a message panel instead of buying directly.
             if (data.tt.Type == (int)EditorPayType.PAYTYPE_BOTTLE)
             {
-                StageManager.getInstance().GetCurrentStage().UIManager.ShowUI(UIID.UI_YUE_KA_MESSAGE_PANEL);
+                StageManager.getInstance().GetCurrentStage().UIManager.ShowUI((short)UIConst.StagePanelId.MonthCardPanel);
             }
             else
             {

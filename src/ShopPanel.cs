@@ -147,7 +147,7 @@ namespace IxroLia
             content.transform.localPosition = Vector3.zero;
             // Asks the pay plugin to check for unfinished orders whenever the shop opens.
             PluginUser.getInstance().PrePareSyncIncompleteOrders();
-            MainPanel mainP = (MainPanel)mUIManager.GetUIPanel((int)UIConst.UIIndex.MainUI);
+            MainPanel mainP = (MainPanel)mUIManager.GetUIPanel((int)UIConst.StagePanelId.MainPanel);
             TopBasicPanel topPanel = mainP.topBasicPanel;
             topPanel.SetDiamondTransform(mRoot.transform);
             // The diamond display is raised into this panel while it is open; OnHide puts it back,
@@ -159,7 +159,7 @@ namespace IxroLia
         protected override void OnHide (){
             // Reopening always starts in the featured view.
             moreState = false;
-            MainPanel mainP = (MainPanel)mUIManager.GetUIPanel((int)UIConst.UIIndex.MainUI);
+            MainPanel mainP = (MainPanel)mUIManager.GetUIPanel((int)UIConst.StagePanelId.MainPanel);
             TopBasicPanel topPanel = mainP.topBasicPanel;
             topPanel.ReSetDiamondTransform();
             topPanel.ResetTopDiamondPart();

@@ -59,12 +59,12 @@ namespace IxroLia
                 SimpleTipPanel.Show(PackagedErrorCode.LOGIN_BAD_SERVER_toString());
                 return;
             }
-            StageManager.getInstance().CurrentStage.UIManager.ShowUI((int)UIConst.UIIndex.ShopUI,null,UICollection.EUIParentType.MainUI);
+            StageManager.getInstance().CurrentStage.UIManager.ShowUI((int)UIConst.StagePanelId.ShopPanel,null,UICollection.EUIParentType.MainUI);
         }
 
         private void OnApplicationPause(int isPause) {
             SubStage stage = StageManager.getInstance().CurrentStage;
-            if (stage.stageId == (int)StageID.StageGame || stage.stageId == (int)StageID.StageMain) {
+            if (stage.stageId == StageManager.GAMEPLAY || stage.stageId == StageManager.LEVEL2_STAGE) {
                 // Resuming the app hides any waiting panel left over from an external pay screen.
                 UIConst.ShowWaitingADPanel(false);
             }
@@ -107,10 +107,10 @@ namespace IxroLia
             BoxTipPanel boxTipPanel = null;
             int stageId = StageManager.getInstance().CurrentStage.stageId;
             // The dialog parent depends on the stage; in other stages no dialog is shown.
-            if (stageId == (int)StageID.StageMain) {
-                boxTipPanel = StageManager.getInstance().CurrentStage.UIManager.ShowUI((int)UIConst.UIIndex.BuyBoxUI,null,UICollection.EUIParentType.MainUI) as BoxTipPanel;
-            } else if (stageId == (int)StageID.StageGame) {
-                boxTipPanel = StageManager.getInstance().CurrentStage.UIManager.ShowUI((int)UIConst.UIIndex.BuyBoxUI,null,UICollection.EUIParentType.UIShare) as BoxTipPanel;
+            if (stageId == StageManager.LEVEL2_STAGE) {
+                boxTipPanel = StageManager.getInstance().CurrentStage.UIManager.ShowUI((int)UIConst.StagePanelId.BoxTipPanel,null,UICollection.EUIParentType.MainUI) as BoxTipPanel;
+            } else if (stageId == StageManager.GAMEPLAY) {
+                boxTipPanel = StageManager.getInstance().CurrentStage.UIManager.ShowUI((int)UIConst.StagePanelId.BoxTipPanel,null,UICollection.EUIParentType.UIShare) as BoxTipPanel;
             }
             if (boxTipPanel != null) {
                 boxTipPanel.Refresh( BoxTipPanel.EBoxTipType.OneBtn, PackagedLanguage.pay_fail_toString(),null,null);
@@ -303,7 +303,7 @@ namespace IxroLia
                             GetShopDataList().Remove(itemData);
                             Singleton.Instance.TriggerHandler(UIEventDefine.RefreshShopBottleBtn);
                             Singleton.Instance.TriggerHandler(UIEventDefine.RefreshShopItem, itemData.tt.Id);
-                            StageManager.getInstance().GetCurrentStage().UIManager.HideUI((int)UIConst.UIIndex.ZhuShuiGuanUI,UICollection.EUIParentType.UICanvas);
+                            StageManager.getInstance().GetCurrentStage().UIManager.HideUI((int)UIConst.StagePanelId.ShopBottlePanel,UICollection.EUIParentType.UICanvas);
                         }
                     } else {
                         if (itemData.tt.Type == (int)ShopItemType.CloudService) {
@@ -423,7 +423,7 @@ namespace IxroLia
 
         public void OpenShopPanelCheck() {
             if (haveServerData) {
-                StageManager.getInstance().GetCurrentStage().UIManager.ShowUI((int)UIConst.UIIndex.ZhuShuiGuanUI,null,UICollection.EUIParentType.MainUI);
+                StageManager.getInstance().GetCurrentStage().UIManager.ShowUI((int)UIConst.StagePanelId.ShopBottlePanel,null,UICollection.EUIParentType.MainUI);
             } else {
                 GetShopInfo(true);
             }

@@ -17,7 +17,7 @@ namespace IxroLia
         {
             base.OnInit();
             ActId = 5;
-            showPanelId = (int)UIConst.UIIndex.NovieSignUI;
+            showPanelId = (int)UIConst.StagePanelId.Sign7Panel;
             param = null;
         }
 

@@ -1,5 +1,4 @@
 using System;
-using LandeRex;
 using Google.Protobuf;
 namespace IxroLia
 {

@@ -1,5 +1,4 @@
 using System;
-using box;
 using Google.Protobuf;
 using PUnion;
 

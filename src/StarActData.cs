@@ -1,5 +1,4 @@
 using Google.Protobuf.Collections;
-using PData;
 using System.Collections.Generic;
 
 namespace IxroLia

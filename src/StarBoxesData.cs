@@ -1,4 +1,3 @@
-using PData;
 using UnityEngine;
 using SQLite;
 

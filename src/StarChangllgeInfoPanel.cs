@@ -1,5 +1,4 @@
 using System;
-using Project;
 using System.Collections.Generic;
 using DG.Tweening;
 using IxroLia;

@@ -1,4 +1,3 @@
-using Project;
 using DG.Tweening;
 using IxroLia;
 using IxroLia.UIComponent;
@@ -28,7 +27,7 @@ namespace IxroLia
 		private void OnClosedBtnClicked(GameObject go)
 		{
 			// Hides the panel by its fixed unique id rather than by mUIId.
-			mUIManager.HideUI((int)UIConst.UIUniqEnum.StarTournamentNoOpenPanel_NewPanel, UICollection.EUIParentType.UICanvas);
+			mUIManager.HideUI((int)UIConst.StagePanelId.StarTournamentNoOpenPanel, UICollection.EUIParentType.UICanvas);
 		}
 		
 		#region ui_widget

@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using ANT;
 using UnityEngine;
 
 namespace IxroLia

@@ -1,4 +1,3 @@
-using ANT;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,7 +1,6 @@
 using GEngine.Net;
 using PAccount;
 using P;
-using P.Util;
 using System;
 using Google.Protobuf;
 using Google.Protobuf.Collections;

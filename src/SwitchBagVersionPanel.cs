@@ -1,7 +1,5 @@
 using PAccount;
-using BSToolKit;
 using P;
-using BackendProtobuf;
 using UnityEngine.UI;
 using GEngine.Net;
 using UnityEngine;
@@ -63,7 +61,7 @@ namespace IxroLia
                 Support.SysnServerLevelData(replyMsg.StageInfo);
                 Bag.Inst.SetItemData(EItemType.FakeDiamond, (int)(replyMsg.Diamond), true);
                 DBGameLogManager.Instance.OnServerSeq(replyMsg.MaxActionSeq);
-                mUIManager.HideUI(UIConst.SWITCH_BAG_VERSION_PANEL);
+                mUIManager.HideUI((short)UIConst.StagePanelId.SwitchBagVersionPanel);
                 // Fired after the bag is replaced so the stamina display reads the new values.
                 Singleton.Instance.TriggerHandler(UIEventDefine.BodyStrengthRefresh);
             }

@@ -3,7 +3,6 @@ using PItem;
 using P;
 using Google.Protobuf;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 
 namespace IxroLia
 {

@@ -11,34 +11,6 @@ namespace IxroLia
         B
     }
 
-    public enum AnimType
-    {
-        WrongMove,
-        Fall,
-        MoveToSpecial,
-        CollectRabbit,
-        CollectNormal,
-        CollectBird,
-        CollectDefualt,
-        Cube,
-        CollectStone,
-        CollectEgg,
-        Bubble,
-        Tip,
-        CellTutorial,
-        Explode,
-        Jump,
-        CollectRat,
-        CollectColorRat,
-        CollectBar,
-        CollectClockBird,
-        CollectBlaster,
-        BallonGeneratorThrow,
-        SoapBubble,
-        ExporedBySuperMagic,
-        CollectUfo
-    }
-
     /// <summary>
     /// Result of a server or web request. Comments give each meaning; values follow declaration
     /// order, so add new entries only at the end.
@@ -545,8 +517,6 @@ namespace IxroLia
         , Tutorial
         , Count
     }
-
-    public delegate BaseColor GetColorCallBack(MatchType it);
 
     public enum GuildBattlePreparePanelType
     {

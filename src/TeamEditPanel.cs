@@ -155,7 +155,7 @@ namespace IxroLia
 
         private void OnClosedBtnClicked(GameObject go)
         {
-            mUIManager.HideUI(UIConst.TEAM_EDIT_PANEL);
+            mUIManager.HideUI((short)UIConst.StagePanelId.TeamEditPanel);
         }
 
         private void OnSaveBtnClicked(GameObject go)

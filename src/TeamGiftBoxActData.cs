@@ -245,7 +245,7 @@ namespace IxroLia
         private void OnTeamGiftBoxResponse(KeyValues<string, object> kv)
         {
             // Assumes the main panel exists; the button is updated through it.
-            var mainPanel = (MainPanel)StageManager.getInstance().CurrentStage.UIManager.GetUIPanel((int)UIConst.MAIN_PANEL);
+            var mainPanel = (MainPanel)StageManager.getInstance().CurrentStage.UIManager.GetUIPanel((int)UIConst.StagePanelId.MainPanel);
             STC_UnionBox_Open_UI_MSG msg = kv["msg"] as STC_UnionBox_Open_UI_MSG;
             // On an error the callback is not run, so a waiting animation is not finished.
             if (msg.ErrorCode != (int)EGameErrorCode.ERR_OK)
@@ -275,7 +275,7 @@ namespace IxroLia
                 if(selfRank == 0)
                 {
                     //从图标点击进入或者完成一次后或者没加入公会,显示所有
-                    StageManager.getInstance().CurrentStage.UIManager.ShowUI(UIConst.TEAMGIFTBOX_PANEL, 
+                    StageManager.getInstance().CurrentStage.UIManager.ShowUI((short)UIConst.StagePanelId.TeamGiftBoxPanel, 
                         GuildBattlePreparePanelType.TeamGiftBoxTip, UICollection.EUIParentType.MainUI);
                 }
                 else
@@ -322,7 +322,7 @@ namespace IxroLia
         /// </summary>
         public System.Collections.IEnumerator ShowEff()
         {
-            var mainPanel = (MainPanel)StageManager.getInstance().CurrentStage.UIManager.GetUIPanel((int)UIConst.MAIN_PANEL);
+            var mainPanel = (MainPanel)StageManager.getInstance().CurrentStage.UIManager.GetUIPanel((int)UIConst.StagePanelId.MainPanel);
             mainPanel.homePanel.teamGiftBoxBtn.showEff(true);
             yield return TaskManager.Instance.GetWaitForSecond(0.5f);
             mainPanel.homePanel.teamGiftBoxBtn.updateRank(selfRank);

@@ -19,7 +19,7 @@ namespace IxroLia
             nums = this.GetUIComponentByPath<Transform>("AnimRoot/Icon/icon/nums");
             effEx = this.GetUIComponentByPath<Transform>("AnimRoot/EX");
             ActId = (int)Activitys.TEAMGIFTBOX;
-            showPanelId = UIConst.TEAMGIFTBOX_PANEL;
+            showPanelId = (short)UIConst.StagePanelId.TeamGiftBoxPanel;
             param = true;
             anim.enabled = false;
             isShowRank = false;

@@ -1,5 +1,4 @@
 using DG.Tweening;
-using protocol.server;
 using PUnion;
 using System;
 using UnityEngine;

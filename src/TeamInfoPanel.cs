@@ -1,5 +1,3 @@
-using protocol.data;
-using protocol.server;
 using PUnion;
 using System;
 using System.Linq;

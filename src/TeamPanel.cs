@@ -1,6 +1,3 @@
-using protocol.client;
-using protocol.data;
-using protocol.server;
 using PUnion;
 using System;
 using UnityEngine;

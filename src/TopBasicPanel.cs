@@ -1,8 +1,6 @@
 using UnityEngine;
 using DG.Tweening;
 using IxroLia.UIComponent;
-using bytes;
-using conf;
 using PFeatures;
 
 namespace IxroLia

@@ -1,8 +1,5 @@
-using bytes;
 using PFeatures;
 using UnityEngine;
-using public_config;
-using conf;
 
 namespace IxroLia
 {

@@ -1,5 +1,4 @@
 using PFeatures;
-using bytes;
 
 namespace IxroLia
 {

@@ -1,5 +1,4 @@
 using IxroLia;
-using public_config;
 using UnityEngine;
 
 namespace IxroLia

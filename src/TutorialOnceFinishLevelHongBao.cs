@@ -16,13 +16,13 @@ namespace IxroLia {
             tutorialManager.ExitBlockState();
             tutorialManager.EnterReceiveShowState();
 
-            TutorialPanel tutorialPanel = (TutorialPanel)StageManager.getInstance().CurrentStage.UIManager.GetUIPanel((int)EGameUiType.UITutorial);
+            TutorialPanel tutorialPanel = (TutorialPanel)StageManager.getInstance().CurrentStage.UIManager.GetUIPanel((int)UIConst.StagePanelId.TutorialPanel);
             RectTransform rectTrans = tutorialPanel.GetSelf().GetComponent<RectTransform>();
             // Moves the tutorial panel up by 1904 units.
             rectTrans.anchoredPosition = new Vector2(0, 1904);
 
             tutorialManager.ShowBlackWithNone();
-            panel = (HongBaoPanel)StageManager.getInstance().CurrentStage.UIManager.GetUIPanel((int)EGameUiType.HongBaoPanel);
+            panel = (HongBaoPanel)StageManager.getInstance().CurrentStage.UIManager.GetUIPanel((int)UIConst.StagePanelId.HongBaoPanel);
             levelBtn = panel.GetOpenBtn();
             RaiseLevelBtnTop(levelBtn);
             tutorialManager.ShowFingerAnimation(levelBtn.position, new Vector3(32, 80, 0),Vector3.one);
@@ -61,7 +61,7 @@ namespace IxroLia {
             // Puts the close button back before the win panel's confirm button is raised.
             ResetLevelBtn();
             tutorialManager.HideFingerAnimation();
-            winClearPanel = (WinClearPanel)StageManager.getInstance().CurrentStage.UIManager.GetUIPanel((int)EGameUiType.UI_WIN_CLEAR);
+            winClearPanel = (WinClearPanel)StageManager.getInstance().CurrentStage.UIManager.GetUIPanel((int)UIConst.StagePanelId.WinClearPanel);
             levelBtn = winClearPanel.normalPart.GetSureBtn();
             RaiseLevelBtnTop(levelBtn);
             tutorialManager.ShowFingerAnimation(levelBtn.position, new Vector3(32, 80, 0), Vector3.one);

@@ -14,7 +14,7 @@ namespace IxroLia {
         {
             tutorialManager.EnterReceiveShowState();
             // Opens the Team panel and waits 0.4 s before its buttons are read.
-            _teamPanel = (TeamPanel)StageManager.getInstance().CurrentStage.UIManager.ShowUI((int)EGameUiType.Team, null, UICollection.EUIParentType.MainUI);
+            _teamPanel = (TeamPanel)StageManager.getInstance().CurrentStage.UIManager.ShowUI((int)UIConst.StagePanelId.TeamPanel, null, UICollection.EUIParentType.MainUI);
             yield return TaskManager.Instance.GetWaitForSecond(0.4f);
             // Saved before the buttons are read, so the tutorial is marked seen even if a later
             // line throws.

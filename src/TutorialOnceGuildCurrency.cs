@@ -15,8 +15,8 @@ namespace IxroLia {
             // Both modes are set together, so the full-screen catcher both shows and advances on a
             // tap.
             tutorialManager.EnterReceiveNextState();
-            _winClearPanel = (WinClearPanel)StageManager.getInstance().CurrentStage.UIManager.GetUIPanel((int)EGameUiType.UI_WIN_CLEAR);
-            _tutorialPanel = (TutorialPanel)StageManager.getInstance().CurrentStage.UIManager.GetUIPanel((int)EGameUiType.UITutorial);
+            _winClearPanel = (WinClearPanel)StageManager.getInstance().CurrentStage.UIManager.GetUIPanel((int)UIConst.StagePanelId.WinClearPanel);
+            _tutorialPanel = (TutorialPanel)StageManager.getInstance().CurrentStage.UIManager.GetUIPanel((int)UIConst.StagePanelId.TutorialPanel);
             
             // Shifts the tutorial panel up by 1800 units.
             _tutorialPanel.mRoot.GetComponent<RectTransform>().anchoredPosition = new Vector3(0, 1800, 0);

@@ -16,7 +16,7 @@ namespace IxroLia {
         protected override IEnumerator ExcuteStep01()
         {
             tutorialManager.EnterReceiveShowState();
-            _teamPanel = (TeamPanel)StageManager.getInstance().CurrentStage.UIManager.GetUIPanel((int)EGameUiType.Team);
+            _teamPanel = (TeamPanel)StageManager.getInstance().CurrentStage.UIManager.GetUIPanel((int)UIConst.StagePanelId.TeamPanel);
             // Waits 0.4 s before the Team panel's buttons are read.
             yield return TaskManager.Instance.GetWaitForSecond(0.4f);
             TutorialDataManager.SaveDBTutorialOnce(GetOnceLevelType());

@@ -16,7 +16,7 @@ namespace IxroLia
         protected override IEnumerator ExcuteStep01()
         {
             var uiMgr = StageManager.getInstance().CurrentStage.UIManager;
-            limitedTaskPanel = (ZJBGameTaskPanel)uiMgr.GetUIPanel((int)EUIPanelID.ZJBGameTaskPanel, UICollection.EUIParentType.UICanvas);
+            limitedTaskPanel = (ZJBGameTaskPanel)uiMgr.GetUIPanel((int)UIConst.StagePanelId.LimitedGameTaskPanel, UICollection.EUIParentType.UICanvas);
             limitedTaskPanel.GetGameTaskPart();
             // Input stays blocked during the wait, so nothing can be tapped before the claim
             // button is looked up.

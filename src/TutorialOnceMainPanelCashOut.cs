@@ -18,7 +18,7 @@ namespace IxroLia
             tutorialManager.EnterReceiveShowState();
             tutorialManager.ShowBlackWithNone();
             panel = (MainPanel)StageManager.getInstance().CurrentStage.UIManager
-                .GetUIPanel((int)EUIPanelID.MainPanel, UICollection.EUIParentType.UICanvas);
+                .GetUIPanel((int)UIConst.StagePanelId.MainPanel, UICollection.EUIParentType.UICanvas);
             levelBtn = panel.mainBottomPanel.GetCashOutBtn();
 
             if (levelBtn == null)
@@ -54,7 +54,7 @@ namespace IxroLia
         {
             tutorialManager.EnterReceiveShowState();
             tutorialManager.ShowBlackWithNone();
-            cashOutPanel = (CashOutPanel)StageManager.getInstance().CurrentStage.UIManager.GetUIPanel((int)EUIPanelID.CashOutPanel, UICollection.EUIParentType.UICanvas);
+            cashOutPanel = (CashOutPanel)StageManager.getInstance().CurrentStage.UIManager.GetUIPanel((int)UIConst.StagePanelId.CashOutPanel, UICollection.EUIParentType.UICanvas);
             tutorialManager.EnterBlockState();
 
             // The same blocked 0.4 second wait as the limited task tutorial, before the first cash

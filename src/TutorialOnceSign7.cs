@@ -15,7 +15,7 @@ namespace IxroLia
         protected override IEnumerator ExcuteStep01()
         {
             var uiMgr = StageManager.getInstance().CurrentStage.UIManager;
-            _sign7Panel = (Sign7Panel)uiMgr.GetUIPanel((int)EUIPanelID.Sign7Panel, UICollection.EUIParentType.UICanvas);
+            _sign7Panel = (Sign7Panel)uiMgr.GetUIPanel((int)UIConst.StagePanelId.Sign7Panel, UICollection.EUIParentType.UICanvas);
 
             // Marked done as soon as step 01 runs, before the player acts, so the record exists
             // even if step 02 never runs.

@@ -39,7 +39,7 @@ namespace IxroLia
         protected override IEnumerator ExcuteStep03()
         {
             tutorialManager.EnterBlockState();
-            playPanel = (GamePlayPanel)StageManager.getInstance().GetCurrentStage().UIManager.GetUIPanel((int)EUIPanelID.GamePlayPanel, UICollection.EUIParentType.UICanvas);
+            playPanel = (GamePlayPanel)StageManager.getInstance().GetCurrentStage().UIManager.GetUIPanel((int)UIConst.StagePanelId.GamePlayPanel, UICollection.EUIParentType.UICanvas);
             tutorialManager.ShowBlackWithGoal(playPanel.GetBossOutline(), true);
             playPanel.EnterTutorialBossState();
             tutorialManager.ShowDialog(new Vector3(0, 100, 0), PackagedLanguage.Tutorial_Unlock_Boss_toString(), false, true);

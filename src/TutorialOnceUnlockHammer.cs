@@ -18,7 +18,7 @@ namespace IxroLia
             // A temporary hammer is granted so the tutorial has one to use.
             PropManager.Instance.AddTmpHammer(1);
 
-            var panel = (GamePlayPanel)StageManager.getInstance().CurrentStage.UIManager.GetUIPanel((int)EUIPanelID.GamePlayPanel, UICollection.EUIParentType.UICanvas);
+            var panel = (GamePlayPanel)StageManager.getInstance().CurrentStage.UIManager.GetUIPanel((int)UIConst.StagePanelId.GamePlayPanel, UICollection.EUIParentType.UICanvas);
             levelBtn = panel.gameDownPanel.GetPropTrans(GetPropIndex());
             // The parent and sibling index are saved before the button moves to chestParent. Every
             // later restore uses them.

@@ -18,7 +18,7 @@ namespace IxroLia
             GameEventManager.Instance.Fire(GameEvent.GameEvent_DisableTutorialCanUseProp, 0);
             yield return TaskManager.Instance.GetWaitForSecond(1.50f);
             GameEventManager.Instance.Fire(GameEvent.GameEvent_TryUnlockProp, GetPropIndex());
-            var panel = (GamePlayPanel)StageManager.getInstance().CurrentStage.UIManager.GetUIPanel((int)EUIPanelID.GamePlayPanel, UICollection.EUIParentType.UICanvas);
+            var panel = (GamePlayPanel)StageManager.getInstance().CurrentStage.UIManager.GetUIPanel((int)UIConst.StagePanelId.GamePlayPanel, UICollection.EUIParentType.UICanvas);
             Transform propTrans = panel.gameDownPanel.GetPropTrans(GetPropIndex());
         }
 

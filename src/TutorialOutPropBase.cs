@@ -46,7 +46,7 @@ namespace IxroLia
             // button's own parent and index are saved next, and step 03 restores them.
             levelBtn.SetParent(levelBtnParent);
             levelBtn.SetSiblingIndex(levelBtnIndex);
-            var panel = (PreparePlayPanel)StageManager.getInstance().CurrentStage.UIManager.GetUIPanel((int)EUIPanelID.PreparePlayPanel, UICollection.EUIParentType.UICanvas);
+            var panel = (PreparePlayPanel)StageManager.getInstance().CurrentStage.UIManager.GetUIPanel((int)UIConst.StagePanelId.PreparePlayPanel, UICollection.EUIParentType.UICanvas);
             levelBtn = panel.GetPlayBtn();
             levelBtnParent = levelBtn.parent;
             levelBtnIndex = levelBtn.GetSiblingIndex();

@@ -29,11 +29,11 @@ namespace IxroLia
 
                 case ESendFromType.PreparePlayPanel:
                 case ESendFromType.PreparePlayPanel_ChineseValentine:
-                    StageManager.getInstance().CurrentStage.UIManager.HideUI((int)EUIPanelID.PreparePlayPanel);
+                    StageManager.getInstance().CurrentStage.UIManager.HideUI((int)UIConst.StagePanelId.PreparePlayPanel);
                     break;
 
                 case ESendFromType.RetryPanel:
-                    StageManager.getInstance().CurrentStage.UIManager.HideUI((int)EUIPanelID.RetryPanel);
+                    StageManager.getInstance().CurrentStage.UIManager.HideUI((int)UIConst.StagePanelId.LoseClearPanel);
                     break;
             }
             tutorialManager.ShowBlackWithNone();
@@ -62,17 +62,17 @@ namespace IxroLia
 
                 case ESendFromType.PreparePlayPanel:
                     LevelManager.Instance.SetCurLevel(Bag.Inst.GetItemCount(EItemType.Level), LevelEnterType.Normal);
-                    StageManager.getInstance().CurrentStage.UIManager.ShowUI((int)EUIPanelID.PreparePlayPanel, null, UICollection.EUIParentType.MainUI);
+                    StageManager.getInstance().CurrentStage.UIManager.ShowUI((int)UIConst.StagePanelId.PreparePlayPanel, null, UICollection.EUIParentType.MainUI);
                     break;
 
                 case ESendFromType.PreparePlayPanel_ChineseValentine:
                     LevelManager.Instance.SetCurLevel(PreparePlayPanel.pel.m_Level, LevelEnterType.ChineseValentine);
-                    StageManager.getInstance().CurrentStage.UIManager.ShowUI((int)EUIPanelID.PreparePlayPanel, PreparePlayPanel.pel, UICollection.EUIParentType.MainUI);
+                    StageManager.getInstance().CurrentStage.UIManager.ShowUI((int)UIConst.StagePanelId.PreparePlayPanel, PreparePlayPanel.pel, UICollection.EUIParentType.MainUI);
                     break;
 
                 case ESendFromType.RetryPanel:
                     // The retry panel comes back on the UI2 layer, not MainUI.
-                    StageManager.getInstance().CurrentStage.UIManager.ShowUI((int)EUIPanelID.RetryPanel, null, UICollection.EUIParentType.UI2);
+                    StageManager.getInstance().CurrentStage.UIManager.ShowUI((int)UIConst.StagePanelId.LoseClearPanel, null, UICollection.EUIParentType.UI2);
                     break;
             }
             yield break;

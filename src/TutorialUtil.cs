@@ -1,4 +1,3 @@
-using LPCFramework;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

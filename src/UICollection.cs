@@ -25,7 +25,11 @@ namespace IxroLia
             UITop2,
             UITutorial,
             UITutorialTop,
-            UIShare
+            UIShare,
+            // Named by ADManager/BodyStrengthAdMediator; no canvas of these names exists, so
+            // GetUICanvas falls back to UICanvas.
+            LmDownloadCanvas,
+            HUDCanvas
         }
 
         # region 变量
@@ -87,6 +91,32 @@ namespace IxroLia
             config.CanClickBlack = canClickBlack;
             mPanelPrefabConfigTable.Add(uiId, config);
             return result;
+        }
+
+        // Callers also pass ids as int ((int)UIConst.StagePanelId.X); they are the same short ids.
+        public T RegisterUIPanel<T>(string rootName, int uiId, bool canClickBlack = true) where T : class, IUIPanel
+        {
+            return RegisterUIPanel<T>(rootName, (short)uiId, canClickBlack);
+        }
+
+        public IUIPanel ShowUI(int uiID, System.Object param = null, EUIParentType parent = EUIParentType.UICanvas)
+        {
+            return ShowUI((short)uiID, param, parent);
+        }
+
+        public IUIPanel HideUI(int uiID, EUIParentType parent = EUIParentType.UICanvas)
+        {
+            return HideUI((short)uiID, parent);
+        }
+
+        public IUIPanel GetUIPanel(int uiID, EUIParentType parent = EUIParentType.UICanvas)
+        {
+            return GetUIPanel((short)uiID, parent);
+        }
+
+        public void PreLoadPanel(int uiId, EUIParentType parent)
+        {
+            PreLoadPanel((short)uiId, parent);
         }
 
         /// <summary>

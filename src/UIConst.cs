@@ -1,5 +1,4 @@
 using DG.Tweening;
-using IxroLia.AD;
 using UnityEngine;
 
 namespace IxroLia

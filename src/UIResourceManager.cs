@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using AB;
 using System.Collections.Generic;
 
 namespace IxroLia {

@@ -1,7 +1,5 @@
 using UnityEngine;
-using UnityEngine.Rendering;
 using UnityEngine.UI;
-using DrasarioUtils;
 using DG.Tweening;
 
 namespace IxroLia

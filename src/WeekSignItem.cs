@@ -1,7 +1,5 @@
 using IxroLia.UIComponent;
-using OutScript;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
 
 namespace IxroLia

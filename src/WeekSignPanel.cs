@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using IxroLia.UIComponent;
-using OutScript;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
 
 namespace IxroLia

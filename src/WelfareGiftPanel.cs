@@ -118,7 +118,7 @@ namespace IxroLia
             // Target is the life icon of the main panel; its world position is converted to a
             // local point on the canvas so the reward flies there in the same space as its local
             // move.
-            MainPanel panel = StageManager.getInstance().CurrentStage.UIManager.GetUIPanel((int)EUIPanels.MainPanel, UICollection.EUIParentType.UICanvas) as MainPanel;
+            MainPanel panel = StageManager.getInstance().CurrentStage.UIManager.GetUIPanel((int)UIConst.StagePanelId.MainPanel, UICollection.EUIParentType.UICanvas) as MainPanel;
             Vector2 pos;
             RectTransformUtility.ScreenPointToLocalPointInRectangle(MainGameScript.canvas.transform as RectTransform,
                     MainGameScript.uiCamera.WorldToScreenPoint(panel.lifePos.position),
@@ -134,7 +134,7 @@ namespace IxroLia
             {
                 callBack();
             }
-            mUIManager.HideUI((int)EUIPanels.WelfareGiftPanel, UICollection.EUIParentType.UICanvas);
+            mUIManager.HideUI((int)UIConst.StagePanelId.WelfareGiftPanel, UICollection.EUIParentType.UICanvas);
             yield break;
         }
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using DG.Tweening;
-using DarkTonic.MasterAudio;
 using UnityEngine;
 using UnityEngine.UI;
 using UITool = IxroLia.UIComponent.UITool;

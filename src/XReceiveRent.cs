@@ -1,6 +1,4 @@
-using PGas;
 using UnityEngine;
-using PGuild;
 using UnityEngine.UI;
 
 namespace IxroLia

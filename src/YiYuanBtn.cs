@@ -47,6 +47,6 @@ public class YiYuanBtn : GameUIComponent
         }
         StageManager.getInstance()
                 .GetCurrentStage()
-                .UIManager.ShowUI(UIConst.UIPanelID.YiYuanPanel, null, UICollection.EUIParentType.MainUI);
+                .UIManager.ShowUI((short)UIConst.StagePanelId.YiYuanPanel, null, UICollection.EUIParentType.MainUI);
     }
 }

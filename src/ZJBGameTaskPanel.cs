@@ -47,7 +47,7 @@ namespace IxroLia
 
         protected void InitLayout()
         {
-            mainPanel = (MainPanel) mUIManager.GetUIPanel(UIConst.UIPanelID.MainPanel);
+            mainPanel = (MainPanel) mUIManager.GetUIPanel((short)UIConst.StagePanelId.MainPanel);
 
             closedBtn = GetUIComponentByPath<Button>("bg/closedBtn");
 

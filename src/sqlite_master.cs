@@ -1,8 +1,6 @@
 using UnityEngine;
 
 using SQLite.Attribute;
-using SQLite.SQLite3;
-using Disney.Mobile.MiPlatform.Sqlite;
 
 namespace IxroLia
 {

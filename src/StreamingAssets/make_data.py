@@ -1,0 +1,151 @@
+# Writes the config tables (data/<asset>.bytes) and the level files (<n>.txt) beside this script.
+# Table layout (read by Conf*.Parse through Utils.ReadStream): int lead, string tableName, short nCols,
+# nCols x (string name, string type), int nRows, rows. Little-endian; string = uint16 byte length + UTF-8;
+# arrays = int16 count + elements. Texts are not known: a text cell holds its key's own name.
+# Level files: XData records (XDataReader.cs), varints, no header.
+import json, os, struct, sys
+
+HERE = os.path.dirname(os.path.abspath(__file__))
+NOTES = sys.argv[1] if len(sys.argv) > 1 else os.path.join(HERE, '../../../shared/notes')
+LEVELS = 6
+
+def s(v):
+    b = v.encode('utf-8')
+    return struct.pack('<H', len(b)) + b
+
+def val(t, v):
+    if t == 'int': return struct.pack('<i', v)
+    if t == 'string': return s(v)
+    if t == 'int[]': return struct.pack('<h', len(v)) + b''.join(struct.pack('<i', x) for x in v)
+    if t == 'string[]': return struct.pack('<h', len(v)) + b''.join(s(x) for x in v)
+    raise ValueError(t)
+
+def table(cls, asset, cols, rows):
+    out = struct.pack('<i', 1) + s(cls) + struct.pack('<h', len(cols))
+    for name, t in cols: out += s(name) + s(t)
+    out += struct.pack('<i', len(rows))
+    for r in rows:
+        assert len(r) == len(cols), (cls, r)
+        out += b''.join(val(t, v) for (_, t), v in zip(cols, r))
+    with open(os.path.join(HERE, 'data', asset + '.bytes'), 'wb') as f: f.write(out)
+
+conf = json.load(open(os.path.join(NOTES, 'conf_tables.json')))
+keys = json.load(open(os.path.join(NOTES, 'packaged_keys.json')))
+
+# Params: value, and (g) where the value is a guess from the code's use.
+P = {
+    'LifeInitValue': 5, 'LifeLevelCost': 1, 'LifeRecoverCD': 1800, 'LifeRecoverValue': 1,  # g: max lives, seconds per life
+    'LifeDBRecoverValue': 1, 'LifeGuildAskHelpCD': 3600, 'UNION_HELP_LIFT_MAX': 5,  # g
+    'STAR_CHEST_MAX': 3, 'ITEM_IN_TIPS': 4, 'MAX_ENTER_LEVEL': LEVELS,  # g (divisors non-zero)
+    'MARQUEE_NUM': 1, 'MARQUEE_CD': '0,60,120',  # g: hour,min,max seconds
+    'NET_CONNECT_TIMEOUT_TIME': 3, 'NET_TIMEOUT_TIME': 5, 'NET_RECONN_TIMES': 3,  # the code's own defaults
+    'NET_NONET_WAIT_TIME': 3, 'NET_PROTOCOL_MAX_COUNT': 5,
+    'SECURITY_SDK': 0, 'LOSSING_BACK_DAY': 7, 'LOSSING_BACK_WEIGHT1': 1, 'LOSSING_BACK_WEIGHT2': 1,  # g
+    # open-level gates (g): past level 1, within the shipped levels so a seeded bag reaches them
+    'NOTICE_UNLOCKLEVEL': 3, 'NOVICESIGN_LEVEL': 3, 'ADHUB_LEVEL': 3, 'AD_DIAMOND_REWARD_LEVEL': 3,
+    'Share_ThreeStar_UnlockLevel': 3, 'WEEK_SIGN_OPEN_LEVEL': 4, 'COLLECT_STARS_UNLOCK_LEVEL': 4,
+    'YI_YUAN_GOU_OPEN_LEVEL': 4, 'TURNTABLE_LEVEL': 4, 'UNION_OPEN_LEVEL': 5, 'RENT_OPEN_LEVEL': 5,
+    'YUE_KA_OPENLEVEL': 5,
+    'UNION_CREATE_COINS': 1000, 'UNION_FIRST_JOIN_ADD_COINS': 100, 'Tutorial_First_Send_inifiniteLife': 10,  # g
+    'TURNTABLE_DAY_TIME': 1, 'TURNTABLE_ITEM': 5, 'TURNTABLE_ITEM_COUNT': 1, 'TURNTABLE_ITEM_NUM': 10,  # g
+    'CHU_XU_GUAN_RESET_TIME': 1440, 'YUE_KA_TIME': 30, 'YUE_KA_AWARD': '10:100,38:60', 'YUE_KA_MAIL_COST': '100,30',  # g
+    'HONG_BAO_DISS_QIU_RATION': 0, 'HONG_BAO_CUN_QIAN_GUAN_MAX': 10000, 'FIVE_AD_WATCH_MAX_COUNT': 3,  # g
+    'DAILY_FULL_LIFE_NUM': 3, 'AD_ITEM_GAMEBEFORE': '1:5,2:6', 'AD_ITEM_GAMEMIDDLE': '1:2,2:3',  # g: n:itemType
+    'CoinsInitValue': 200, 'NAME_LENGTH_MIN': 1, 'NAME_LENGTH_MAX': 12, 'MSG_UP_LOG_SWITCH': 'false',
+    'MSG_DOWN_LOG_SWTICH': 'false',
+}
+params = []
+for p in keys['params']:
+    k = p['key']
+    v = P.get(k, '' if p['returns'] == 'string' else ('false' if p['returns'] == 'bool' else 0))
+    params.append([k, str(v), p['returns'], ''])
+
+ITEMS = [1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 15, 16, 17, 38, 40, 41, 42]
+ITEM_DESC = 9000000  # language ids for ConfItem.describe
+lang = [[i, k, k] for k, i in sorted(keys['language_consts'].items(), key=lambda x: x[1])]
+lang += [[ITEM_DESC + i, 'item_desc_%d' % i, 'item_desc_%d' % i] for i in ITEMS]
+err = [[i, k] for k, i in sorted(keys['error_consts'].items(), key=lambda x: x[1])]
+lv = range(1, LEVELS + 1)
+none = []
+rows = {
+    'ConfActivity': [[101, 1, 5, 0, '', 0, 0, '']],  # star tournament; open level (g)
+    'ConfChannel': [[1, 'default', '']],
+    'ConfDifficulty': [[l, 3, 25, 25, 25, 25, 5, [5], [1]] for l in lv],  # g
+    'ConfErrorCode': err,
+    'ConfItem': [[i, 'item_%d' % i, 'item_%d' % i, 'item_%d' % i, i, 0, 100, 1, '', ITEM_DESC + i] for i in ITEMS],
+    'ConfLanguage': lang,
+    'ConfLevelShow': [[l, 0, 0, '', 0, '', 0] for l in lv],
+    'ConfParam': params,
+    'ConfStageStarWorth': [[1, 1, 9999, 10, 0]],  # g: coins per level win
+    'ConfTutorials': [[1, [], [], '', [], []]],
+    'Conflose': [[1, 10, 90, [8], [1], 1, 1], [2, 10, 150, [8, 5], [1, 1], 1, 1], [3, 10, 200, [8, 6], [1, 1], 0, 0]],  # g
+    'ConfStageFullStarAward': [[1, 1, LEVELS, 1, 100, 5, 1, 0, 0, 0, 0, 0, 0]],  # g
+    'ConfStageStarAward': [[1, 1, 10, 1, 50, 5, 1, 0, 0], [2, 2, 10, 1, 50, 6, 1, 0, 0]],  # g
+    'ConfSoundType': [[i, 'sound_%d.mp3' % i] for i in range(1, 165)],
+    'ConfWeekLeiJiSign': [[d, 1, 50 * d] for d in range(1, 8)],  # g
+    'ConfStarJam': [[1, 100], [2, 200], [3, 300]],  # g
+    'ConfShare': [[i, '', [1], [50], 'share_bg_%d' % i, ['share_%d' % i]] for i in range(1, 5)],  # g
+    'ConfProvince': [[100, 'province_100'], [200, 'province_200']],
+    'ConfCity': [[101, 'city_101'], [102, 'city_102'], [201, 'city_201']],
+    'ConfActivityShowOrClose': [[i, 'activity_%d' % i, 1] for i in range(1, 41)],
+    'ConfCash': [[1, 'cash_1', 1, 100, 1, 100], [2, 'cash_2', 3, 500, 1, 50]],  # g
+}
+os.makedirs(os.path.join(HERE, 'data'), exist_ok=True)
+LOADED = ['ConfActivity', 'ConfActReward', 'ConfGuildReward', 'ConfChannel', 'ConfDifficulty', 'ConfErrorCode',
+          'ConfItem', 'ConfLanguage', 'ConfLevelInfo', 'ConfLevelShow', 'ConfLimiteActivity', 'ConfLimitedQuest',
+          'ConfParam', 'ConfStageStarWorth', 'ConfTutorials', 'ConfUILocalization', 'ConfUnlockBg',
+          'ConfBuildingFloor', 'ConfBuildingHuang', 'ConfBuildingZi', 'ConfAnimal', 'Conflose',
+          'ConfStageFullStarAward', 'ConfStageStarAward', 'ConfSoundType', 'ConfStoryDrama', 'Confhandbook',
+          'ConfWeekLeiJiSign', 'ConfStarJam', 'ConfShare', 'ConfCity', 'ConfProvince', 'ConfActivityShowOrClose',
+          'ConfCash']
+for cls in LOADED:
+    c = conf[cls]
+    table(c['flag'], c['asset'], [(n, t) for n, t, _ in c['cols']], rows.get(cls, none))
+
+# ---- levels ----
+def varint(v):
+    v &= 0xffffffff
+    out = b''
+    while True:
+        b = v & 0x7f; v >>= 7
+        if v: out += bytes([b | 0x80])
+        else: return out + bytes([b])
+
+def rec(fields):  # fields: list indexed by slot; None = absent; int, ('l', [ints]), dict/rec bytes, list of recs
+    flag, body = 0, b''
+    for i, f in enumerate(fields):
+        if f is None: continue
+        flag |= 1 << i
+        if isinstance(f, int): body += b'\x00' + varint(f)
+        elif isinstance(f, tuple): body += b'\x01' + varint(len(f[1])) + b''.join(varint(x) for x in f[1])
+        elif isinstance(f, bytes): body += b'\x02' + f
+        else: body += b'\x03' + varint(len(f)) + b''.join(f)
+    return varint(len(fields)) + varint(flag) + body
+
+# TileId values (src/TileId.cs): 1..6 colours, 11 Group1, 31 Crate (1 layer), 32 CrateLayer1 (2 layers), 35 Balloon
+GROUP1 = 11
+# goal ItemTypes (TableDefine.cs ItemType): SolidColor1..6 = 12..17, Balloon 19, Crate 22
+
+def level(n, rows, colours, moves, goals, stars):
+    h, w = len(rows), len(rows[0].split())
+    cells = []
+    for y in range(h):  # y = 0 is the bottom row: the last text row
+        for t in rows[h - 1 - y].split():
+            cells.append(rec([rec([int(t)])]))
+    group = rec([GROUP1, 100, 0, [rec([c, 25]) for c in colours], None, None, None, 1])
+    data = rec([w, h, moves, [rec([t, c]) for t, c in goals], cells, [group], ('l', stars), 0, 1, 0, ('l', []), 0, 0])
+    with open(os.path.join(HERE, '%d.txt' % n), 'wb') as f: f.write(data)
+
+level(1, ['1 1 2 2 3 3 4', '1 2 2 3 3 4 4', '3 3 1 1 4 4 2', '3 4 4 1 1 2 2',
+          '2 2 3 3 4 4 1', '4 4 1 2 2 3 3', '1 1 2 2 3 3 4'], [1, 2, 3, 4], 20, [(12, 10)], [500, 1000, 1500])
+level(2, ['5 5 1 1 2 2 3', '4 5 5 1 3 2 3', '4 4 2 2 3 3 1', '1 1 2 5 5 4 4',
+          '3 3 4 4 1 1 2', '2 5 5 3 3 4 4', '1 1 2 2 5 5 3'], [1, 2, 3, 4, 5], 20, [(13, 15), (14, 15)], [800, 1600, 2400])
+level(3, ['1 1 2 2 3 3 4', '4 4 1 1 2 2 3', '3 3 4 4 1 1 2', '2 2 3 3 4 4 1',
+          '1 1 2 2 3 3 4', '31 31 31 31 31 31 31', '31 31 31 31 31 31 31'], [1, 2, 3, 4], 25, [(22, 14)], [800, 1600, 2400])
+level(4, ['1 1 35 2 2 3 3', '4 4 1 1 35 2 2', '35 3 3 4 4 1 1', '2 2 35 3 3 4 4',
+          '1 1 2 2 35 3 3', '4 35 4 1 1 2 2', '3 3 4 4 2 35 1'], [1, 2, 3, 4, 5], 20, [(19, 7), (12, 10)], [800, 1600, 2400])
+level(5, ['0 1 1 6 6 2 2 0', '3 3 1 1 6 6 2 2', '4 4 3 3 1 1 6 6', '2 2 4 4 3 3 1 1', '6 6 2 2 4 4 3 3',
+          '1 1 6 6 2 2 4 4', '32 32 31 31 31 31 32 32', '0 31 31 31 31 31 31 0'], [1, 2, 3, 4, 6], 30,
+      [(22, 14), (17, 12)], [1000, 2000, 3000])
+level(6, ['1 1 2 2 3 3 4', '4 4 1 1 2 2 3', '3 3 4 4 1 1 2', '2 2 3 3 4 4 1',
+          '1 1 2 2 3 3 4', '4 4 1 1 2 2 3', '3 3 4 4 1 1 2'], [1, 2, 3, 4, 5, 6], 5, [(12, 60)], [500, 1000, 1500])

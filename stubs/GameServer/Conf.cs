@@ -1,0 +1,26 @@
+// Stand-in for the game server: small hand-written equivalents of the reward tables a real server keeps (item pids are EItemType values).
+namespace GameServer
+{
+    static class Conf
+    {
+        public const int Diamond = 10; // EItemType.FakeDiamond, the balance STC_*.Diamond carries
+        public const int StarWorth = 10; // coins per newly earned star (ConfStageStarWorth)
+        public const int StarsPerAward = 30, PhaseAward = 200;
+        public const int TurnsPerDay = 5, TurnCoolSeconds = 60, TurnFragments = 10;
+        public const int GoldAdsPerDay = 5, GoldPerAd = 100, TiliAdsPerDay = 3, ItemAdsPerDay = 3;
+        public const int UnionCreateCoins = 500, UnionFirstJoinCoins = 100, AskLiveCd = 4 * 3600;
+
+        public static readonly (int pid, int num)[] Sign7 = { (Diamond, 100), (2, 1), (Diamond, 200), (5, 1), (Diamond, 300), (6, 1), (7, 2) };
+        public static readonly (int pid, int num)[] WeekSign = { (Diamond, 50), (3, 1), (Diamond, 100), (4, 1), (Diamond, 150), (5, 1), (Diamond, 300) };
+        public static readonly (int pid, int num, int weight)[] Turntable = { (Diamond, 50, 30), (2, 1, 15), (Diamond, 100, 20), (3, 1, 10), (5, 1, 10), (Diamond, 300, 5), (6, 1, 7), (7, 1, 3) };
+        public static readonly (int pid, int num) TurnFragmentAward = (13, 1);
+        public static readonly (int pid, int num)[][] AdHubGears = { new[] { (Diamond, 50) }, new[] { (2, 1), (Diamond, 50) }, new[] { (7, 1), (Diamond, 100) } };
+        public static readonly int[] AdBeforePlay = { 5, 6, 7 }, AdInLevel = { 2, 3, 4 };
+        public static readonly (int id, int openLevel, int cents)[] CashLevels = { (1, 1, 30), (2, 20, 500), (3, 50, 2000) };
+        public static readonly (int type, int pid, int num)[] Share = { (1, Diamond, 50), (2, Diamond, 50) };
+        // quests by DQuestType (1 Eliminate, 2 UseItemIn, 3 UseItemOut, 9 Level, 10 StarNum): sn, type, target, reward
+        public static readonly (int sn, int type, int target, int pid, int num, string desc)[] Daily = { (1, 1, 100, Diamond, 100, "Clear 100 pieces"), (2, 2, 3, Diamond, 50, "Use 3 boosters in levels"), (3, 3, 2, 5, 1, "Use 2 boosters before levels") };
+        public static readonly (int sn, int type, int target, int pid, int num, string desc)[] Game = { (101, 9, 20, Diamond, 500, "Reach level 20"), (102, 10, 60, 7, 1, "Collect 60 stars") };
+        public static readonly (int id, string name, int costNum, int maxLv)[] Skills = { (1, "Life", 100, 5), (2, "Coins", 150, 5), (3, "Booster", 200, 5) };
+    }
+}
