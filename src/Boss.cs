@@ -270,7 +270,7 @@ namespace IxroLia
                     // The old item's draw index is read before any swap, so the thrown item can
                     // take over the same ordering.
                     int index = LevelEntityManager.Instance.GetItemIndex(lastItem);
-                    if (skillType == SkillType.Common)
+                    if (skillType == SkillType.Throw)
                     {
                         cell.SetItem(throwItem);
                         lastItem.Destory(false);

@@ -205,7 +205,7 @@ namespace IxroLia
         /// </summary>
         private void TriggerEvent(EItemType costType)
         {
-            if (StageManager.getInstance().CurrentStage.stageId == (int)EStage.GameInMap) {
+            if (StageManager.getInstance().CurrentStage.stageId == StageManager.LEVEL2_STAGE) {
                 if (costType == EItemType.Coins) {
                     Singleton.Instance.TriggerHandler(UIEventDefine.UpdateCoin);
                 }
@@ -214,7 +214,7 @@ namespace IxroLia
                 }
                 Singleton.Instance.TriggerHandler(UIEventDefine.BodyStrengthRefresh);
             }
-            else if (StageManager.getInstance().CurrentStage.stageId == (int)EStage.GameMatch) {
+            else if (StageManager.getInstance().CurrentStage.stageId == StageManager.GAMEPLAY) {
                 Singleton.Instance.TriggerHandler(UIEventDefine.BodyStrengthRefresh);
                 Singleton.Instance.TriggerHandler(UIEventDefine.PurchasePropsInGame, itemType);
                 // Index 0 means the item has no in-game prop slot, so no slot count is updated.
@@ -322,7 +322,7 @@ namespace IxroLia
         void OnADAddItemSucessEvent()
         {
             RealBagUtil.SaveItemNoId(itemType, itemConfig.id, 1, "AdAddItem");
-            if (StageManager.getInstance().CurrentStage.stageId == (int)EStage.GameMatch) {
+            if (StageManager.getInstance().CurrentStage.stageId == StageManager.GAMEPLAY) {
                 Singleton.Instance.TriggerHandler(UIEventDefine.PurchasePropsInGame, itemType);
                 if (PropManager.GetItemIndex(itemType) != 0) {
                     GameEventManager.Instance.Fire(GameEvent.ITEM_PROP_COUNT_CHANGED, PropManager.GetItemIndex(itemType));

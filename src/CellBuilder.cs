@@ -299,7 +299,7 @@ namespace IxroLia
 			int itemId = LevelBuildTools.GetItemId(cellItemData);
 			TileId tileId = (TileId)itemId;
 			ItemType itemType = EnumTools.ToItemType (tileId);
-			if (itemType != ItemType.NONE) {
+			if (itemType != ItemType.None) {
 				ItemData itemData = ItemDataFactory.GetItemData (itemType, tileId, 0);
 				LevelBuildTools.ToItemData(cellItemData, itemData);
 				ItemDataFactory.FixByGroupInfo(itemData);

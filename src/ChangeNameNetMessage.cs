@@ -1,6 +1,5 @@
 using System;
 using Google.Protobuf;
-using LitJson;
 using UnityEngine;
 
 namespace IxroLia

@@ -2,7 +2,6 @@ using System;
 using System.Text.RegularExpressions;
 using DG.Tweening;
 using Google.Protobuf;
-using LitJson;
 using UnityEngine;
 using UnityEngine.UI;
 

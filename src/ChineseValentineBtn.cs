@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Google.Protobuf;
-using LitJson;
 using DG.Tweening;
 using IxroLia.UIComponent;
 

@@ -32,6 +32,7 @@ namespace IxroLia
         public Cell refCell = null;
 
         protected float GoalImageScale = 1;
+        protected AutoEaseType GoalCurveType = AutoEaseType.OutQuad;
 
         public override AnimType animType { get { return AnimType.CollectNormal; } }
         public override bool needUpdate { get { return false; } }

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
-using Newtonsoft.Json; 
 using DG.Tweening;
 
 namespace IxroLia {

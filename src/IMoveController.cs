@@ -174,7 +174,7 @@ namespace IxroLia {
 
         private void EndCurMove()
         {
-            if (_loopType == MoveLoopType.Backward)
+            if (_loopType == MoveLoopType.Once)
             {
                 _curStep = _maxStep;
                 _moveEnded = true;

@@ -96,7 +96,7 @@ namespace IxroLia {
 		/// before it is read, so the first loss is checked as 1.
 		/// </summary>
 		public void OnFail(bool force = false) {
-			if (LevelManager.Instance.LevelEnterType != LevelEnterTypes.LET_MAP && !force) {
+			if (LevelManager.Instance.LevelEnterType != LevelEnterType.Normal && !force) {
 				return;
 			}
 			Bag.Inst.AddItemCount (EItemType.LevelFailCount, 1);
@@ -141,7 +141,7 @@ namespace IxroLia {
 		/// losing streak.
 		/// </summary>
 		public void OnWin() {
-			if (LevelManager.Instance.LevelEnterType != LevelEnterTypes.LET_MAP) {
+			if (LevelManager.Instance.LevelEnterType != LevelEnterType.Normal) {
 				return;
 			}
 			var failCount = Bag.Inst.GetItemCount(EItemType.LevelFailCount);
@@ -156,7 +156,7 @@ namespace IxroLia {
 		/// nothing is applied and the login flag stays set.
 		/// </summary>
 		void TryModifyDiff() {
-			if (LevelManager.Instance.LevelEnterType != LevelEnterTypes.LET_MAP) {
+			if (LevelManager.Instance.LevelEnterType != LevelEnterType.Normal) {
 				return;
 			}
 			CellGroup modifier = null;

@@ -2032,7 +2032,7 @@ namespace IxroLia
 				ItemType type = toItemLst[i2];
 				Cell cell5 = formPosLst[i2];
 				MatchType matchType = cell5.curItem.GetMatchType();
-				if (matchType == MatchType.none)
+				if (matchType == MatchType.None)
 				{
 					// An item without a colour gets a random one in the range 1 to 6 so
 					// colour-bound specials such as the magic ball still have a target colour.
@@ -2654,7 +2654,7 @@ namespace IxroLia
 			}
 			if (itemType == ItemType.MagicBall || itemType == ItemType.DiscoBallAndBomb || itemType == ItemType.DiscoBallAndRocket)
 			{
-				if (matchType == MatchType.none)
+				if (matchType == MatchType.None)
 				{
 					int num = UnityEngine.Random.Range(0, 5);
 					tileId = (TileId)(84 + num);

@@ -56,7 +56,7 @@ namespace IxroLia {
 			LevelManager.cacheMoveLeft = LevelManager.Instance.moveLeft;
 			//如果是挑战模式，开始动画之前就认为通关成功，不管多余步数轰炸动画能否播放成功，已最后保存状态为准
 			LevelDataManager.Instance.OnWin();
-			GameEventManager.Instance.Fire(GameEvent.BoardState, (int)Board_State.STATE_WIN);
+			GameEventManager.Instance.Fire(GameEvent.BoardState, (int)Level_State.WIN);
 			TaskManager.Instance.StartNormalCoroutine(WaitForFallingItems());
 		}
 		/// <summary>

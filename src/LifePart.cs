@@ -93,16 +93,16 @@ namespace IxroLia
         {
             var request = new LiveInitRequest(OnUserLiveInit);
             (request.baseMessage.MessageData as CTS_UserLive_Init_MSG).NotNull = 1; 
-            DragonU3DSDK.Network.API.ProtocolHandler.NetSender.Instance.Send(request);
+            NetSender.Instance.Send(request);
         }
 
         /// <summary>
         /// Stores every help entry from the server, then raises the red-dot refresh. On failure or
         /// an empty list nothing is stored or raised.
         /// </summary>
-        private void OnUserLiveInit(STC_UserLive_Init_MSG msg, DragonU3DSDK.Network.API.Protocol.BackReason reason)
+        private void OnUserLiveInit(STC_UserLive_Init_MSG msg, BackReason reason)
         {
-            if (reason != DragonU3DSDK.Network.API.Protocol.BackReason.OnSuccess) return;
+            if (reason != BackReason.OnSuccess) return;
             if (msg.HelpList.Count == 0)
             {
                 return;
@@ -254,12 +254,12 @@ namespace IxroLia
                 // least that many entries.
                 data.Keys.Add(DBNoChargeLiveMgr.Inst.List[i].Key);
             }
-            DragonU3DSDK.Network.API.ProtocolHandler.NetSender.Instance.Send(request);
+            NetSender.Instance.Send(request);
         }
 
-        private void OnConfirmCallback(STC_UserLive_Confirm_MSG msg, DragonU3DSDK.Network.API.Protocol.BackReason reason)
+        private void OnConfirmCallback(STC_UserLive_Confirm_MSG msg, BackReason reason)
         {
-            if (reason != DragonU3DSDK.Network.API.Protocol.BackReason.OnSuccess)
+            if (reason != BackReason.OnSuccess)
             {
                 SimpleTipPanel.Show(PackagedErrorCode.SIGN_BAD_SERVER_toString());
                 return;

@@ -1,4 +1,3 @@
-using DragonU3DSDK.Network.API.Protocol;
 using Google.Protobuf;
 
 namespace IxroLia

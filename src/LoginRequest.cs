@@ -1,5 +1,4 @@
 using System;
-using DragonU3DSDK.Network.API.Protocol;
 using Google.Protobuf;
 
 namespace IxroLia

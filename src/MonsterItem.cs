@@ -34,13 +34,13 @@ namespace IxroLia
             if (detail != null)
             {
                 // Fields that the detail does not set keep their defaults: hp 1 and step 0.
-                _hp = detail.GetValue((int)MonsterField.HP);
-                _moveType = (MoveType)detail.GetValue((int)MonsterField.MOVE);
-                _eatType = (EatType)detail.GetValue((int)MonsterField.EAT);
-                _maxStep = detail.GetValue((int)MonsterField.MAX_STEP);
-                _direction = (Direction)detail.GetValue((int)MonsterField.DIRECTION);
-                _loopType = (MoveLoopType)detail.GetValue((int)MonsterField.LOOP_TYPE);
-                _innerTile = (TileId)detail.GetValue((int)MonsterField.INNER);
+                _hp = detail.GetValue((int)DetailType.LayerCount);
+                _moveType = (MoveType)detail.GetValue((int)DetailType.MoveType);
+                _eatType = (EatType)detail.GetValue((int)DetailType.EatType);
+                _maxStep = detail.GetValue((int)DetailType.MaxStep);
+                _direction = (Direction)detail.GetValue((int)DetailType.Direction);
+                _loopType = (MoveLoopType)detail.GetValue((int)DetailType.LoopType);
+                _innerTile = (TileId)detail.GetValue((int)DetailType.InnerItem);
             }
             // Registered on every SetData and removed only in BeforeDestory.
             MoveItemManager.Instance.Add(this);

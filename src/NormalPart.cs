@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using IxroLia.UIComponent;
 using DG.Tweening;
-using UITool = IxroLia.UIComponent.UITool;
+using UITool = IxroLia.UITool;
 
 namespace IxroLia
 {

@@ -5,7 +5,6 @@ using PDef;
 using POthers;
 using System;
 using PHongBao;
-using Task = SuperGame.Task;
 
 namespace IxroLia
 {

@@ -313,14 +313,24 @@ namespace IxroLia
         /// <summary>
         /// Weight is passed through to the observer base class unchanged.
         /// </summary>
-        public void RegisterListener(int key, System.Action<KeyValues<string, object>> action, int weight)
+        public void RegisterListener(int key, System.Action<KeyValues<string, object>> action, int weight = 0)
         {
             this.Register(key, action, weight);
+        }
+
+        public void RegisterListener(P.Id key, System.Action<KeyValues<string, object>> action, int weight = 0)
+        {
+            this.Register((int)key, action, weight);
         }
 
         public void RemoveListener(int key, System.Action<KeyValues<string, object>> action)
         {
             this.Remove(key, action);
+        }
+
+        public void RemoveListener(P.Id key, System.Action<KeyValues<string, object>> action)
+        {
+            this.Remove((int)key, action);
         }
     }
 }

@@ -342,9 +342,9 @@ namespace IxroLia
             }
             if (x > 0)
             {
-                return (y <= 0) ? Direction.UpRight : Direction.DownRight;
+                return (y <= 0) ? Direction.RightUp : Direction.RightDown;
             }
-            return (y <= 0) ? Direction.UpLeft : Direction.DownLeft;
+            return (y <= 0) ? Direction.LeftUp : Direction.LeftDown;
         }
 
         public virtual void AddScore(int v) { }

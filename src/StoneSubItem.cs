@@ -85,11 +85,11 @@ namespace IxroLia
             }
             if (X == 0)
             {
-                return Y <= 0 ? Direction.Leftdown : Direction.Leftup;
+                return Y <= 0 ? Direction.LeftDown : Direction.LeftUp;
             }
             else if (Y == 0)
             {
-                return X <= 0 ? Direction.Rightdown : Direction.Rightup;
+                return X <= 0 ? Direction.RightDown : Direction.RightUp;
 
             }
             else

@@ -406,7 +406,9 @@ namespace IxroLia
     {
         Cover,
         ExChange,
-        Destory
+        Destory,
+        None,
+        Instantly
     }
 
     public enum FallMode

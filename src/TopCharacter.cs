@@ -59,7 +59,7 @@ public class TopCharacter
     public void Load()
     {
         SceneCharacter ch = SceneData.Instance.character;
-        if (ch == SceneCharacter.None)
+        if (ch == SceneCharacter.Random)
         {
             int i = UnityEngine.Random.Range(0, 10);
             ch = SceneCharacter.Duck;

@@ -9,7 +9,7 @@ namespace IxroLia
             return list == null || list.Count == 0;
         }
 
-        public static void Shuffle<T>(IList<T> list)
+        public static void Shuffle<T>(this IList<T> list)
         {
             for (int i = list.Count - 1; i > 0; i--)
             {

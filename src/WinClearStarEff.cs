@@ -3,7 +3,7 @@ using System.Collections;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
-using UITool = IxroLia.UIComponent.UITool;
+using UITool = IxroLia.UITool;
 
 namespace IxroLia
 {

@@ -231,5 +231,13 @@ namespace P
         StcHongBaoTiXian = 1649,
         CtsHongBaoGetCunQianGuan = 1650,
         StcHongBaoGetCunQianGuan = 1651,
+        // Guild socket listener keys (SocialSession), not message codes: the link events, the
+        // kick push, and a chat reset that nothing sends.
+        CsOpen = 2147483644,
+        CsClose = 2147483645,
+        CsError = 2147483646,
+        StcLogout = CsClose,
+        StcMemberKicked = StcUnionMemberKicked,
+        StcResetChat = 2147483642,
     }
 }

@@ -3,10 +3,10 @@
 # nCols x (string name, string type), int nRows, rows. Little-endian; string = uint16 byte length + UTF-8;
 # arrays = int16 count + elements. Texts are not known: a text cell holds its key's own name.
 # Level files: XData records (XDataReader.cs), varints, no header.
-import json, os, struct, sys
+import os, re, struct
 
 HERE = os.path.dirname(os.path.abspath(__file__))
-NOTES = sys.argv[1] if len(sys.argv) > 1 else os.path.join(HERE, '../../../shared/notes')
+SRC = os.path.join(HERE, '..')
 LEVELS = 6
 
 def s(v):
@@ -29,8 +29,19 @@ def table(cls, asset, cols, rows):
         out += b''.join(val(t, v) for (_, t), v in zip(cols, r))
     with open(os.path.join(HERE, 'data', asset + '.bytes'), 'wb') as f: f.write(out)
 
-conf = json.load(open(os.path.join(NOTES, 'conf_tables.json')))
-keys = json.load(open(os.path.join(NOTES, 'packaged_keys.json')))
+def src(name):
+    return open(os.path.join(SRC, name + '.cs'), encoding='utf-8').read()
+
+def columns(cls):  # (name, type) in the order Add_X reads them
+    code = src(cls)
+    cols = []
+    for name, seg in re.findall(r'checkInvalid\s*\(rs,\s*\w+\s*,\s*"(\w+)"\);(.*?)(?=checkInvalid|$)', code, re.S):
+        t = 'bool' if 'ReadBool' in seg else 'string' if 'ReadString' in seg else 'int'
+        cols.append((name, t + '[]' if 'ReadShort' in seg else t))
+    return re.search(r'getAsset<[\w.]*TextAsset> ?\("(\w+)"\)', code).group(1), re.search(r'\w+ ?!= ?"(Conf\w+)"', code).group(1), cols
+
+def consts(cls):
+    return [(k, int(v)) for k, v in re.findall(r'public const int (\w+) = (\d+);', src(cls))]
 
 # Params: value, and (g) where the value is a guess from the code's use.
 P = {
@@ -55,16 +66,14 @@ P = {
     'MSG_DOWN_LOG_SWTICH': 'false',
 }
 params = []
-for p in keys['params']:
-    k = p['key']
-    v = P.get(k, '' if p['returns'] == 'string' else ('false' if p['returns'] == 'bool' else 0))
-    params.append([k, str(v), p['returns'], ''])
+for t, k in re.findall(r'public static (\w+) \w+\(\) \{ ?return .*?ConfParam\.Get\("(\w+)"\)', src('PackagedParam')):
+    params.append([k, str(P.get(k, '' if t == 'string' else 'false' if t == 'bool' else 0)), t, ''])
 
 ITEMS = [1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 15, 16, 17, 38, 40, 41, 42]
 ITEM_DESC = 9000000  # language ids for ConfItem.describe
-lang = [[i, k, k] for k, i in sorted(keys['language_consts'].items(), key=lambda x: x[1])]
+lang = [[i, k, k] for k, i in sorted(consts('PackagedLanguage'), key=lambda x: x[1])]
 lang += [[ITEM_DESC + i, 'item_desc_%d' % i, 'item_desc_%d' % i] for i in ITEMS]
-err = [[i, k] for k, i in sorted(keys['error_consts'].items(), key=lambda x: x[1])]
+err = [[i, k] for k, i in sorted(consts('PackagedErrorCode'), key=lambda x: x[1])]
 lv = range(1, LEVELS + 1)
 none = []
 rows = {
@@ -99,8 +108,8 @@ LOADED = ['ConfActivity', 'ConfActReward', 'ConfGuildReward', 'ConfChannel', 'Co
           'ConfWeekLeiJiSign', 'ConfStarJam', 'ConfShare', 'ConfCity', 'ConfProvince', 'ConfActivityShowOrClose',
           'ConfCash']
 for cls in LOADED:
-    c = conf[cls]
-    table(c['flag'], c['asset'], [(n, t) for n, t, _ in c['cols']], rows.get(cls, none))
+    asset, flag, cols = columns(cls)
+    table(flag, asset, cols, rows.get(cls, none))
 
 # ---- levels ----
 def varint(v):

@@ -70,7 +70,7 @@ namespace UnityEngine
         static void Each(string message)
         {
             foreach (MonoBehaviour mb in Scene.behaviours.ToArray())
-                if (mb.started && mb.enabledState && !mb.destroyed && mb.gameObject.activeInHierarchy) mb.Send(message);
+                if (mb.started && mb.enabledState && !mb.destroyed && Scene.Message(mb.GetType(), message) != null && mb.gameObject.activeInHierarchy) mb.Send(message);
         }
 
         static void Guard(Action a)

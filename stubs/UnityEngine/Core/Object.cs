@@ -95,7 +95,7 @@ namespace UnityEngine
             root.name = original.name + "(Clone)";
             foreach (var pair in map)
                 if (pair.Key is Component src && !(src is Transform)) ((Component)pair.Value).CopyFrom(src, map);
-            if (parent != null && !parent.gameObject.isAsset)
+            if (parent != null)
             {
                 Scene.roots.Remove(root);
                 if (worldStays) { root.transform.SetParentRaw(parent); root.transform.SetWorld(original.transform.position, original.transform.rotation, original.transform.lossyScale); }
@@ -120,6 +120,7 @@ namespace UnityEngine
                 Component nc = (Component)Activator.CreateInstance(c.GetType(), true);
                 nc.gameObject = go;
                 go.components.Add(nc);
+                if (nc is MonoBehaviour mb) Scene.behaviours.Add(mb);
                 map[c] = nc;
             }
             foreach (Transform child in src.transform.children)
@@ -183,7 +184,7 @@ namespace UnityEngine
                 engineType = t.Assembly == typeof(Object).Assembly;
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsNotSerialized || f.IsInitOnly) continue;
+                    if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute))) continue;
                     if (!engineType && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
                     if (typeof(Events.UnityEventBase).IsAssignableFrom(f.FieldType)) continue;
                     f.SetValue(this, CloneValue(f.GetValue(src), map));

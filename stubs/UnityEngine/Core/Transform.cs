@@ -72,7 +72,7 @@ namespace UnityEngine
         public void SetParent(Transform p) => SetParent(p, true);
         public void SetParent(Transform p, bool worldPositionStays)
         {
-            if (p == this || p == parent_ && p != null) return;
+            if (p == this || p == parent_) return;
             Vector3 wp = position, ws = lossyScale; Quaternion wr = rotation;
             GameObject go = gameObject;
             Scene.ChangeActivation(go, () =>

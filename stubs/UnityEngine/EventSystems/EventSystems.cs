@@ -8,6 +8,11 @@ namespace UnityEngine.EventSystems
 {
     public abstract class UIBehaviour : MonoBehaviour
     {
+        protected virtual void Awake() { }
+        protected virtual void OnEnable() { }
+        protected virtual void Start() { }
+        protected virtual void OnDisable() { }
+        protected virtual void OnDestroy() { }
         public virtual bool IsActive() => isActiveAndEnabled;
         public bool IsDestroyed() => this == null;
     }
@@ -27,8 +32,8 @@ namespace UnityEngine.EventSystems
         public bool alreadySelecting => false;
         internal static GameObject pointerOver;
 
-        void OnEnable() { if (current_ == null) current_ = this; }
-        void OnDisable() { if (current_ == this) current_ = null; }
+        protected override void OnEnable() { if (current_ == null) current_ = this; }
+        protected override void OnDisable() { if (current_ == this) current_ = null; }
 
         public void SetSelectedGameObject(GameObject selected) => SetSelectedGameObject(selected, null);
         public void SetSelectedGameObject(GameObject selected, BaseEventData pointer) => currentSelectedGameObject = selected;

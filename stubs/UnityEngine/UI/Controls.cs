@@ -55,6 +55,7 @@ namespace UnityEngine.UI
             set { grp?.toggles.Remove(this); grp = value; if (value != null) { value.toggles.Add(this); if (on) value.NotifyToggleOn(this); } }
         }
         public bool isOn { get => on; set => Set(value, true); }
+        protected override void OnEnable() => grp?.RegisterToggle(this);
         public void SetIsOnWithoutNotify(bool value) => Set(value, false);
         void Set(bool value, bool notify)
         {

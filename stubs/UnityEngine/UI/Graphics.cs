@@ -8,7 +8,7 @@ namespace UnityEngine.UI
 {
     public abstract class Graphic : UIBehaviour
     {
-        List<UnityAction> dirtyVertices;
+        [NonSerialized] List<UnityAction> dirtyVertices;
         public Color color { get; set; } = Color.white;
         public virtual Material material { get; set; }
         public bool raycastTarget { get; set; } = true;
