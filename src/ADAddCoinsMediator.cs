@@ -60,7 +60,7 @@ namespace IxroLia
             }
             switch (msg.ErrorCode)
             {
-                case (int)EErrorCode.Success:
+                case PackagedErrorCode.SUCCESS:
                     SetAndRefresh(msg.Gold, msg.AdNum);
                     break;
                 // Error 1402 is deliberately silent: no tip and no refresh.

@@ -375,7 +375,7 @@ namespace IxroLia
             }
         }
 
-        public void KillAnimById(int id, int level)
+        public void KillAnimById(int id, int level = 100)
         {
             BaseAnim cur = this.runningAnimHead;
             while(cur != null)

@@ -177,7 +177,7 @@ namespace IxroLia
             // memory, so rows added earlier keep their existing objects.
             foreach (EItemType it in Enum.GetValues(typeof(EItemType)))
             {
-                if (it == EItemType.INVALID)
+                if (it == EItemType.None)
                 {
                     continue;
                 }

@@ -208,7 +208,7 @@ namespace IxroLia
                 BalloonGeneratorItem ba = itemEntity.item as BalloonGeneratorItem;
                 if (ba._isSleeping)
                 {
-                    itemEntity.Refresh(2);
+                    (itemEntity as BalloonGeneratorItemEntity).Refresh(2);
                 }
                 FallManager.Instance.DecreaseStatAnimtion();
 			});

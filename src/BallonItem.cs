@@ -24,7 +24,7 @@ namespace IxroLia
 			anim.ownerId = id;
 			// The drop listener is registered, bound to this item, and ended straight away, so it
 			// runs its end animation now.
-			anim.OnAnimEnd();
+			anim.OnAnimEnd(0f);
 		}
 
         public override void PlayExSound()

@@ -89,7 +89,7 @@ namespace IxroLia
             if (ADManager.Instance.CheckNet())
             {
                 SDKUtil.ShowAD(EADType.FullTili);
-                SDKLogUtil.getInstance().LogAdvertisement(((int)ADType.BodyStrengthAd).ToString(), "", "0", "", "");
+                SDKLogUtil.getInstance().LogAdvertisement(((int)EADType.FullTili).ToString(), "", "0", "", "");
             }
         }
 
@@ -119,7 +119,7 @@ namespace IxroLia
                     SimpleTipPanel.Show(PackagedLanguage.GeneralTips_01_toString());
                     return;
                 }
-                SDKLogUtil.getInstance().LogAdvertisement(((int)ADType.BodyStrengthAd).ToString(), "", "1", "", "");
+                SDKLogUtil.getInstance().LogAdvertisement(((int)EADType.FullTili).ToString(), "", "1", "", "");
 
                 // The count is decremented locally rather than fetched again, so it stays in step
                 // until the next RequestUI.
@@ -133,7 +133,7 @@ namespace IxroLia
                 {
                     Stage.UIManager.HideUI((int)UIConst.StagePanelId.BodyStrengthPanel, UICollection.EUIParentType.UICanvas);
                 }
-                SDKLogUtil.getInstance().LogAdvertisement(((int)ADType.BodyStrengthAd).ToString(), "", "2", "", "");
+                SDKLogUtil.getInstance().LogAdvertisement(((int)EADType.FullTili).ToString(), "", "2", "", "");
             }
         }
     }

@@ -95,7 +95,7 @@ namespace IxroLia
                             _items += ")  ";
 
                         }
-                        SDKLogUtil.getInstance().LogAdvertisement(((int)AdType.StarPotBox).ToString(), starReward.id.ToString(),2.ToString(),_items,"");
+                        SDKLogUtil.getInstance().LogAdvertisement(((int)POthers.EADType.StarBox).ToString(), starReward.id.ToString(),2.ToString(),_items,"");
                     }
                 }
             }

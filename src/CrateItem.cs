@@ -104,7 +104,7 @@ namespace IxroLia
             if (this.layerCount > 0)
             {
                 SoundManager.Instance.PlayAudioAccos(SoundType.Game_Crate_Remove, PlayMode.Oneshot);
-                AniHelper.SimpleShake(ItemEntity.container, 8, 0.033f);
+                AniHelper.SimpleShake(ItemEntity.container, 8, 0.033f, 7);
                 // The effect follows the number of layers left after the hit, e.g. three left
                 // plays CRATE_4.
                 switch (this.layerCount)

@@ -37,7 +37,7 @@ namespace IxroLia
                 return EItemType.Dice;
             }
 
-            return EItemType.BOX_EMPTY + i;
+            return EItemType.Hammer + i;
         }
     }
 }

@@ -194,7 +194,7 @@ namespace IxroLia
             }
             for (var i = 0; i < createCount; i++)
             {
-                var go = Instantiate(cellTemplate) as GameObject;
+                var go = UnityEngine.Object.Instantiate(cellTemplate) as GameObject;
                 go.transform.SetParent(content.transform, false);
                 // Click binding wins over toggle binding; only one of the two is ever attached to
                 // a cell.

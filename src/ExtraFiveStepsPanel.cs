@@ -662,8 +662,8 @@ namespace IxroLia
             {
                 // On a new day the ad count is set to the current purchase count and the stamp is
                 // moved to the server's end time.
-                Bag.Inst.SetItemData(EItemType.AD2AddFiveStepCount, LevelManager.Instance.curBuyStep, sync: true);
-                Bag.Inst.SetItemData(EItemType.AD2ADDFiveStepTimeStamp, TimeUtil.GetSyncEndServerTime(), sync: true, syncPriority: true);
+                Bag.Inst.SetItemData(EItemType.AD2AddFiveStepCount, LevelManager.Instance.curBuyStep);
+                Bag.Inst.SetItemData(EItemType.AD2ADDFiveStepTimeStamp, TimeUtil.GetSyncEndServerTime());
             }
         }
 

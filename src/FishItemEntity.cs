@@ -35,12 +35,12 @@ namespace IxroLia {
             if (stage == 0)
             {
                 m_Ani.SetTrigger(m_Down);
-                SoundManager.Instance.PlayAudioAccos(SoundType.Game_ColorMonster_Entity02, loop: true);
+                SoundManager.Instance.PlayAudioAccos(SoundType.Game_ColorMonster_Entity02);
             }
             else
             {
                 m_Ani.SetTrigger(m_Up);
-                SoundManager.Instance.PlayAudioAccos(SoundType.Game_Octopus_Open, loop: true);
+                SoundManager.Instance.PlayAudioAccos(SoundType.Game_Octopus_Open);
             }
         }
         

@@ -224,7 +224,7 @@ namespace IxroLia
             {
                 // Cells with no match colour get a random one from the inclusive range Flower to
                 // Spider.
-                mt =(MatchType) UnityEngine.Random.Range((int)MatchType.Flower, (int)(MatchType.Spider + 1));
+                mt =(MatchType) UnityEngine.Random.Range((int)MatchType.Yellow, (int)(MatchType.Orange + 1));
             }
             var item = LevelManager.Instance.CreateSpecialItem(itemtype, mt, cell, TileId.None);
             var temp = cell.curItem;

@@ -8,7 +8,7 @@ namespace IxroLia
     /// </summary>
     public class GameEntity
     {
-        protected GameObject gameObject;
+        public GameObject gameObject;
         //游戏对象上一个可操作的物件
         public Transform transform;
         //控制旋转缩放

@@ -198,7 +198,7 @@ namespace IxroLia
             }
             else
             {
-                RedGiftManager.Instance.OnRequestGetRedGift(POthers.EADType.Quest, PHongBao.HongBaoType.CHU_XU, new List<int>() { task.Id });
+                RedGiftManager.Instance.OnRequestGetRedGift(POthers.EADType.Quest, PHongBao.HongBaoType.Quest, new List<int>() { task.Id });
             }
             
 

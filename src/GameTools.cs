@@ -33,7 +33,7 @@ namespace IxroLia
         }
 
         /// <summary>Resets a transform's local position, rotation and scale under its parent.</summary>
-        public static void Init(Transform trans)
+        public static void Init(this Transform trans)
         {
             trans.localPosition = Vector3.zero;
             trans.localRotation = Quaternion.identity;

@@ -150,8 +150,8 @@ namespace IxroLia
             STC_LeaveUnion_MSG msg = kv["msg"] as STC_LeaveUnion_MSG;
             switch (msg.ErrorCode)
             {
-                case (int)ErrorCode.SUCCESS:
-                case (int)ErrorCode.NoUnion:
+                case PackagedErrorCode.SUCCESS:
+                case PackagedErrorCode.UNION_NOT_EXISTS:
                     {
                         data.OnLeaveGuild();
                         SetRank(0);
@@ -168,7 +168,7 @@ namespace IxroLia
             STC_JoinUnion_MSG msg = kv["msg"] as STC_JoinUnion_MSG;
             switch (msg.ErrorCode)
             {
-                case (int)ErrorCode.SUCCESS:
+                case PackagedErrorCode.SUCCESS:
                     {
                         MsgSender.Instance.Send(data.LoadData(), false);
                         break;

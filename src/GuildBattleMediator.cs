@@ -32,7 +32,7 @@ namespace IxroLia
             // On a failed request the callback returns without a message. A server error code
             // shows a tip, and both cases leave the old lists in place.
             if (reason != BackReason.OnSuccess) return;
-            if (msg.ErrorCode != (int)ErrorCode.SUCCESS)
+            if (msg.ErrorCode != PackagedErrorCode.SUCCESS)
             {
                 UITool.ShowErrorTip(msg.ErrorCode);
                 return;
@@ -73,7 +73,7 @@ namespace IxroLia
         private void OnUnionBattleURankCallback(STC_UnionBattleURank_MSG msg, BackReason reason)
         {
             if (reason != BackReason.OnSuccess) return;
-            if (msg.ErrorCode != (int)ErrorCode.SUCCESS)
+            if (msg.ErrorCode != PackagedErrorCode.SUCCESS)
             {
                 UITool.ShowErrorTip(msg.ErrorCode);
                 return;

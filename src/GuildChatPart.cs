@@ -345,9 +345,9 @@ namespace IxroLia
             {
                 case 0:
                     break;
-                case PackagedErrorCode.UNION_CHAT_ERROR_COLD:
+                case PackagedErrorCode.UNION_CHAT_OFTEN_ERROR:
                     // On cooldown the server gives the time left so the tip can show it.
-                    var time = UITool.FormatTimeLeft((int)msg.ChatMills, dot: false);
+                    var time = UITool.FormatTimeLeft((int)msg.ChatMills);
                     UITool.ShowErrorTip(msg.ErrorCode, time);
                     break;
                 default:
@@ -374,12 +374,12 @@ namespace IxroLia
             var errorCode = msg.ErrorCode;
             switch (errorCode)
             {
-                case PackagedErrorCode.NONE:
+                case PackagedErrorCode.SUCCESS:
                     // The cooldown end is server time plus the configured CD, so the client clock
                     // does not affect it.
                     askTimeStamp = TimeUtil.GetServerTime() + Convert.ToInt64(PackagedParam.LifeGuildAskHelpCD());
                     // Saved to the bag so InitAskBtn and later sessions read the same end time.
-                    Bag.Inst.SetItemData(EItemType.CD_AskLive, askTimeStamp, moveSave: true);
+                    Bag.Inst.SetItemData(EItemType.CD_AskLive, askTimeStamp);
                     shouldCheckCd = true;
                     InitAskBtn();
                     GuildLogUtil.LogAskHelp();
@@ -398,7 +398,7 @@ namespace IxroLia
             var errorCode = msg.ErrorCode;
             switch (errorCode)
             {
-                case PackagedErrorCode.NONE:
+                case PackagedErrorCode.SUCCESS:
                     List<GuildChatMsgData> allChatData = new List<GuildChatMsgData>();
                     foreach (var chatMsg in msg.TextAll)
                     {

@@ -395,9 +395,9 @@ namespace IxroLia
             var msg = kv["msg"] as STC_UnionSkillInfo_MSG;
 
 
-            switch ((Local.ErrorCode)msg.ErrorCode)
+            switch (msg.ErrorCode)
             {
-                case Local.ErrorCode.None:
+                case PackagedErrorCode.SUCCESS:
                     GuildManager.Instance.Currency = msg.Currency;
                     List<GuildSkillData> skillList = new List<GuildSkillData>();
                     foreach (var item in msg.Skills)
@@ -429,9 +429,9 @@ namespace IxroLia
         private void OnUnionSkillLevelup(KeyValues<string, object> kv)
         {
             var msg = kv["msg"] as STC_UnionSkillLevelup_MSG;
-            switch ((Local.ErrorCode)msg.ErrorCode)
+            switch (msg.ErrorCode)
             {
-                case Local.ErrorCode.None:
+                case PackagedErrorCode.SUCCESS:
                     DoLog(msg.Skill.Id, msg.Skill.CostId, msg.Skill.CostNum);
                     UpdateSkill(msg.Skill);
 
@@ -439,7 +439,7 @@ namespace IxroLia
 
                     Refresh();
                     break;
-                case Local.ErrorCode.NO_AUTHORITY:
+                case PackagedErrorCode.UNION_SKILL_UP_RIGHT_ERROR:
                     // Upgrade denied for lack of rights; a popup offers to go and play instead.
                     GuildSkillTipPanel.Tip(GuildSkillTipPanel.ESkillTipType.GradeErr, data);
                     break;
@@ -481,9 +481,9 @@ namespace IxroLia
             var msg = kv["msg"] as STC_UnionSkillReceive_MSG;
 
 
-            switch ((Local.ErrorCode)msg.ErrorCode)
+            switch (msg.ErrorCode)
             {
-                case Local.ErrorCode.None:
+                case PackagedErrorCode.SUCCESS:
                     // This local hides the field; the tip below passes the displayed skill
                     // (this.data), not the newly claimed one.
                     GuildSkillData data = new GuildSkillData(msg.Skill);

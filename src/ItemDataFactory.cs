@@ -7,7 +7,7 @@ namespace IxroLia
             return new ItemData();
         }
 
-        public static ItemData GetItemData(ItemType itemType, TileId tileId, int groupId)
+        public static ItemData GetItemData(ItemType itemType, TileId tileId, int groupId = 0)
         {
             return new ItemData(itemType, tileId, groupId);
         }

@@ -175,7 +175,7 @@ namespace IxroLia {
 			innerEntity.transform.localPosition = Vector3.zero;
 		}
 
-		public void CreateItemEntity(Item item,Cell cell,bool onThrow = false) {
+		public void CreateItemEntity(Item item,Cell cell = null,bool onThrow = false) {
 			if (item != null) {
 				ItemType itemType = item.GetRealItemType ();
 				GameEntity itemEntity = LevelResourceManager.Instance.GetCachedEntity (itemType);

@@ -2456,7 +2456,7 @@ namespace IxroLia
 		/// react to the matched colour. Returns false when there is nothing to explode or the item
 		/// refuses.
 		/// </summary>
-		public bool ExplodeCell(Cell cell, CellMatch cellMatch)
+		public bool ExplodeCell(Cell cell, CellMatch cellMatch = null)
 		{
 			if (cell == null)
 			{
@@ -2683,7 +2683,7 @@ namespace IxroLia
 		/// The returned item may be a cage wrapping the requested one, so callers must not assume
 		/// the result has the requested type.
 		/// </summary>
-		public Item CreateItem(ItemData itemData, Cell cell, bool onThrow = false)
+		public Item CreateItem(ItemData itemData, Cell cell = null, bool onThrow = false)
 		{
 			Item item = ItemFactory.CreateItem(itemData);
 			if (item == null)

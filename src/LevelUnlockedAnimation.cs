@@ -23,7 +23,7 @@ namespace IxroLia {
 		public override void Process() {
 			// Plays only when the player reached a new level through the normal entrance; in every
 			// case the completion callback still fires with false.
-			if (LevelManager.Instance.MovedToNextLevel && LevelManager.Instance.LevelEnterType == EntranceType.NORMAL) {
+			if (LevelManager.Instance.MovedToNextLevel && LevelManager.Instance.LevelEnterType == LevelEnterType.Normal) {
 				_levelButton.PlayButtonAnimation();
 			}
 

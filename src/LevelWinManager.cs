@@ -121,7 +121,7 @@ namespace IxroLia {
 			//如果有剩余步数则进行转换
 			if (lm.moveLeft > 0 || ic[9] > 0 || ic[11] > 0 || ic[10] > 0) {
 				GameEventManager.Instance.Fire(GameEvent.FreezePlayer, (int)FreezeResult.Add);
-				StageManager.getInstance().CurrentStage.UIManager.ShowUI((int)BaseUI_ID.AddMovesEffect, null, UICollection.EUIParentType.UITop);
+				StageManager.getInstance().CurrentStage.UIManager.ShowUI((int)UIConst.StagePanelId.AddMovesEffect, null, UICollection.EUIParentType.UITop);
 				state = 1;
 			} else { //否则直接进入下一步
 				ContinueWinAfterMovesLeft();
@@ -259,7 +259,7 @@ namespace IxroLia {
 		public void SkipAnimations() {
 			switch (state) {
 				case 1:
-					StageManager.getInstance().CurrentStage.UIManager.HideUI((int)BaseUI_ID.AddMovesEffect, UICollection.EUIParentType.UICanvas);
+					StageManager.getInstance().CurrentStage.UIManager.HideUI((int)UIConst.StagePanelId.AddMovesEffect, UICollection.EUIParentType.UICanvas);
 					ScoreManager.Instance.RaiseSudden(LevelManager.Instance.moveLeft * ItemScoreHelper.Score_Step_Skip);
 					LevelManager.Instance.SetState(Level_State.WIN);
 					break;

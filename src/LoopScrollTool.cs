@@ -39,7 +39,7 @@ namespace IxroLia
         }
 
 
-        public void Init(LinkedList<IScrollRecord> records, int allCount, RectTransform content, float prefabHeight, float spacing, int forward)
+        public void Init(LinkedList<IScrollRecord> records, int allCount, RectTransform content, float prefabHeight, float spacing, int forward = SCROLL_UP2DOWN)
         {
             this.records = records;
             this.count = allCount;

@@ -402,7 +402,7 @@ namespace IxroLia
                         // Clears the flag because the panel stays open. Otherwise the player could
                         // never press retry again after buying lives.
                         hasClicked = false;
-                        if (LevelManager.Instance.LevelEnterType == LevelEnterType.Next)
+                        if (LevelManager.Instance.LevelEnterType == LevelEnterType.Normal)
                         {
                             if (TutorialDataManager.NeedTutorialOnce(ETutorialOnceType.Send_InfiniteLifeTutorial))
                             {

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.IO;
 using GEngine.Message;
 using GEngine;
+using Google.Protobuf;
 using IxroLia;
 namespace IxroLia
 {

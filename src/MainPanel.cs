@@ -199,7 +199,7 @@ namespace IxroLia
             // Waits 0.3 seconds before subscribing to the life-added message.
             yield return TaskManager.Instance.GetWaitForSecond(0.3f);
             /* 注册协议 */
-            SocialSession.GetInst().RegisterListener((ComNum)MessageID.STC_UserLive_Add, OnUserLiveAdd);
+            SocialSession.GetInst().RegisterListener(P.Id.StcUserLiveAdd, OnUserLiveAdd);
         }
 
         public void addSlideRectTransfrom(RectTransform rectTransfrom, Vector3 start, Vector3 end)
@@ -272,7 +272,7 @@ namespace IxroLia
             {
                 TaskManager.Instance.StopTask(emailTask, true);
             }
-            SocialSession.GetInst().RemoveListener((ComNum)MessageID.STC_UserLive_Add, OnUserLiveAdd);
+            SocialSession.GetInst().RemoveListener(P.Id.StcUserLiveAdd, OnUserLiveAdd);
             Singleton.Instance.RemoveClientHandler(UIEventDefine.SlideOut, slideUIOut);
             Singleton.Instance.RemoveClientHandler(UIEventDefine.SlideInto, slideUIInto);
             Singleton.Instance.RemoveClientHandler(UIEventDefine.TopDiamondIn, TopDiamondIn);

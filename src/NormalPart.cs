@@ -633,7 +633,7 @@ namespace IxroLia
 
         private void UpdateEventData(int starCount)
         {
-            if (LevelManager.Instance.LevelEnterType == LevelEnterType.COMMON)
+            if (LevelManager.Instance.LevelEnterType == LevelEnterType.Normal)
             {
                 TutorialDataManager.SaveDBEleLevel();
                 LevelHelper.Instance.levelUnLocked = true;
@@ -665,7 +665,7 @@ namespace IxroLia
                 return;
             }
             guildCurrencyObj.SetActive(true);
-            UITool.ChangeImage(imgGuildCurrencyIcon, ConfItem.Get((int)EItemType.Grass).minIcon);
+            UITool.ChangeImage(imgGuildCurrencyIcon, ConfItem.Get(13).minIcon);
             txtGuildCurrencyCount.text = StrTools.GetNumStr(finalGuildCurrency);
             guildCurrencyRect.sizeDelta = new Vector2(221.67f, 76f);
             //新手引导
@@ -705,7 +705,7 @@ namespace IxroLia
 
             canSkip = false;
 
-            if (LevelManager.Instance.LevelEnterType == LevelEnterType.COMMON)
+            if (LevelManager.Instance.LevelEnterType == LevelEnterType.Normal)
             {
                 string userId = "";
                 string userName = "";

@@ -510,7 +510,7 @@ namespace IxroLia
             {
                 if (TutorialDataManager.NeedTutorialOnce(ETutorialOnceType.Send_InfiniteLifeTutorial))
                 {
-                    ESendFromType fromType = LevelManager.Instance.LevelEnterType == LevelEnterType.ChineseValentine ? ESendFromType.ExampleValentineLevel : ESendFromType.ExampleTuJian;
+                    ESendFromType fromType = LevelManager.Instance.LevelEnterType == LevelEnterType.ChineseValentine ? ESendFromType.PreparePlayPanel_ChineseValentine : ESendFromType.PreparePlayPanel;
                     TutorialDataManager.GetTutorialForOnce(ETutorialOnceType.Send_InfiniteLifeTutorial, fromType);
                     TutorialDataManager.currentTutorial.Next();
                     return;

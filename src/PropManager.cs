@@ -163,7 +163,7 @@ namespace IxroLia
             {
                 return;
             }
-            StageManager.getInstance().CurrentStage.UIManager.HideUI(UIPath.UI_TopSelectLayer, UICollection.EUIParentType.UICanvas);
+            StageManager.getInstance().CurrentStage.UIManager.HideUI((int)UIConst.StagePanelId.TopSelectLayer, UICollection.EUIParentType.UICanvas);
             BackToGamePlay(this._index);
         }
 
@@ -205,7 +205,7 @@ namespace IxroLia
             if (GetTmpItemCount(index) <= 0 && count <= 0)
             {
                 // 道具不足
-                StageManager.getInstance().CurrentStage.UIManager.ShowUI(UIPath.UI_ResourceNotEnougth, GetItemType(index), UICollection.EUIParentType.UI2);
+                StageManager.getInstance().CurrentStage.UIManager.ShowUI((int)UIConst.StagePanelId.ResourceNotEnougth, GetItemType(index), UICollection.EUIParentType.UI2);
                 return;
             }
             if (state == PropState.BUSY)
@@ -215,7 +215,7 @@ namespace IxroLia
             if (index == _index)
             {
                 GameEventManager.Instance.Fire(GameEvent.PLAY_AREA_CLICK, 1);
-                StageManager.getInstance().CurrentStage.UIManager.HideUI(UIPath.UI_TopSelectLayer, UICollection.EUIParentType.UICanvas);
+                StageManager.getInstance().CurrentStage.UIManager.HideUI((int)UIConst.StagePanelId.TopSelectLayer, UICollection.EUIParentType.UICanvas);
                 BackToGamePlay(this._index);
                 // 打点
                 SDKLogUtil.getInstance().LogUserOperate("itemIcon", (int)GetItemType(index), "2");
@@ -236,7 +236,7 @@ namespace IxroLia
             this._index = index;
             // 进入USE道具的状态
             this.state = PropState.START;
-            StageManager.getInstance().CurrentStage.UIManager.ShowUI(UIPath.UI_TopSelectLayer, GetItemType(index), UICollection.EUIParentType.UI2);
+            StageManager.getInstance().CurrentStage.UIManager.ShowUI((int)UIConst.StagePanelId.TopSelectLayer, GetItemType(index), UICollection.EUIParentType.UI2);
             // 开始点击时触发道具监听
             GameEventManager.Instance.Fire(GameEvent.PROP_NOTIFY, 1);
             // 选中后可以点击的区域 -缩放并高亮
@@ -269,7 +269,7 @@ namespace IxroLia
             GameEventManager.Instance.Fire(GameEvent.PROP_NOTIFY, 0);
             GameEventManager.Instance.Fire(GameEvent.PROP_UNSELECT_PROP, _index);
             GameEventManager.Instance.Fire(GameEvent.PLAY_AREA_CLICK, 0);
-            StageManager.getInstance().CurrentStage.UIManager.HideUI(UIPath.UI_TopSelectLayer, UICollection.EUIParentType.UI2);
+            StageManager.getInstance().CurrentStage.UIManager.HideUI((int)UIConst.StagePanelId.TopSelectLayer, UICollection.EUIParentType.UI2);
             // 使用道具计数加1
             useCount[_index - 1]++;
             UsePro(cell);

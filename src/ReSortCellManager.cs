@@ -67,7 +67,7 @@ namespace IxroLia
         public void Update()
         {
             // Sorting waits until nothing is falling, since positions would still change.
-            if ((ForceReSort == false && cells.Count == 0) || FallManager.Instance.AreThereFallingItems())
+            if ((ForceReSort == false && this.cells.Count == 0) || FallManager.Instance.AreThereFallingItems())
             {
                 return;
             }

@@ -5,6 +5,7 @@ using PDef;
 using POthers;
 using System;
 using PHongBao;
+using static IxroLia.UICollection;
 
 namespace IxroLia
 {
@@ -108,7 +109,7 @@ namespace IxroLia
             Logger.LogGreen("请求红包:"+type+"m_ServerStatus:"+m_ServerStatus);
             // Bomb rewards open after a 0.5 second delay and use their own level-2 ad exemption,
             // not the level-1 rule below.
-            if (type == HongBaoType.ItemBomb)
+            if (type == HongBaoType.StageYuanSu)
             {
                 TaskManager.Instance.CreateTask(DelayShowRedGift(index,type,paramList,0.5f));
     
@@ -240,8 +241,8 @@ namespace IxroLia
                 //找钻头
                 if (m_DisDesNormalGiftItem)
                 {
-                    int index= (int) EADType.AD_ADVERT_BOMB;
-                    int type= (int) HongBaoType.ItemBomb;
+                    int index= (int) EADType.GameAdnorElement;
+                    int type= (int) HongBaoType.StageYuanSu;
                     List<int> paramList=new List<int>();
                     paramList.Add(LevelManager.Instance.CurLevel);
                     OnRequestGetRedGift((EADType)index,(HongBaoType)type,paramList);
@@ -249,7 +250,7 @@ namespace IxroLia
                 //找普通红包
                 else
                 {
-                    int index= (int) EADType.AD_ADVERT_DISS_HONGBAO;
+                    int index= (int) EADType.GameAddis;
                     int type= (int) HongBaoType.DissQiu;
                     List<int> paramList=new List<int>();
                     paramList.Add(LevelManager.Instance.CurLevel);
@@ -275,8 +276,8 @@ namespace IxroLia
                 }
                 else
                 {
-                    int index= (int) EADType.AD_ADVERT_BOMB;
-                    int type= (int) HongBaoType.ItemBomb;
+                    int index= (int) EADType.GameAdnorElement;
+                    int type= (int) HongBaoType.StageYuanSu;
                     List<int> paramList=new List<int>();
                     paramList.Add(LevelManager.Instance.CurLevel);
                     OnRequestGetRedGift((EADType)index,(HongBaoType)type,paramList);    
@@ -291,7 +292,7 @@ namespace IxroLia
             // The count only gates the panel; it is never decremented here.
             if (m_SuccessPassRedGiftCount > 0)
             {
-                int index= (int) EADType.AD_ADVERT_SUCESS;
+                int index= (int) EADType.GameAdpass;
                 int type = (int) HongBaoType.TongGuan;
                 List<int> paramList = new List<int>();
                 paramList.Add(LevelManager.Instance.CurLevel);

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using PDef;
-using Newtonsoft.Json;
 using Google.Protobuf;
 
 //消息回复

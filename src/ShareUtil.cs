@@ -27,7 +27,7 @@ namespace IxroLia
         /// Caches the source transform, its rect size in canvas units, the path and the callbacks
         /// for the next capture.
         /// </summary>
-        public static void InitRect(Transform source, string path, Action captureCallback, Action saveCallback)
+        public static void InitRect(Transform source, string path, Action captureCallback = null, Action saveCallback = null)
         {
             ShareUtil.sourceTrans = source;
             ShareUtil.source = source.GetComponent<RectTransform>().rect;

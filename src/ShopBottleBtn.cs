@@ -29,7 +29,7 @@ namespace IxroLia
             EventTriggerListener.BindClickedNoButton(gameObject, ClickBtn);
             Singleton.Instance.AddClientHandler(UIEventDefine.RefreshShopBottleBtn, Refresh);
             title = GetUIComponentByPath<Text>("Text");
-            open = ConfActivityShowOrClose.Get(EActivityType.CHU_XU_GUAN).clientOpen == 1;
+            open = ConfActivityShowOrClose.Get(ActivityConst.ChuXuGuan).clientOpen == 1;
             Refresh();
         }
         void Refresh()

@@ -54,7 +54,7 @@ namespace IxroLia
             }
             
             // Bottle-type items open a message panel instead of buying directly.
-            if (data.tt.Type == (int)EditorPayType.PAYTYPE_BOTTLE)
+            if (data.tt.Type == (int)ShopItemType.Bottle)
             {
                 StageManager.getInstance().GetCurrentStage().UIManager.ShowUI((short)UIConst.StagePanelId.MonthCardPanel);
             }
@@ -97,7 +97,7 @@ namespace IxroLia
                     {
                         // A diamond entry updates the diamond count rather than adding a grid
                         // cell.
-                        if (itemTT.id == (int)EItemType.Diamond)
+                        if (itemTT.id == (int)EItemType.FakeDiamond)
                         {
                             diamondCount.text = data.tt.ItemCounts[i].ToString();
                         }
@@ -138,7 +138,7 @@ namespace IxroLia
             else
             {
                 tagText.transform.parent.gameObject.SetActive(true);
-                if (data.tt.Type == (int)EditorPayType.PAYTYPE_BOTTLE)
+                if (data.tt.Type == (int)ShopItemType.Bottle)
                 {
                     tagText.text = string.Format("仅限\n{0}天", data.GetRemainingDay(0));
                 }
@@ -162,7 +162,7 @@ namespace IxroLia
             if (data.CanBuy())
             {
                 //月卡是需要动态描述的，其他的道具以后再整
-                if (data.tt.Type == (int)EditorPayType.PAYTYPE_MONTH)
+                if (data.tt.Type == (int)ShopItemType.CloudService)
                 {
                     SetData(data);
                 }

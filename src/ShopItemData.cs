@@ -88,13 +88,13 @@ namespace IxroLia
             {
                 return false;
             }
-            if (tt.Type == (int)EditorPayType.PAYTYPE_BOTTLE)
+            if (tt.Type == (int)ShopItemType.Bottle)
             {
-                return ConfActivityShowOrClose.Get(EActivityType.CHU_XU_GUAN).clientOpen == 1 && GetPercent() >= 1;
+                return ConfActivityShowOrClose.Get(ActivityConst.ChuXuGuan).clientOpen == 1 && GetPercent() >= 1;
             }
-            else if (tt.Type == (int)EditorPayType.PAYTYPE_MONTH)
+            else if (tt.Type == (int)ShopItemType.CloudService)
             {
-                if (ConfActivityShowOrClose.Get(EActivityType.YUEKA).clientOpen == 0)
+                if (ConfActivityShowOrClose.Get(ActivityConst.MonthCard).clientOpen == 0)
                 {
                     return false;
                 }

@@ -24,7 +24,7 @@ namespace IxroLia
         {
             UITool.ChangeImage(icon, itemTT.minIcon);
             // This item type's count is shown in minutes.
-            if (itemTT.id == (int)EItemType.TeNengGuiJi)
+            if (itemTT.id == (int)EItemType.UnlimitedLife)
             {
                 countText.text = string.Format("{0}分钟",count);         
             }

@@ -250,7 +250,7 @@ namespace IxroLia
         {
             base.OnHide();
             // 如果没有引导了，就调用动画
-            bool tryTriggered = TutorialUtil.TryNext<TutorialOnceSign7>();
+            bool tryTriggered = TutorialUtil.TryNext<TutorialOnceSign7>(1);
             // When a tutorial step fires on hide, callbacks are kept for a later hide.
             if (!tryTriggered)
             {

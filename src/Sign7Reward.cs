@@ -167,7 +167,7 @@ namespace IxroLia
 
             if (msg.Result == 0)
             {
-                SDKLogUtil.getInstance().LogActivityOperate(5, "1", LevelBuildTools.ToLevelStr(data.Day));
+                SDKLogUtil.getInstance().LogActivityOperate(5, "1", LevelBuildTools.ToLevelStr(data.Day), "");
                 // Local data is updated before the events below so that the panel reads the new
                 // state.
                 ActData.Get<Sign7ActData>().DoSign(data);

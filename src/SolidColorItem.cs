@@ -1,5 +1,4 @@
 using UnityEngine;
-using EventHandle = BaseEvent.EventHandle;
 
 namespace IxroLia
 {

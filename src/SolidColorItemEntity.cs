@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using System;
 using UnityEngine.EventSystems;
 using DG.Tweening;
-using EventHandle = BaseEvent.EventHandle;
 
 namespace IxroLia {
     public class SolidColorItemEntity : ItemEntity {

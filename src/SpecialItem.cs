@@ -277,7 +277,7 @@ namespace IxroLia
                 SetEx(true);
 
                 Logger.Log("[SpecialItem try explored]");
-                CoroutineTask explodeTask = TaskManager.Instance.CreateTask(ExplodeCells(), OnExpordeEnd, true, true);
+                CoroutineTask explodeTask = TaskManager.Instance.CreateTask(ExplodeCells(), () => OnExpordeEnd(false), true, true);
             }
             else
             {

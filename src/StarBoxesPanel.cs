@@ -280,7 +280,7 @@ namespace IxroLia
 			// which doesn't say which meter asked for it.
 			rewardStarType = RewardStarType.Yellow;
 			SDKUtil.ShowAD(POthers.EADType.StarBox);
-			SDKLogUtil.getInstance().LogAdvertisement(((int)(FRewardedType.StarChestAD)).ToString(), "", "0", "", "");
+			SDKLogUtil.getInstance().LogAdvertisement(((int)(POthers.EADType.StarBox)).ToString(), "", "0", "", "");
 		}
 		
 		private void OnPurpleStarRewardClicked()
@@ -300,7 +300,7 @@ namespace IxroLia
 			}
 			rewardStarType = RewardStarType.Purple;
 			SDKUtil.ShowAD(POthers.EADType.StarBox);
-			SDKLogUtil.getInstance().LogAdvertisement(((int)(FRewardedType.StarChestAD)).ToString(), "", "0", "", "");
+			SDKLogUtil.getInstance().LogAdvertisement(((int)(POthers.EADType.StarBox)).ToString(), "", "0", "", "");
 		}
 
         private void OnADPlayCompleted(POthers.EADType index)
@@ -311,7 +311,7 @@ namespace IxroLia
             {
                 // The trailing true marks this claim as coming from an ad.
                 SingletonBase<CollectStarsCmd>.Instance.SendStageStarAward(rewardStarType, UpdateStarRewardUI, true);
-                SDKLogUtil.getInstance().LogAdvertisement(((int)(FRewardedType.StarChestAD)).ToString(), "", "1", "", "");
+                SDKLogUtil.getInstance().LogAdvertisement(((int)(POthers.EADType.StarBox)).ToString(), "", "1", "", "");
             }
         }
 
@@ -547,7 +547,7 @@ namespace IxroLia
 			int purpleStarCount = Bag.Inst.GetItemCount(EItemType.PurpleStarReward);
 			UpdateStarRewardUI(RewardStarType.Purple, purpleStarCount);
 			
-			SingletonBase<CollectStarsCmd>.Instance.SendStarRewardOpenCmd(UpdateStarRewardUI);
+			SingletonBase<CollectStarsCmd>.Instance.SendStarRewardOpenCmd(UpdateStarRewardUI, null);
 		}
 
 		/// <summary>

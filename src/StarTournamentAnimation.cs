@@ -25,7 +25,7 @@ namespace IxroLia
 		/// </summary>
 		public override void Process()
 		{
-			ActData starData = ActData.Get<StarActData>();
+			StarActData starData = ActData.Get<StarActData>();
 
 			if (finishCallBack != null)
 			{

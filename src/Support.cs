@@ -87,7 +87,7 @@ namespace IxroLia
                         // Limited items go only into the limited-item store, never into the bag.
                         if (RealBagUtil.IsLimitItem(type))
                         {
-                            DBLimitItemMgr.Instance.AddData2DB(item);
+                            DBLimitItemMgr.Instance.AddData2DB(item, "", false);
                         }
                         else
                         {

@@ -245,6 +245,7 @@ namespace IxroLia
         yuEhave,
         yuEshenHe,
         cunQianGuan,
+        Key, // left out of a pack's shown contents (YiYuanPanel)
 
         /// <summary>
         /// Count marker; loops and array sizes keyed by item type can use it, so keep it last.
@@ -317,7 +318,8 @@ namespace IxroLia
         MainUIPlus,
         PreparePlayPanel,
         PreparePlayPanel_ChineseValentine,
-        RetryPanel
+        RetryPanel,
+        MainUI
     }
 
     /// <summary>

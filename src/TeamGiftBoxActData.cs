@@ -97,7 +97,7 @@ namespace IxroLia
         { 
             get 
             {
-                return (int)Activitys.TEAMGIFTBOX;
+                return ActivityConst.TeamGiftBox;
             } 
         }
 
@@ -229,7 +229,7 @@ namespace IxroLia
                 }
                 return;
             }
-            if (msg.ErrorCode != (int)EGameErrorCode.ERR_OK)
+            if (msg.ErrorCode != PackagedErrorCode.SUCCESS)
             {
                 if (callBack != null)
                 {
@@ -248,7 +248,7 @@ namespace IxroLia
             var mainPanel = (MainPanel)StageManager.getInstance().CurrentStage.UIManager.GetUIPanel((int)UIConst.StagePanelId.MainPanel);
             STC_UnionBox_Open_UI_MSG msg = kv["msg"] as STC_UnionBox_Open_UI_MSG;
             // On an error the callback is not run, so a waiting animation is not finished.
-            if (msg.ErrorCode != (int)EGameErrorCode.ERR_OK)
+            if (msg.ErrorCode != PackagedErrorCode.SUCCESS)
             {
                 UITool.ShowErrorTip(msg.ErrorCode);
                 return;
@@ -282,7 +282,7 @@ namespace IxroLia
                 {
                     //从战团每日任务进入刷新数据,然后再进入界面
                     isHasReward = false;
-                    StageManager.getInstance().CurrentStage.UIManager.ShowUI(UIConst.TEAMGIFTBOXRANK_PANEL, null, UICollection.EUIParentType.MainUI);
+                    StageManager.getInstance().CurrentStage.UIManager.ShowUI((int)UIConst.StagePanelId.TeamGiftBoxRankPanel, null, UICollection.EUIParentType.MainUI);
                 }
             }
             else

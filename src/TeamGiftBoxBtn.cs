@@ -18,7 +18,7 @@ namespace IxroLia
             btIcon = this.GetUIComponentByPath<Image>("AnimRoot/Icon/icon");
             nums = this.GetUIComponentByPath<Transform>("AnimRoot/Icon/icon/nums");
             effEx = this.GetUIComponentByPath<Transform>("AnimRoot/EX");
-            ActId = (int)Activitys.TEAMGIFTBOX;
+            ActId = ActivityConst.TeamGiftBox;
             showPanelId = (short)UIConst.StagePanelId.TeamGiftBoxPanel;
             param = true;
             anim.enabled = false;
@@ -65,10 +65,10 @@ namespace IxroLia
             var ret = kv["msg"] as STC_LeaveUnion_MSG;
             switch (ret.ErrorCode)
             {
-                case (int)EGameErrorCode.ERR_OK:
+                case PackagedErrorCode.SUCCESS:
                 // Leaving a guild, or already not being a member, resets the button to the
                 // unranked icon.
-                case (int)EGameErrorCode.ERR_UNION_NOT_MEMBER_ID:
+                case PackagedErrorCode.UNION_NOT_EXISTS:
                     updateRank(0);
                     break;
             }

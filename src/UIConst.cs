@@ -350,6 +350,11 @@ namespace IxroLia
             ADAddCoinsPanel = 705,
             //续续红包
             ChuXuHongBaoPanel = 706,
+            //以下界面没有界面类
+            AddMovesEffect = 707,
+            TopSelectLayer = 708,
+            ResourceNotEnougth = 709,
+            TeamGiftBoxRankPanel = 710,
 
         }
     }

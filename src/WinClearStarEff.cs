@@ -118,7 +118,7 @@ namespace IxroLia
             {
                 // Relies on the star sound types sitting next to each other in enum order after
                 // Game_Win_SingleStar.
-                SoundManager.Instance.Play(SoundType.Game_Win_SingleStar + i, PlayMode.Once);
+                SoundManager.Instance.Play(SoundType.Game_Win_GetStar01 + i, PlayMode.Once);
                 UITool.SetGoActive(true, spotGo);
                 UITool.SetGoActive(true, starEffs[i]);
             }

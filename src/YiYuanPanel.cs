@@ -101,7 +101,7 @@ public class YiYuanPanel : BaseUIPanel
             ConfItem item = ConfItem.Get(data.tt.ItemIds[i]);
             if (item == null) continue;
             // Items of type Key are left out of the displayed contents.
-            if (item.originalId == EItemType.Key) continue;
+            if (item.originalId == (int)EItemType.Key) continue;
 
             GameObject go = UITool.CreateAndSetParent(itemPrefab,grid.transform);
             go.SetActive(true);

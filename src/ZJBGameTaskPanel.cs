@@ -91,10 +91,10 @@ namespace IxroLia
         protected override void OnShow(object param = null)
         {
             for (int i = dayContent.childCount; i > 0; i--)
-                DestroyImmediate(dayContent.GetChild(i - 1).gameObject);
+                UnityEngine.Object.DestroyImmediate(dayContent.GetChild(i - 1).gameObject);
 
             for (int i = gameContent.childCount; i > 0; i--)
-                DestroyImmediate(gameContent.GetChild(i - 1).gameObject);
+                UnityEngine.Object.DestroyImmediate(gameContent.GetChild(i - 1).gameObject);
 
             dayTask.Clear();
             gameTask.Clear();

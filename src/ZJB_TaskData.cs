@@ -62,7 +62,7 @@ namespace IxroLia
             get { return false; }
         }
 
-        public override int Id { get { return (int)EActivityDefine.LimitedTask; } }
+        public override int Id { get { return ActivityConst.ZJB_TASK; } }
         #endregion
 
         public override ProtocolRequest LoadData()

@@ -97,14 +97,19 @@ namespace UnityEngine
             try { return Deliver(target, data); } finally { EventSystem.pointerOver = null; }
         }
 
+        // As Unity's input module: the press goes to the first down-handler up the chain (else the click handler),
+        // up to the pressed object, and the click only when the pressed object is the click handler.
         static bool Deliver(GameObject target, PointerEventData data)
         {
-            GameObject down = ExecuteEvents.ExecuteHierarchy<IPointerDownHandler>(target, data, (h, d) => h.OnPointerDown((PointerEventData)d));
-            data.pointerPress = down ?? ExecuteEvents.GetEventHandler<IPointerClickHandler>(target);
-            if (EventSystem.current != null) EventSystem.current.SetSelectedGameObject(data.pointerPress, data);
-            GameObject up = ExecuteEvents.ExecuteHierarchy<IPointerUpHandler>(target, data, (h, d) => h.OnPointerUp((PointerEventData)d));
-            GameObject click = ExecuteEvents.ExecuteHierarchy<IPointerClickHandler>(target, data, (h, d) => h.OnPointerClick((PointerEventData)d));
-            return down != null || up != null || click != null;
+            GameObject pressed = ExecuteEvents.ExecuteHierarchy<IPointerDownHandler>(target, data, (h, d) => h.OnPointerDown((PointerEventData)d));
+            bool handled = pressed != null;
+            pressed ??= ExecuteEvents.GetEventHandler<IPointerClickHandler>(target);
+            data.pointerPress = pressed;
+            if (EventSystem.current != null) EventSystem.current.SetSelectedGameObject(pressed, data);
+            handled |= ExecuteEvents.Execute<IPointerUpHandler>(pressed, data, (h, d) => h.OnPointerUp((PointerEventData)d));
+            if (pressed != null && pressed == ExecuteEvents.GetEventHandler<IPointerClickHandler>(target))
+                handled |= ExecuteEvents.Execute<IPointerClickHandler>(pressed, data, (h, d) => h.OnPointerClick((PointerEventData)d));
+            return handled;
         }
 
         public static void PressKey(KeyCode key) => Input.Press(key);

@@ -65,7 +65,7 @@ namespace UnityEngine
 
         // Engine-side component types (this assembly, and the plugins' renderers such as Spine's SkeletonGraphic) are filled in on placeholders.
         static bool IsLenientType(Type t) =>
-            typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && t != typeof(ParticleSystem)
+            typeof(Component).IsAssignableFrom(t) && !t.IsAbstract
             && (t.Assembly == typeof(Object).Assembly || t.Assembly.GetName().Name == "Plugins");
 
         Component Find(Type type)

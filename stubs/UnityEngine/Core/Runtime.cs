@@ -157,7 +157,7 @@ namespace UnityEngine
     public static class Input
     {
         static readonly HashSet<KeyCode> pending = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
-        public static readonly List<Touch> touches = new List<Touch>();
+        public static Touch[] touches { get; set; } = new Touch[0];
         public static Vector3 mousePosition { get; set; }
         public static bool multiTouchEnabled { get; set; } = true;
 
@@ -173,7 +173,7 @@ namespace UnityEngine
         public static bool GetMouseButton(int button) => false;
         public static bool GetMouseButtonDown(int button) => false;
         public static bool GetMouseButtonUp(int button) => false;
-        public static int touchCount => touches.Count;
+        public static int touchCount => touches.Length;
         public static Touch GetTouch(int index) => touches[index];
     }
 
@@ -218,5 +218,32 @@ namespace UnityEngine
             return i;
         }
         public static string IDToName(int id) => id >= 0 && id < names.Count ? names[id] : "<unknown layer>";
+    }
+}
+
+namespace UnityEngine
+{
+    // An ICMP echo to the address; time in ms once isDone (it stays not done when the host does not answer).
+    public sealed class Ping
+    {
+        volatile bool done;
+        public string ip { get; }
+        public int time { get; private set; } = -1;
+        public bool isDone => done;
+        public Ping(string address)
+        {
+            ip = address;
+            System.Threading.Tasks.Task.Run(async () =>
+            {
+                try
+                {
+                    using var p = new System.Net.NetworkInformation.Ping();
+                    var r = await p.SendPingAsync(address, 5000);
+                    if (r.Status == System.Net.NetworkInformation.IPStatus.Success) { time = (int)r.RoundtripTime; done = true; }
+                }
+                catch (Exception) { }
+            });
+        }
+        public void DestroyPing() { }
     }
 }

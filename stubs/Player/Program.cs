@@ -1,0 +1,149 @@
+// Stand-in for the Unity player of this game: builds the boot scene's root objects in code (engine
+// scenes are not written), adds the game's entry component, runs frames at a fixed 1/60 s step in
+// real time and takes the player's input on stdin, one command a line:
+//   tap <path> | wait <seconds> | show [<path>] | key escape | pause | resume | quit
+using System;
+using System.Collections.Concurrent;
+using System.Diagnostics;
+using System.Text;
+using System.Threading;
+using IxroLia;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+public static class Program
+{
+    const float Step = 1f / 60f;
+    static readonly string[] Canvases = { "MainUI", "MainUITop", "UILayer", "UI2", "UITop", "UITop2", "Tutorial", "TutorialTop", "ShareWinPanel" };
+
+    public static int Main(string[] args)
+    {
+        BuildBootScene();
+        var lines = new BlockingCollection<string>();
+        var reader = new Thread(() =>
+        {
+            string line;
+            while ((line = Console.ReadLine()) != null) lines.Add(line);
+        }) { IsBackground = true };
+        reader.Start();
+
+        var clock = Stopwatch.StartNew();
+        double next = 0, waitUntil = 0;
+        while (!PlayerLoop.QuitRequested)
+        {
+            if (clock.Elapsed.TotalSeconds >= waitUntil && lines.TryTake(out var line))
+            {
+                waitUntil = Run(line.Trim(), clock.Elapsed.TotalSeconds);
+                continue;
+            }
+            PlayerLoop.RunFrame(Step);
+            next += Step;
+            double ahead = next - clock.Elapsed.TotalSeconds;
+            if (ahead > 0) Thread.Sleep(TimeSpan.FromSeconds(ahead));
+        }
+        return 0;
+    }
+
+    /// <summary>The boot scene: UICamera with UICanvas, the other canvases, an EventSystem and the game's entry object.</summary>
+    public static GameObject BuildBootScene()
+    {
+        var camera = new GameObject("UICamera");
+        camera.AddComponent<Camera>();
+        var uiCanvas = new GameObject("UICanvas");
+        uiCanvas.transform.SetParent(camera.transform, false);
+        uiCanvas.AddComponent<Canvas>();
+        foreach (var name in Canvases)
+        {
+            var canvas = new GameObject(name);
+            canvas.transform.SetParent(camera.transform, false);
+            canvas.AddComponent<Canvas>();
+        }
+        new GameObject("EventSystem").AddComponent<EventSystem>();
+        var root = new GameObject("GameFrame");
+        root.AddComponent<GameFrame>();
+        return root;
+    }
+
+    /// <summary>Runs one command; returns the time until which the next command waits.</summary>
+    static double Run(string line, double now)
+    {
+        var parts = line.Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
+        if (parts.Length == 0) return now;
+        string arg = parts.Length > 1 ? parts[1].Trim() : null;
+        switch (parts[0])
+        {
+            case "tap":
+                var target = Find(arg);
+                if (target == null) Console.WriteLine("tap: no active object at " + arg);
+                else if (!PlayerLoop.Tap(target)) Console.WriteLine("tap: nothing handles a tap on " + arg);
+                break;
+            case "wait":
+                return now + float.Parse(arg, System.Globalization.CultureInfo.InvariantCulture);
+            case "show":
+                var sb = new StringBuilder();
+                if (string.IsNullOrEmpty(arg))
+                {
+                    foreach (var r in PlayerLoop.Roots) if (r.activeSelf) Show(r.transform, 0, sb);
+                }
+                else
+                {
+                    var go = Find(arg);
+                    if (go == null) sb.AppendLine("show: no active object at " + arg);
+                    else Show(go.transform, 0, sb);
+                }
+                Console.Write(sb.ToString());
+                break;
+            case "key":
+                if (arg == "escape") PlayerLoop.PressKey(KeyCode.Escape);
+                break;
+            case "pause": PlayerLoop.SetPause(true); break;
+            case "resume": PlayerLoop.SetPause(false); break;
+            case "quit": PlayerLoop.Quit(); break;
+            default: Console.WriteLine("unknown command: " + line); break;
+        }
+        return now;
+    }
+
+    /// <summary>The active object at a scene path "Root/Child/...".</summary>
+    public static GameObject Find(string path)
+    {
+        if (string.IsNullOrEmpty(path)) return null;
+        var names = path.Trim('/').Split('/', 2);
+        foreach (var r in PlayerLoop.Roots)
+        {
+            if (r.name != names[0] || !r.activeSelf) continue;
+            var t = names.Length > 1 ? Walk(r.transform, names[1].Split('/'), 0) : r.transform;
+            if (t != null) return t.gameObject;
+        }
+        return null;
+    }
+
+    // Walks active children by name without Transform.Find, which creates missing children on placeholders.
+    static Transform Walk(Transform t, string[] names, int i)
+    {
+        if (i == names.Length) return t;
+        for (int c = 0; c < t.childCount; c++)
+        {
+            var child = t.GetChild(c);
+            if (child.name != names[i] || !child.gameObject.activeSelf) continue;
+            var found = Walk(child, names, i + 1);
+            if (found != null) return found;
+        }
+        return null;
+    }
+
+    static void Show(Transform t, int depth, StringBuilder sb)
+    {
+        if (!t.gameObject.activeSelf) return;
+        sb.Append(' ', depth * 2).Append(t.name);
+        var texts = t.GetComponents<Text>();
+        var text = texts.Length > 0 ? texts[0] : null;
+        if (text != null && !string.IsNullOrEmpty(text.text)) sb.Append(" \"").Append(text.text).Append('"');
+        var images = t.GetComponents<Image>();
+        var image = images.Length > 0 ? images[0] : null;
+        if (image != null && image.sprite != null) sb.Append(" [").Append(image.sprite.name).Append(']');
+        sb.AppendLine();
+        for (int i = 0; i < t.childCount; i++) Show(t.GetChild(i), depth + 1, sb);
+    }
+}
