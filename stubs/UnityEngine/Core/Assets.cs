@@ -234,9 +234,33 @@ namespace UnityEngine
             if (text && file == null) return null;
             var key = (text ? System.IO.Path.GetFullPath(file) : baseName.ToLowerInvariant(), type);
             if (cache.TryGetValue(key, out Object hit) && hit) return hit;
-            Object a = text ? new TextAsset(baseName, File.ReadAllBytes(file)) : Placeholder(baseName, type);
+            Object a = text ? new TextAsset(baseName, File.ReadAllBytes(file))
+                : type == typeof(GameObject) && file != null ? Skeleton(baseName, file) : Placeholder(baseName, type);
             if (a != null) cache[key] = a;
             return a;
+        }
+
+        // A .prefab file is a view skeleton: one line per child path under the root, then the engine
+        // component types on it, e.g. "root/title Text". The object stays lenient like a placeholder.
+        static GameObject Skeleton(string name, string file)
+        {
+            var root = new GameObject(name, true, true) { lenient = true };
+            foreach (string line in File.ReadAllLines(file))
+            {
+                string[] parts = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+                if (parts.Length == 0 || parts[0].StartsWith("#")) continue;
+                GameObject go = parts[0] == "." ? root : root.transform.Find(parts[0]).gameObject;
+                for (int i = 1; i < parts.Length; i++)
+                {
+                    Type t = null;
+                    foreach (var asm in AppDomain.CurrentDomain.GetAssemblies())
+                        foreach (string ns in new[] { "UnityEngine.", "UnityEngine.UI.", "Spine.Unity." })
+                            t = t ?? asm.GetType(ns + parts[i]);
+                    if (t == null) throw new InvalidDataException(file + ": no engine component " + parts[i]);
+                    if (go.Find(t) == null) go.AddComponent(t);
+                }
+            }
+            return root;
         }
 
         internal static Object Placeholder(string name, Type type)

@@ -68,7 +68,7 @@ namespace UnityEngine
             typeof(Component).IsAssignableFrom(t) && !t.IsAbstract
             && (t.Assembly == typeof(Object).Assembly || t.Assembly.GetName().Name == "Plugins");
 
-        Component Find(Type type)
+        internal Component Find(Type type)
         {
             foreach (Component c in components) if (!c.destroyed && type.IsInstanceOfType(c)) return c;
             return null;

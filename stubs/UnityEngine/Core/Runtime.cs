@@ -12,7 +12,9 @@ namespace UnityEngine
         public static float unscaledDeltaTime { get; private set; }
         public static float time { get; private set; }
         public static float unscaledTime { get; private set; }
-        public static float realtimeSinceStartup { get; private set; }
+        // Real time since the process started, as on a device (engine start-up included).
+        static readonly System.DateTime started = System.Diagnostics.Process.GetCurrentProcess().StartTime;
+        public static float realtimeSinceStartup => (float)(System.DateTime.Now - started).TotalSeconds;
         public static float timeSinceLevelLoad => time;
         public static float smoothDeltaTime => deltaTime;
         public static float fixedDeltaTime { get; set; } = 0.02f;
@@ -25,7 +27,6 @@ namespace UnityEngine
             unscaledDeltaTime = dt;
             deltaTime = dt * timeScale;
             unscaledTime += dt;
-            realtimeSinceStartup += dt;
             time += deltaTime;
             frameCount++;
         }

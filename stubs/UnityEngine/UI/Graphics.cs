@@ -10,7 +10,10 @@ namespace UnityEngine.UI
     {
         [NonSerialized] List<UnityAction> dirtyVertices;
         public Color color { get; set; } = Color.white;
-        public virtual Material material { get; set; }
+        static Material defaultGraphicMaterial;
+        Material m_Material;
+        public static Material defaultMaterial => defaultGraphicMaterial ?? (defaultGraphicMaterial = new Material((Shader)null) { name = "Default UI Material" });
+        public virtual Material material { get => m_Material ?? defaultMaterial; set => m_Material = value; }
         public bool raycastTarget { get; set; } = true;
         public RectTransform rectTransform => (RectTransform)transform;
         public Canvas canvas => GetComponentInParent<Canvas>();

@@ -1,0 +1,87 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+
+namespace Tests
+{
+    /// <summary>Runs the stand-in game server and the Player (the game as it starts) as processes.</summary>
+    public sealed class GameServer : IDisposable
+    {
+        readonly Process process;
+        public readonly int Port;
+        public readonly System.Text.StringBuilder Log = new System.Text.StringBuilder();
+        public string Url => "http://127.0.0.1:" + Port + "/game";
+
+        public GameServer()
+        {
+            var l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            Port = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            process = GameRun.Start("GameServer", Port.ToString(), null);
+            process.OutputDataReceived += (s, e) => { lock (Log) Log.AppendLine(e.Data); };
+            process.ErrorDataReceived += (s, e) => { lock (Log) Log.AppendLine(e.Data); };
+            process.BeginOutputReadLine();
+            process.BeginErrorReadLine();
+            for (int i = 0; i < 100; i++)
+            {
+                try { using (new TcpClient("127.0.0.1", Port)) return; }
+                catch (SocketException) { Thread.Sleep(100); }
+            }
+            throw new InvalidOperationException("the game server did not start");
+        }
+
+        public void Dispose()
+        {
+            try { process.Kill(true); } catch (InvalidOperationException) { }
+            process.Dispose();
+        }
+    }
+
+    public static class GameRun
+    {
+        static readonly string Root = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../.."));
+
+        internal static Process Start(string project, string args, Action<ProcessStartInfo> env)
+        {
+            string config = new DirectoryInfo(AppContext.BaseDirectory).Parent.Name;
+            var info = new ProcessStartInfo("dotnet", Path.Combine(Root, "stubs", project, "bin", config, "net10.0", project + ".dll") + " " + args)
+            {
+                RedirectStandardInput = true,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true,
+                UseShellExecute = false,
+            };
+            env?.Invoke(info);
+            var p = Process.Start(info);
+            return p;
+        }
+
+        /// <summary>A fresh folder for one player's saved data (PlayerPrefs, database, SDK user).</summary>
+        public static string NewDataDir() => Directory.CreateTempSubdirectory("ixrolia").FullName;
+
+        /// <summary>Runs the Player with these input lines (a final quit is added) and returns what it printed.</summary>
+        public static string Play(string dataDir, GameServer server, params string[] lines)
+        {
+            using var p = Start("Player", "", info =>
+            {
+                info.Environment["UNITY_PERSISTENT_DATA_PATH"] = dataDir;
+                // Without a server the game is pointed at a port where nothing listens.
+                info.Environment["GAME_SERVER_URL"] = server?.Url ?? "http://127.0.0.1:9/game";
+            });
+            var output = new System.Text.StringBuilder();
+            p.OutputDataReceived += (s, e) => { lock (output) output.AppendLine(e.Data); };
+            p.ErrorDataReceived += (s, e) => { lock (output) output.AppendLine(e.Data); };
+            p.BeginOutputReadLine();
+            p.BeginErrorReadLine();
+            foreach (var line in lines) p.StandardInput.WriteLine(line);
+            p.StandardInput.WriteLine("quit");
+            if (!p.WaitForExit(180000)) { p.Kill(true); throw new TimeoutException("the player did not quit:\n" + output); }
+            p.WaitForExit();
+            lock (output) return output.ToString();
+        }
+    }
+}
