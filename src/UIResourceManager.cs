@@ -58,7 +58,20 @@ namespace IxroLia {
 
 		"CashOutPanel.prefab",
 		"ADAddCoinsPanel.prefab",
-		"ChuXuHongBaoPanel.prefab"
+		"ChuXuHongBaoPanel.prefab",
+
+		"ActivityPopPanel.prefab", "ActivityRulePanel.prefab", "CakeTowerPanel.prefab", "ChineseValentineGetRewardPanel.prefab",
+		"ChineseValentinePanel.prefab", "CollectGetRewardPanel.prefab", "CollectStarsPanel.prefab", "ComicPanel.prefab",
+		"ConfirmChangeNamePanel.prefab", "ConfirmPanel.prefab", "EndPlayPanel.prefab", "FirstThreeStarPanel.prefab",
+		"FruitPartyPanel.prefab", "GMAddCoinsPanel.prefab", "GuildBattlePanel.prefab", "GuildBattlePreparePanel.prefab",
+		"GuildDetailInfoPanel.prefab", "GuildSkillTipPanel.prefab", "LoseHeartPanel.prefab", "MonthCardPanel.prefab",
+		"NoStepNumberPanel.prefab", "PlayInfoPanel.prefab", "RegressionGiftPanel.prefab", "RegressionTipPanel.prefab",
+		"RentTipPanel.prefab", "SelectBadgePanel.prefab", "ShareRoleInfoPanel.prefab", "ShareWinPanel.prefab",
+		"ShopBottlePanel.prefab", "ShopPanel.prefab", "Sign7Panel.prefab", "StarBoxesPanel.prefab",
+		"StarChangllgeInfoPanel.prefab", "StarTournamentNoOpenPanel.prefab", "StarTournamentPanel.prefab", "StoryDramaPanel.prefab",
+		"TeamEditPanel.prefab", "TeamGiftBoxPanel.prefab", "TeamInfoPanel.prefab", "TeamPanel.prefab",
+		"TurntablePanel.prefab", "WeekSignPanel.prefab", "WelfareGiftPanel.prefab", "YiYuanPanel.prefab",
+		"ADHubPanel.prefab"
 	};
 		private int otherUIPrefabCount = 0;
 		private int otherUIPrefabCountLoaded = 0;

@@ -47,8 +47,12 @@ namespace Tests
 
         internal static Process Start(string project, string args, Action<ProcessStartInfo> env)
         {
-            string config = new DirectoryInfo(AppContext.BaseDirectory).Parent.Name;
-            var info = new ProcessStartInfo("dotnet", Path.Combine(Root, "stubs", project, "bin", config, "net10.0", project + ".dll") + " " + args)
+            var here = new DirectoryInfo(AppContext.BaseDirectory);
+            // GAME_BUILD_DIR: the --artifacts-path the projects were built with, if any.
+            string built = Environment.GetEnvironmentVariable("GAME_BUILD_DIR");
+            string dll = built == null ? Path.Combine(Root, "stubs", project, "bin", here.Parent.Name, "net10.0", project + ".dll")
+                : Path.Combine(built, "bin", project, here.Name, project + ".dll");
+            var info = new ProcessStartInfo("dotnet", dll + " " + args)
             {
                 RedirectStandardInput = true,
                 RedirectStandardOutput = true,

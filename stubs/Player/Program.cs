@@ -2,6 +2,7 @@
 // scenes are not written), adds the game's entry component, runs frames at a fixed 1/60 s step in
 // real time and takes the player's input on stdin, one command a line:
 //   tap <path> | wait <seconds> | show [<path>] | key escape | pause | resume | quit
+// A path segment Name[n] is the n-th active child of that name.
 using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
@@ -123,10 +124,19 @@ public static class Program
     static Transform Walk(Transform t, string[] names, int i)
     {
         if (i == names.Length) return t;
+        // "Name[n]" is the n-th (from 0) active child of that name.
+        string name = names[i];
+        int want = -1, seen = 0;
+        if (name.EndsWith("]") && name.LastIndexOf('[') > 0)
+        {
+            want = int.Parse(name.Substring(name.LastIndexOf('[') + 1).TrimEnd(']'));
+            name = name.Substring(0, name.LastIndexOf('['));
+        }
         for (int c = 0; c < t.childCount; c++)
         {
             var child = t.GetChild(c);
-            if (child.name != names[i] || !child.gameObject.activeSelf) continue;
+            if (child.name != name || !child.gameObject.activeSelf) continue;
+            if (want >= 0 && seen++ != want) continue;
             var found = Walk(child, names, i + 1);
             if (found != null) return found;
         }
