@@ -132,6 +132,8 @@ namespace IxroLia
                 requestList.Add(SingletonBase<HongBaoService>.Instance.HongBaoGetYuERequest());
                 //看视频活动信息
                 requestList.Add(SingletonBase<ADAddItemManager>.Instance.RequestADItemInfo());
+                //商店信息
+                requestList.Add(SingletonBase<ShopService>.Instance.GetShopInfoRequest());
 
                 if (requestList.Count > 0)  //init数据会通知UI来检查活动数据
                     MsgSender.Instance.Send(requestList, false);

@@ -7,13 +7,26 @@ namespace IxroLia
     public static class ActivityRegister
     {
         /// <summary>
-        /// Only the task and ad-hub activities are registered. Buttons with any other ActId will
-        /// fail in the manager lookups.
+        /// Registers one data object per activity id; buttons with an ActId not listed here fail
+        /// in the manager lookups.
         /// </summary>
         public static void RegisteAll(Action<int, IActivityNetData> onRegist)
         {
             onRegist((int)ActivityConst.ZJB_TASK, new ZJB_TaskData());
             onRegist((int)ActivityConst.AdHub, new ADHubActData());
+            onRegist(ActivityConst.STAR, new StarActData());
+            onRegist(ActivityConst.CAKE_TOWER, new CakeTowerActData());
+            onRegist(ActivityConst.TURNTABLE, new TurntableActData());
+            onRegist(ActivityConst.SIGN7, new Sign7ActData());
+            onRegist(ActivityConst.BUFF, new BuffData());
+            onRegist(ActivityConst.COLLECT_STARS, new CollectStarsData());
+            onRegist(ActivityConst.STAR_BOXES, new StarBoxesData());
+            onRegist(ActivityConst.FruitParty, new FruitPartyActData());
+            onRegist(ActivityConst.TeamGiftBox, new TeamGiftBoxActData());
+            onRegist(ActivityConst.GuildBattle, new GuildBattleActData());
+            onRegist(ActivityConst.WeekSign, new WeekSignData());
+            onRegist(ActivityConst.Share, new ShareData());
+            onRegist(ActivityConst.MonthCard, new MonthCardActData());
         }
     }
 }

@@ -5,6 +5,11 @@ namespace IxroLia
     /// <summary>The main screen's extra-functions panel ("exFuns"), opened from the bottom bar.</summary>
     public class ExFuncsPanel : GameUIComponent
     {
+        protected override void OnInit()
+        {
+            EventTriggerListener.BindClicked(GetGameObjectByPath("selfInfoBtn"), go => LogicHandler.mUIManager.ShowUI((int)UIConst.StagePanelId.SelfInfoPanel, null, UICollection.EUIParentType.MainUI));
+        }
+
         public void Show()
         {
             Visible = true;
@@ -15,7 +20,7 @@ namespace IxroLia
             Visible = false;
         }
 
-        /// <summary>The panel binds no handlers of its own, so there is nothing to take off.</summary>
+        /// <summary>The panel adds no event-hub handlers, so there is nothing to take off.</summary>
         public void RemoveEvent()
         {
         }

@@ -123,6 +123,8 @@ namespace IxroLia {
         public static void InitAndOpen()
         {
             UICollection sceneUI = StageManager.getInstance().CurrentStage.UIManager;
+            sceneUI.PreLoadPanel((short)UIConst.StagePanelId.TeamPanel, UICollection.EUIParentType.MainUI);
+            TeamPanelNetMsgHelper.Instance.Send2OpenUnion(false);
         }
 
         public static void Close()

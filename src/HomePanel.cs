@@ -30,7 +30,7 @@ namespace IxroLia
         public ShareBuildingBtn shareBuildingBtn;
         public ADHubActBtn adHubBtn;
         /// <summary>
-        /// Only the buttons in this array are refreshed each second; the others refresh only
+        /// The buttons of registered activities, refreshed each second; the others refresh only
         /// through their own events.
         /// </summary>
         private ActivityBtn[] activityBtns;
@@ -84,10 +84,14 @@ namespace IxroLia
             OnRefershShareBuildingBtnEvent();
 
             adHubBtn = Make<ADHubActBtn>("activityBtns/adHubBtn");
+            bottleBtn = Make<ShopBottleBtn>("activityBtns/bottleBtn");
+            yiyuanBtn = Make<YiYuanBtn>("activityBtns/yiyuanBtn");
+            monthCardBtn = Make<MonthCardActBtn>("activityBtns2/monthCardBtn");
 
             activityBtns = new ActivityBtn[]
             {
-                adHubBtn
+                sign7ActBtn, cakeTowerActBtn, starActBtn, turntbaleActBtn, collectStarsBtn, starBoxesBtn,
+                fruitPartyActBtn, teamGiftBoxBtn, guildBattleActBtn, weekSignBtn, adHubBtn, monthCardBtn
             };
 
             // Start point for the coin fly animation; PrepareCoinStartAnimationPosition also adds
@@ -112,8 +116,6 @@ namespace IxroLia
             Singleton.Instance.AddClientHandler(UIEventDefine.RedreshTeamGiftBoxBtn, () => { OnRefreshActBtn(teamGiftBoxBtn); });
             Singleton.Instance.AddClientHandler(UIEventDefine.RefreshADHubBtn, () => { OnRefreshActBtn(adHubBtn); });
             Singleton.Instance.AddClientHandler(UIEventDefine.RefreshRegressionGiftBtn, () => { OnRefreshActBtn(RegressionGiftBtn); });
-            // monthCardBtn is never created in OnInit, so this handler passes whatever the field
-            // holds at the time.
             Singleton.Instance.AddClientHandler(UIEventDefine.RefreshMonthCardBtn, () => { OnRefreshActBtn(monthCardBtn); });
         }
 

@@ -109,6 +109,7 @@ namespace IxroLia
             UIManager.RegisterUIPanel<CashOutPanel>("CashOutPanel", (int)UIConst.StagePanelId.CashOutPanel, true);
             UIManager.RegisterUIPanel<ADAddCoinsPanel>("ADAddCoinsPanel", (int)UIConst.StagePanelId.ADAddCoinsPanel, true);
             UIManager.RegisterUIPanel<ChuXuHongBaoPanel>("ChuXuHongBaoPanel", (int)UIConst.StagePanelId.ChuXuHongBaoPanel, true);
+            UIManager.RegisterUIPanel<ADHubPanel>("ADHubPanel", (int)UIConst.StagePanelId.ADHubPanel, true);
         }
 
         private void RegistProto()

@@ -51,6 +51,8 @@ namespace IxroLia
 			EventTriggerListener.BindClicked(teamBtn.gameObject, OnTeamBtnClick);
 			EventTriggerListener.BindClicked(hbBtn, OnHbBtnClick);
 			EventTriggerListener.BindClicked(taskBtn, OnTaskBtnClick);
+			EventTriggerListener.BindClicked(GetGameObjectByPath("shopBtn"), OnShopBtnClick);
+			EventTriggerListener.BindClicked(GetGameObjectByPath("funcsBtn"), OnFuncsBtnClick);
 			
 			// Each handler added here must be removed with the same delegate in RemoveEvent, or
 			// the panel keeps receiving events after it is gone.

@@ -75,8 +75,10 @@ namespace IxroLia
             }
 
             var animations = new List<BaseMainPanelAnim>();
-            // Fixed order: limited task, cash-out, and then the next-level prompt only when the
-            // level was entered normally.
+            // Fixed order: bulletin, welfare gift, limited task, cash-out, and then the next-level
+            // prompt only when the level was entered normally.
+            animations.Add(new OpenBulletinAnimation(ProcessNext));
+            animations.Add(new WelfareGiftAnimation(ProcessNext));
             animations.Add(new OpenLimitedTaskAnimation(ProcessNext));
             animations.Add(new OpenCashOutAnimation(ProcessNext));
 			switch (LevelManager.Instance.LevelEnterType)

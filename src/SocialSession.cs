@@ -59,7 +59,7 @@ namespace IxroLia
         /// </summary>
         public bool Connected => this.wsocket != null && this.wsocket.IsOpen;
 
-        private float lastValidTime = .0f;
+        private float lastValidTime = float.NegativeInfinity;
 
         /// <summary>
         /// Does nothing if already open, and ignores calls that come within 2 seconds of the

@@ -54,6 +54,8 @@ namespace IxroLia
 
             UnityEngine.Debug.LogError("AppyServerData  &&   SynDiamond  " + (int)(replyMsg.Diamond));
             Bag.Inst.SetItemData(EItemType.FakeDiamond, (int)(replyMsg.Diamond), true);
+            // The deferred rows are written now; flushed later they would undo newer saves (a won level).
+            Bag.Inst.SaveWaitListNow();
         }
 
         public static void SynServerItems(RepeatedField<PDef.DItem> items)

@@ -78,6 +78,7 @@ namespace IxroLia
             EventTriggerListener.BindClicked(iconDiamondBtn.gameObject, OnIconDiamondBtnClicked);
             EventTriggerListener.BindClicked(topCoinBtn.gameObject, OnTopCoinBtnClicked);
             EventTriggerListener.BindClicked(piggyBackBtn, OnPiggpyBankClicked);
+            EventTriggerListener.BindClicked(GetGameObjectByPath("setting"), OnSettingBtnClicked);
 
             CoinCollectParticle = AssetBundleManager.GetInstance().LoadAsset("CollectCoin_FX.prefab", null, false) as GameObject;
             // Pools five coin-collect effects under the coin button so repeated collects don't

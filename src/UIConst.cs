@@ -350,8 +350,9 @@ namespace IxroLia
             ADAddCoinsPanel = 705,
             //续续红包
             ChuXuHongBaoPanel = 706,
+            // The win logo, whose end starts the moves-left stage (LevelWinManager).
+            AddMovesEffect = WinLogoPanel,
             //以下界面没有界面类
-            AddMovesEffect = 707,
             TopSelectLayer = 708,
             ResourceNotEnougth = 709,
             TeamGiftBoxRankPanel = 710,

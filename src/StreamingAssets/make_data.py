@@ -53,10 +53,10 @@ P = {
     'NET_NONET_WAIT_TIME': 3, 'NET_PROTOCOL_MAX_COUNT': 5,
     'SECURITY_SDK': 0, 'LOSSING_BACK_DAY': 7, 'LOSSING_BACK_WEIGHT1': 1, 'LOSSING_BACK_WEIGHT2': 1,  # g
     # open-level gates (g): past level 1, within the shipped levels so a seeded bag reaches them
-    'NOTICE_UNLOCKLEVEL': 3, 'NOVICESIGN_LEVEL': 3, 'ADHUB_LEVEL': 3, 'AD_DIAMOND_REWARD_LEVEL': 3,
-    'Share_ThreeStar_UnlockLevel': 3, 'WEEK_SIGN_OPEN_LEVEL': 4, 'COLLECT_STARS_UNLOCK_LEVEL': 4,
-    'YI_YUAN_GOU_OPEN_LEVEL': 4, 'TURNTABLE_LEVEL': 4, 'UNION_OPEN_LEVEL': 5, 'RENT_OPEN_LEVEL': 5,
-    'YUE_KA_OPENLEVEL': 5,
+    'NOTICE_UNLOCKLEVEL': 3, 'NOVICESIGN_LEVEL': 3, 'ADHUB_LEVEL': 2, 'AD_DIAMOND_REWARD_LEVEL': 2,
+    'Share_ThreeStar_UnlockLevel': 3, 'WEEK_SIGN_OPEN_LEVEL': 4, 'COLLECT_STARS_UNLOCK_LEVEL': 2,
+    'YI_YUAN_GOU_OPEN_LEVEL': 2, 'TURNTABLE_LEVEL': 4, 'UNION_OPEN_LEVEL': 5, 'RENT_OPEN_LEVEL': 5,
+    'YUE_KA_OPENLEVEL': 2,
     'UNION_CREATE_COINS': 1000, 'UNION_FIRST_JOIN_ADD_COINS': 100, 'Tutorial_First_Send_inifiniteLife': 10,  # g
     'TURNTABLE_DAY_TIME': 1, 'TURNTABLE_ITEM': 5, 'TURNTABLE_ITEM_COUNT': 1, 'TURNTABLE_ITEM_NUM': 10,  # g
     'CHU_XU_GUAN_RESET_TIME': 1440, 'YUE_KA_TIME': 30, 'YUE_KA_AWARD': '10:100,38:60', 'YUE_KA_MAIL_COST': '100,30',  # g
@@ -71,7 +71,9 @@ for t, k in re.findall(r'public static (\w+) \w+\(\) \{ ?return .*?ConfParam\.Ge
 
 ITEMS = [1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 15, 16, 17, 38, 40, 41, 42]
 ITEM_DESC = 9000000  # language ids for ConfItem.describe
-lang = [[i, k, k] for k, i in sorted(consts('PackagedLanguage'), key=lambda x: x[1])]
+# Texts the code splits on '&', with their number of parts (MonthCardPanel, CashOutPanel).
+SPLIT = {'MonthCardDes_1': 3, 'MonthCardDes_2': 3, 'MonthCardDes_3': 3, 'Cash_Des1': 2, 'Cash_Des2': 2, 'Cash_CashOutEvent': 3}
+lang = [[i, k, '&'.join(k + '_%d' % j for j in range(1, SPLIT[k] + 1)) if k in SPLIT else k] for k, i in sorted(consts('PackagedLanguage'), key=lambda x: x[1])]
 lang += [[ITEM_DESC + i, 'item_desc_%d' % i, 'item_desc_%d' % i] for i in ITEMS]
 err = [[i, k] for k, i in sorted(consts('PackagedErrorCode'), key=lambda x: x[1])]
 lv = range(1, LEVELS + 1)
@@ -86,7 +88,7 @@ rows = {
     'ConfLevelShow': [[l, 0, 0, '', 0, '', 0] for l in lv],
     'ConfParam': params,
     'ConfStageStarWorth': [[1, 1, 9999, 10, 0]],  # g: coins per level win
-    'ConfTutorials': [[1, [], [], '', [], []]],
+    'ConfTutorials': [[1, [2, 6, 3, 6], [], 'Tutorial_1_01', [3, 6], [3, 6]]],  # level 1: the top colour-1 pair
     'Conflose': [[1, 10, 90, [8], [1], 1, 1], [2, 10, 150, [8, 5], [1, 1], 1, 1], [3, 10, 200, [8, 6], [1, 1], 0, 0]],  # g
     'ConfStageFullStarAward': [[1, 1, LEVELS, 1, 100, 5, 1, 0, 0, 0, 0, 0, 0]],  # g
     'ConfStageStarAward': [[1, 1, 10, 1, 50, 5, 1, 0, 0], [2, 2, 10, 1, 50, 6, 1, 0, 0]],  # g
@@ -145,8 +147,10 @@ def level(n, rows, colours, moves, goals, stars):
     data = rec([w, h, moves, [rec([t, c]) for t, c in goals], cells, [group], ('l', stars), 0, 1, 0, ('l', []), 0, 0])
     with open(os.path.join(HERE, '%d.txt' % n), 'wb') as f: f.write(data)
 
-level(1, ['1 1 2 2 3 3 4', '1 2 2 3 3 4 4', '3 3 1 1 4 4 2', '3 4 4 1 1 2 2',
-          '2 2 3 3 4 4 1', '4 4 1 2 2 3 3', '1 1 2 2 3 3 4'], [1, 2, 3, 4], 20, [(12, 10)], [500, 1000, 1500])
+# Level 1: one colour-1 pair a row, none touching another, so taps on the pairs from the top row down
+# (cells y*7+x: 44, 35, 33, 24, 14) win it whatever the refill brings.
+level(1, ['2 3 1 1 4 2 3', '1 1 2 3 2 4 4', '3 4 4 2 3 1 1', '2 2 3 1 1 4 3',
+          '1 1 4 2 3 2 4', '4 3 2 4 1 1 2', '3 4 1 1 2 3 3'], [1, 2, 3, 4], 20, [(12, 10)], [500, 1000, 1500])
 level(2, ['5 5 1 1 2 2 3', '4 5 5 1 3 2 3', '4 4 2 2 3 3 1', '1 1 2 5 5 4 4',
           '3 3 4 4 1 1 2', '2 5 5 3 3 4 4', '1 1 2 2 5 5 3'], [1, 2, 3, 4, 5], 20, [(13, 15), (14, 15)], [800, 1600, 2400])
 level(3, ['1 1 2 2 3 3 4', '4 4 1 1 2 2 3', '3 3 4 4 1 1 2', '2 2 3 3 4 4 1',

@@ -4,11 +4,12 @@ namespace GameServer
     static class Conf
     {
         public const int Diamond = 10; // EItemType.FakeDiamond, the balance STC_*.Diamond carries
+        public const int Coins = 1; // EItemType.Coins, kept by the client; the first guild join adds some
         public const int StarWorth = 10; // coins per newly earned star (ConfStageStarWorth)
         public const int StarsPerAward = 30, PhaseAward = 200;
         public const int TurnsPerDay = 5, TurnCoolSeconds = 60, TurnFragments = 10;
         public const int GoldAdsPerDay = 5, GoldPerAd = 100, TiliAdsPerDay = 3, ItemAdsPerDay = 3;
-        public const int UnionCreateCoins = 500, UnionFirstJoinCoins = 100, AskLiveCd = 4 * 3600;
+        public const int UnionFirstJoinCoins = 100, AskLiveCd = 4 * 3600;
 
         public static readonly (int pid, int num)[] Sign7 = { (Diamond, 100), (2, 1), (Diamond, 200), (5, 1), (Diamond, 300), (6, 1), (7, 2) };
         public static readonly (int pid, int num)[] WeekSign = { (Diamond, 50), (3, 1), (Diamond, 100), (4, 1), (Diamond, 150), (5, 1), (Diamond, 300) };
@@ -19,6 +20,10 @@ namespace GameServer
         public static readonly (int id, int openLevel, int cents)[] CashLevels = { (1, 1, 30), (2, 20, 500), (3, 50, 2000) };
         public static readonly (int type, int pid, int num)[] Share = { (1, Diamond, 50), (2, Diamond, 50) };
         // quests by DQuestType (1 Eliminate, 2 UseItemIn, 3 UseItemOut, 9 Level, 10 StarNum): sn, type, target, reward
+        public const int MailDays = 30; // a mail's items can be claimed for this long
+        public const int EventLevel = 2, EventMaxLevel = 9999, StarTourId = 101; // weekly events; StarTourId is the ConfActivity row of type 1
+        public static readonly (int streak, int steps)[] CakeStreaks = { (1, 1), (3, 2), (6, 3) };
+        public static readonly (int streak, string[] items)[] FruitStreaks = { (1, new[] { "Rocket" }), (3, new[] { "Rocket", "Bomb" }), (5, new[] { "Rocket", "Bomb", "DiscoBall" }) };
         public static readonly (int sn, int type, int target, int pid, int num, string desc)[] Daily = { (1, 1, 100, Diamond, 100, "Clear 100 pieces"), (2, 2, 3, Diamond, 50, "Use 3 boosters in levels"), (3, 3, 2, 5, 1, "Use 2 boosters before levels") };
         public static readonly (int sn, int type, int target, int pid, int num, string desc)[] Game = { (101, 9, 20, Diamond, 500, "Reach level 20"), (102, 10, 60, 7, 1, "Collect 60 stars") };
         public static readonly (int id, string name, int costNum, int maxLv)[] Skills = { (1, "Life", 100, 5), (2, "Coins", 150, 5), (3, "Booster", 200, 5) };

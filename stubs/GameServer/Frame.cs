@@ -7,37 +7,22 @@ namespace GameServer
 {
     static class Frame
     {
-        // The client's MessageUtils fixes the order; big-endian (network order) is the default, and a
-        // frame whose id only reads right little-endian is answered little-endian.
-        public static bool Decode(byte[] data, out int id, out byte[] body, out bool little)
+        // Big-endian (network order), as the client's MessageUtils writes it.
+        public static bool Decode(byte[] data, out int id, out byte[] body)
         {
-            id = 0; body = null; little = false;
+            id = 0; body = null;
             if (data == null || data.Length < 10) return false;
             id = BinaryPrimitives.ReadInt16BigEndian(data.AsSpan(8));
-            int lid = BinaryPrimitives.ReadInt16LittleEndian(data.AsSpan(8));
-            if (BinaryPrimitives.ReadInt32BigEndian(data) != data.Length && (BinaryPrimitives.ReadInt32LittleEndian(data) == data.Length || lid == 9998))
-            {
-                little = true;
-                id = lid;
-            }
             body = data.AsSpan(10).ToArray();
             return true;
         }
 
-        public static byte[] Encode(int id, IMessage msg, bool little)
+        public static byte[] Encode(int id, IMessage msg)
         {
             byte[] body = msg.ToByteArray();
             var buf = new byte[body.Length + 10];
-            if (little)
-            {
-                BinaryPrimitives.WriteInt32LittleEndian(buf, buf.Length);
-                BinaryPrimitives.WriteInt16LittleEndian(buf.AsSpan(8), (short)id);
-            }
-            else
-            {
-                BinaryPrimitives.WriteInt32BigEndian(buf, buf.Length);
-                BinaryPrimitives.WriteInt16BigEndian(buf.AsSpan(8), (short)id);
-            }
+            BinaryPrimitives.WriteInt32BigEndian(buf, buf.Length);
+            BinaryPrimitives.WriteInt16BigEndian(buf.AsSpan(8), (short)id);
             body.CopyTo(buf, 10);
             return buf;
         }

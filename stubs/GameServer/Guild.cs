@@ -14,12 +14,11 @@ namespace GameServer
     {
         public WebSocket Ws;
         public Account Acc;
-        public bool Little;
         public readonly object SendLock = new object();
 
         public void Send(P.Id id, IMessage msg)
         {
-            var frame = Frame.Encode((int)id, msg, Little);
+            var frame = Frame.Encode((int)id, msg);
             lock (SendLock)
             {
                 try { Ws.SendAsync(new ArraySegment<byte>(frame), WebSocketMessageType.Binary, true, CancellationToken.None).Wait(); }
@@ -50,7 +49,7 @@ namespace GameServer
                     if (!res.EndOfMessage || res.MessageType != WebSocketMessageType.Binary) { if (res.EndOfMessage) msg.SetLength(0); continue; }
                     var data = msg.ToArray();
                     msg.SetLength(0);
-                    if (!Frame.Decode(data, out int id, out byte[] body, out conn.Little)) continue;
+                    if (!Frame.Decode(data, out int id, out byte[] body)) continue;
                     lock (Store.Lock)
                     {
                         if (conn.Acc == null && id != (int)P.Id.CtsUnionLogin && Store.Accounts.TryGetValue(uid, out var byUid)) Bind(conn, byUid);
@@ -152,10 +151,8 @@ namespace GameServer
                 if (name.Length == 0) r.ErrorCode = 1024;
                 else if (Store.Unions.Values.Any(x => x.Name == name)) r.ErrorCode = 1025;
                 else if (Of(a) != null) r.ErrorCode = 1032;
-                else if (a.Diamond < Conf.UnionCreateCoins) r.ErrorCode = 1023;
                 else
                 {
-                    a.Diamond -= Conf.UnionCreateCoins;
                     var u = Store.NewUnion(name);
                     u.Icon = m.Icon; u.Province = m.Province; u.City = m.City; u.LeaderId = a.UserId;
                     if (m.Info != null) { u.Desc = m.Info.Desc; u.LvMin = m.Info.LvMin; u.Open = m.Info.Open; }
@@ -232,7 +229,7 @@ namespace GameServer
                 u.Members.Add(a.UserId);
                 a.UnionId = u.Id;
                 var r = new STC_JoinUnion_MSG { Union = ToUnion(u) };
-                if (a.QuestsTaken.Add("union-first-join")) { r.Updates.AddRange(Store.Credit(a, (Conf.Diamond, Conf.UnionFirstJoinCoins))); }
+                if (a.QuestsTaken.Add("union-first-join")) { r.Updates.AddRange(Store.Credit(a, (Conf.Coins, Conf.UnionFirstJoinCoins))); }
                 r.Members.AddRange(Members(u));
                 r.Skills.AddRange(Skills(u, a));
                 Broadcast(u, P.Id.StcUnionBroMemberAdd, new STC_Union_Bro_Member_Add_MSG { Mb = ToMember(a.UserId) }, a.UserId);

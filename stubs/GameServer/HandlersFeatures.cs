@@ -17,11 +17,34 @@ namespace GameServer
 
         public static void RegisterFeatures()
         {
-            On<PActivity.CTS_ActivityList_MSG>(P.Id.CtsActivityList, (c, m) => new PActivity.STC_ActivityList_MSG());
-            On<PActivity.CTS_StarTourRank_MSG>(P.Id.CtsStarTourRank, (c, m) => new PActivity.STC_StarTourRank_MSG());
+            On<PActivity.CTS_ActivityList_MSG>(P.Id.CtsActivityList, (c, m) =>
+            {
+                var r = new PActivity.STC_ActivityList_MSG();
+                if (m.Level >= Conf.EventLevel)
+                    r.ActivityAll.Add(new PActivity.ActivityInfo { Id = Conf.StarTourId, Cooldown = WeekEnd, Expired = WeekEnd + 86400000L, Rank = StarRank(c.Acc) });
+                return r;
+            });
+            On<PActivity.CTS_StarTourRank_MSG>(P.Id.CtsStarTourRank, (c, m) =>
+            {
+                var r = new PActivity.STC_StarTourRank_MSG();
+                r.InfoList.AddRange(StarRanked().Select((a, i) => new PActivity.StarTourInfo { UserId = a.UserId.ToString(), Name = a.Name, Rank = i + 1, Star = a.TotalHuangStar, UnionName = Store.Unions.TryGetValue(a.UnionId, out var u) ? u.Name : "" }));
+                return r;
+            });
             On<CTS_BuffActivity_MSG>(P.Id.CtsBuffActivity, (c, m) => new STC_BuffActivity_MSG());
-            On<CTS_Crown_MSG>(P.Id.CtsCrown, (c, m) => new STC_Crown_MSG { Result = 1169 });
-            On<CTS_CrownV2_MSG>(P.Id.CtsCrownV2, (c, m) => new STC_CrownV2_MSG { Result = 1205 });
+            // Cake tower and fruit party (win streaks) run for the current week from Conf.EventLevel on.
+            On<CTS_Crown_MSG>(P.Id.CtsCrown, (c, m) =>
+            {
+                var r = new STC_Crown_MSG { StartTime = WeekEnd - 7 * 86400000L, EndTime = WeekEnd, LowLevel = Conf.EventLevel, HighLevel = Conf.EventMaxLevel };
+                r.Straight.AddRange(Conf.CakeStreaks.Select(x => x.streak));
+                r.Step.AddRange(Conf.CakeStreaks.Select(x => x.steps));
+                return r;
+            });
+            On<CTS_CrownV2_MSG>(P.Id.CtsCrownV2, (c, m) =>
+            {
+                var r = new STC_CrownV2_MSG { StartTime = WeekEnd - 7 * 86400000L, EndTime = WeekEnd, LowLevel = Conf.EventLevel, HighLevel = Conf.EventMaxLevel };
+                foreach (var (streak, items) in Conf.FruitStreaks) { var g = new CrownV2Reward { Straight = streak }; g.ItemId.AddRange(items); r.Reward.Add(g); }
+                return r;
+            });
 
             On<CTS_MailList_MSG>(P.Id.CtsMailList, (c, m) => { var r = new STC_MailList_MSG(); r.Items.AddRange(c.Acc.Mails.Select(ToItem)); return r; });
             On<CTS_Mail_Read_MSG>(P.Id.CtsMailRead, (c, m) =>
@@ -130,14 +153,16 @@ namespace GameServer
 
             On<CTS_OpenShopPanel_MSG>(P.Id.CtsOpenShopPanel, (c, m) =>
             {
-                var r = new STC_OpenShopPanel_MSG { Timestamp = Store.Now };
+                // The star jar is the first tier not bought yet, filled by the stars of all levels.
+                var jar = Shop().FirstOrDefault(s => s.Type == 3 && !c.Acc.ShopLimits.ContainsKey(s.Id));
+                var r = new STC_OpenShopPanel_MSG { Timestamp = Store.Now, ChuXuGuanIndex = jar?.Stars ?? 0, Star = c.Acc.TotalHuangStar };
                 r.ShopObj.AddRange(Shop());
                 r.Limit.AddRange(c.Acc.ShopLimits.Select(p => new ShopLimit { ShopId = p.Key, Times = p.Value }));
                 r.FirstPayIds.AddRange(c.Acc.ShopLimits.Keys);
                 return r;
             });
             // Billing is not available: never Result 0 (that starts a native payment) and never the 1513 push.
-            On<CTS_ShopBuy_MSG>(P.Id.CtsShopBuy, (c, m) => new STC_ShopBuy_MSG { Result = 1220, ShopObj = Shop().FirstOrDefault(s => s.Id == m.ShopId) });
+            On<CTS_ShopBuy_MSG>(P.Id.CtsShopBuy, (c, m) => new STC_ShopBuy_MSG { Result = 1092, ShopObj = Shop().FirstOrDefault(s => s.Id == m.ShopId) });
             On<CTS_YUEKA_GET_INFO_MSG>(P.Id.CtsYuekaGetInfo, (c, m) => new STC_YUEKA_GET_INFO_MSG { LastGetTime = c.Acc.MonthCardLast, YueKaEndTime = c.Acc.MonthCardEnd });
             On<CTS_YUEKA_GET_MSG>(P.Id.CtsYuekaGet, (c, m) =>
             {
@@ -171,8 +196,9 @@ namespace GameServer
                 var a = c.Acc;
                 var r = new STC_Ad_Reward_MSG { Lasttimeoftoday = Store.NextMidnight };
                 int flag = a.Count("adhub");
-                if (m.Idx < 0 || m.Idx >= Conf.AdHubGears.Length || (flag & (1 << m.Idx)) != 0) r.ErrorCode = 1401;
-                else { a.Add("adhub", 1 << m.Idx); r.Reward.AddRange(Store.Credit(a, Conf.AdHubGears[m.Idx])); }
+                // Idx is the 1-based gear; gear n is done when bit n of the flag is set.
+                if (m.Idx < 1 || m.Idx > Conf.AdHubGears.Length || (flag & (1 << m.Idx)) != 0) r.ErrorCode = 1401;
+                else { a.Add("adhub", 1 << m.Idx); r.Reward.AddRange(Store.Credit(a, Conf.AdHubGears[m.Idx - 1])); }
                 r.Data = AdHub(a);
                 return r;
             });
@@ -243,7 +269,7 @@ namespace GameServer
 
         static MailItem ToItem(Mail m)
         {
-            var i = new MailItem { MailId = m.Id, Title = m.Title, Content = m.Content, SendName = m.Sender, SendTime = m.SendTime, Read = m.Read, Pick = m.Picked };
+            var i = new MailItem { MailId = m.Id, Title = m.Title, Content = m.Content, SendName = m.Sender, SendTime = m.SendTime, ItemLimitTime = m.SendTime + Conf.MailDays * 86400000L, Read = m.Read, Pick = m.Picked };
             i.Items.AddRange(m.Items.Select(x => new MailAward { Pid = x.pid, Num = x.num }));
             return i;
         }
@@ -307,14 +333,34 @@ namespace GameServer
             return sameWeek ? a.WeekIndex : 0;
         }
 
+        static long WeekEnd => new DateTimeOffset(DateTime.Today.AddDays(7 - ((int)DateTime.Today.DayOfWeek + 6) % 7)).ToUnixTimeMilliseconds();
+        static System.Collections.Generic.List<Account> StarRanked() => Store.Accounts.Values.Where(a => a.TotalHuangStar > 0).OrderByDescending(a => a.TotalHuangStar).ThenBy(a => a.UserId).ToList();
+        // 0 = not in the tournament yet (no stars).
+        static int StarRank(Account a) => StarRanked().IndexOf(a) + 1;
+
         static int Taken(Account a, int starType) => a.StarAwardsTaken.TryGetValue(starType, out int n) ? n : 0;
 
-        static ShopObj[] Shop() => new[]
+        // Prices in fen. Type: 1 pack, 2 ad-free days, 3 star jar (Stars = ConfStarJam id), 4 month card (limited first-buy and normal), 5 one-yuan offer.
+        static ShopObj[] Shop()
         {
-            new ShopObj { Id = 1, ProductId = "coins_1", Name = "1200 Coins", Price = 6, Diamond = 1200, Type = 1, OnSell = 1 },
-            new ShopObj { Id = 2, ProductId = "coins_2", Name = "6500 Coins", Price = 30, Diamond = 6500, Type = 1, OnSell = 1 },
-            new ShopObj { Id = 3, ProductId = "coins_3", Name = "14000 Coins", Price = 68, Diamond = 14000, Type = 1, OnSell = 1 },
-        };
+            var s = new[]
+            {
+                new ShopObj { Id = 1, ProductId = "coins_1", Name = "1200 Coins", Price = 600, Diamond = 1200, Type = 1, ShowType = 1, ShowOrder = 2 },
+                new ShopObj { Id = 2, ProductId = "coins_2", Name = "6500 Coins", Price = 3000, Diamond = 6500, Type = 1, ShowType = 1, ShowOrder = 3, FirstPay = 1, FirstPresent = 650 },
+                new ShopObj { Id = 3, ProductId = "coins_3", Name = "14000 Coins", Price = 6800, Diamond = 14000, Type = 1, ShowType = 2, ShowOrder = 4, Tag = "Best" },
+                new ShopObj { Id = 4, ProductId = "noad_7", Name = "7 days without ads", Price = 1200, Diamond = 120, Type = 2, ShowType = 2, ShowOrder = 5 },
+                new ShopObj { Id = 5, ProductId = "card_first", Name = "Month card", Price = 1500, OriginallPrice = 3000, Discount = 50, Type = 4, ShowType = 1, ShowOrder = 1, LimitTimes = 1 },
+                new ShopObj { Id = 6, ProductId = "card", Name = "Month card", Price = 3000, Type = 4, ShowType = 1, ShowOrder = 1 },
+                new ShopObj { Id = 7, ProductId = "one_yuan", Name = "One-yuan offer", Price = 100, OriginallPrice = 600, Discount = 17, Type = 5, ShowType = 0, LimitTimes = 1 },
+                new ShopObj { Id = 8, ProductId = "jar_1", Name = "Star jar", Price = 600, OriginallPrice = 1800, Discount = 33, Diamond = 1000, Type = 3, ShowType = 1, Stars = 1 },
+                new ShopObj { Id = 9, ProductId = "jar_2", Name = "Star jar", Price = 1200, OriginallPrice = 3600, Discount = 33, Diamond = 2200, Type = 3, ShowType = 1, Stars = 2 },
+                new ShopObj { Id = 10, ProductId = "jar_3", Name = "Star jar", Price = 3000, OriginallPrice = 9000, Discount = 33, Diamond = 6000, Type = 3, ShowType = 1, Stars = 3 },
+            };
+            foreach (var o in s) o.OnSell = 1;
+            s[6].ItemIds.AddRange(new[] { 10, 2, 5 });
+            s[6].ItemCounts.AddRange(new[] { 100, 1, 1 });
+            return s;
+        }
 
         static DAdData AdHub(Account a)
         {

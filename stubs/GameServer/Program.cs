@@ -81,10 +81,10 @@ namespace GameServer
         static byte[] Batch(byte[] data)
         {
             var rsp = new STC_Protocol_MSG();
-            if (!Frame.Decode(data, out int id, out byte[] body, out bool little) || id != (int)P.Id.CtsProtocol)
+            if (!Frame.Decode(data, out int id, out byte[] body) || id != (int)P.Id.CtsProtocol)
             {
                 rsp.ErrorCode = 5;
-                return Frame.Encode((int)P.Id.StcProtocol, rsp, little);
+                return Frame.Encode((int)P.Id.StcProtocol, rsp);
             }
             var req = Frame.Parse<CTS_Protocol_MSG>(body);
             var env = req.Account ?? new PDef.Account();
@@ -110,7 +110,7 @@ namespace GameServer
                 Console.WriteLine("batch user " + (ctx.Acc?.UserId ?? 0) + " [" + string.Join(",", req.MsgIdAll) + "] -> " + rsp.ErrorCode);
             }
             if (rsp.ErrorCode != 0) { rsp.MsgIdAll.Clear(); rsp.ResponseAll.Clear(); }
-            return Frame.Encode((int)P.Id.StcProtocol, rsp, little);
+            return Frame.Encode((int)P.Id.StcProtocol, rsp);
         }
     }
 }

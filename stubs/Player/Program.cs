@@ -1,7 +1,7 @@
 // Stand-in for the Unity player of this game: builds the boot scene's root objects in code (engine
 // scenes are not written), adds the game's entry component, runs frames at a fixed 1/60 s step in
 // real time and takes the player's input on stdin, one command a line:
-//   tap <path> | wait <seconds> | show [<path>] | key escape | pause | resume | quit
+//   tap <path> | type <path> <text> | wait <seconds> | show [<path>] | key escape | pause | resume | quit
 // A path segment Name[n] is the n-th active child of that name.
 using System;
 using System.Collections.Concurrent;
@@ -78,6 +78,12 @@ public static class Program
                 var target = Find(arg);
                 if (target == null) Console.WriteLine("tap: no active object at " + arg);
                 else if (!PlayerLoop.Tap(target)) Console.WriteLine("tap: nothing handles a tap on " + arg);
+                break;
+            case "type":
+                var typed = arg.Split(' ', 2);
+                var fields = Find(typed[0])?.GetComponents<InputField>();
+                if (fields == null || fields.Length == 0) Console.WriteLine("type: no input field at " + typed[0]);
+                else { fields[0].text = typed.Length > 1 ? typed[1] : ""; fields[0].onEndEdit.Invoke(fields[0].text); }
                 break;
             case "wait":
                 return now + float.Parse(arg, System.Globalization.CultureInfo.InvariantCulture);

@@ -67,8 +67,8 @@ namespace NativeSdk
                     Answer("AdClose", "0");
                     break;
                 case "PreparePay":
-                    if (PaymentsSucceed) Answer("PreparePaySuccess", Convert.ToString(args[0]));
-                    else Answer("PreparePayFail", "-1,unpaid");
+                    // Preparing an order pays nothing; the payment itself is Pay.
+                    Answer("PreparePaySuccess", Convert.ToString(args[0]));
                     break;
                 case "Pay":
                     if (PaymentsSucceed) Answer("PayFinish", "0");

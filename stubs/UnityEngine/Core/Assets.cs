@@ -241,7 +241,7 @@ namespace UnityEngine
         }
 
         // A .prefab file is a view skeleton: one line per child path under the root, then the engine
-        // component types on it, e.g. "root/title Text". The object stays lenient like a placeholder.
+        // (or game) component types on it, e.g. "root/title Text". The object stays lenient like a placeholder.
         static GameObject Skeleton(string name, string file)
         {
             var root = new GameObject(name, true, true) { lenient = true };
@@ -254,7 +254,7 @@ namespace UnityEngine
                 {
                     Type t = null;
                     foreach (var asm in AppDomain.CurrentDomain.GetAssemblies())
-                        foreach (string ns in new[] { "UnityEngine.", "UnityEngine.UI.", "Spine.Unity." })
+                        foreach (string ns in new[] { "UnityEngine.", "UnityEngine.UI.", "Spine.Unity.", "IxroLia." })
                             t = t ?? asm.GetType(ns + parts[i]);
                     if (t == null) throw new InvalidDataException(file + ": no engine component " + parts[i]);
                     if (go.Find(t) == null) go.AddComponent(t);

@@ -122,7 +122,9 @@ namespace UnityEngine.UI
     {
         public enum MovementType { Unrestricted, Elastic, Clamped }
         public class ScrollRectEvent : UnityEvent<Vector2> { }
-        public RectTransform content { get; set; }
+        RectTransform content_;
+        // On a placeholder view the content is where Unity's default scroll view puts it: Viewport/Content.
+        public RectTransform content { get => content_ ?? (gameObject.lenient ? content_ = (RectTransform)transform.Find("Viewport/Content") : null); set => content_ = value; }
         public RectTransform viewport { get; set; }
         public bool horizontal { get; set; } = true;
         public bool vertical { get; set; } = true;

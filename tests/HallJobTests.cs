@@ -1,0 +1,124 @@
+using System.IO;
+using Xunit;
+
+namespace Tests
+{
+    // J1 second start, J2 main hall, J27 welfare gift, J28 settings, J29 profile, J30 bulletin and marquee.
+    public class HallJobTests
+    {
+        const string Hall = "UICamera/UICanvas/MainPanel";
+
+        /// <summary>A user who has won level 1 with this server: the next start enters the main hall.</summary>
+        static string KnownUser(GameServer server)
+        {
+            string dir = GameRun.NewDataDir();
+            GameRun.Play(dir, server, LevelJobTests.WinFirstLevel);
+            return dir;
+        }
+
+        /// <summary>Sets the player's level in the local database (features gated by level).</summary>
+        static void SetLevel(string dir, int level)
+        {
+            foreach (string db in Directory.GetFiles(dir, "privenia_tap_db_*.db"))
+                using (var c = new SQLite.SQLiteConnection(db))
+                    c.Execute("update tb_bag set Amount = ? where Id = 17", level);
+        }
+
+        [Fact]
+        public void KnownUserSignsInAgainOnlineAndPlaysOnLocalDataOffline()
+        {
+            using var server = new GameServer();
+            string dir = KnownUser(server);
+            string online = GameRun.Play(dir, server, "wait 6", "show " + Hall + "/TopBasicPanel/coin");
+            Assert.Contains("OnSDKLoginSuccess", online);
+            Assert.Contains("LoginResponse handlesuccess", online);
+            Assert.Contains("(SynBagRequest)", online);
+            Assert.Contains("Get_All_Bag_Response success", online);
+            Assert.DoesNotContain("no active object", online);
+
+            string offline = GameRun.Play(dir, null, "wait 6", "show " + Hall + "/TopBasicPanel/coin");
+            Assert.Contains("LoginResponse HandleFailure", offline);
+            Assert.Contains("Level2Stage OnEnterStage", offline);
+            Assert.DoesNotContain("no active object", offline);
+        }
+
+        [Fact]
+        public void NewUserReachesTheMainHallAndEscapeAsksToQuit()
+        {
+            using var server = new GameServer();
+            string dir = KnownUser(server);
+            string hall = GameRun.Play(dir, server, "wait 6", "show " + Hall);
+            Assert.Contains("HomePanel", hall);
+            Assert.Contains("TopBasicPanel", hall);
+            Assert.Contains("buttomPanel", hall);
+
+            // Back is ignored up to level 4; from level 5 it closes the top dialog (the bulletin), then asks to quit.
+            SetLevel(dir, 5);
+            string quit = GameRun.Play(dir, server, "wait 6", "key escape", "wait 0.3", "key escape", "wait 0.3",
+                "show UICamera/MainUI", "tap UICamera/MainUI/ConfirmQuitPanel/yes", "wait 60");
+            Assert.Contains("ConfirmQuitPanel", quit);
+            Assert.DoesNotContain("BulletinPanel", quit.Substring(quit.IndexOf("ConfirmQuitPanel")));
+        }
+
+        [Fact]
+        public void SettingsToggleSoundAndSpeedAndSwitchAccountSignsInAgain()
+        {
+            using var server = new GameServer();
+            string dir = KnownUser(server);
+            const string s = "UICamera/MainUI/SettingPanel";
+            string output = GameRun.Play(dir, server, "wait 6", "tap " + Hall + "/TopBasicPanel/setting", "wait 0.5",
+                "tap " + s + "/voiceBtnBg/togBg", "tap " + s + "/musicBtnBg/togBg", "tap " + s + "/SpeedBtnBg/togBg", "wait 0.3",
+                "show " + s, "tap " + s + "/swichAccountBg", "wait 0.3", "tap " + s + "/remindTip/bgMiddle/confirmBtn", "wait 3");
+            string panel = output.Substring(output.IndexOf("SettingPanel\n"));
+            Assert.Contains("voiceBtnBg\n    togBg\n      open\n", panel);
+            Assert.Contains("musicBtnBg\n    togBg\n      open\n", panel);
+            Assert.Contains("\"SettingSpeedTip\"", panel);
+            // Logged off: the login stage signs in anew (the SDK's account) and enters the hall again.
+            string after = output.Substring(output.IndexOf("DataBase Closed"));
+            Assert.Contains("loginstage start", after);
+            Assert.Contains("go first login", after);
+            Assert.Contains("LoginResponse handlesuccess", after);
+            Assert.Contains("Level2Stage OnEnterStage", after);
+        }
+
+        [Fact]
+        public void ProfileShowsTheNameAndChangeNameAsksTheCost()
+        {
+            using var server = new GameServer();
+            string dir = KnownUser(server);
+            const string b = Hall + "/buttomPanel";
+            string output = GameRun.Play(dir, server, "wait 6", "tap " + b + "/funcsBtn", "tap " + b + "/exFuns/selfInfoBtn", "wait 0.5",
+                "show UICamera/MainUI/SelfInfoPanel", "tap UICamera/MainUI/SelfInfoPanel/bg/nameBg/btn", "wait 1",
+                "show UICamera/MainUI/ChangeNamePanel");
+            Assert.Contains("name \"Player", output);
+            Assert.Contains("(ChangeNameCostRequest)", output);
+            Assert.Contains("ChangeNamePanel\n  okBtn", output);
+        }
+
+        [Fact]
+        public void BulletinOpensFromLevel3AndTheMarqueeScrolls()
+        {
+            using var server = new GameServer();
+            string dir = KnownUser(server);
+            SetLevel(dir, 3);
+            string output = GameRun.Play(dir, server, "wait 6", "show UICamera/MainUI", "wait 7");
+            Assert.Contains("(BulletinRequest)", output);
+            Assert.Contains("text \"Welcome,", output);
+            Assert.Contains("AddMsg => msg:ti_xian_str", output);
+            Assert.Contains("mo.loopCount = 1", output);
+        }
+
+        [Fact]
+        public void WelfareGiftAtLevel4GivesInfiniteLives()
+        {
+            using var server = new GameServer();
+            string dir = KnownUser(server);
+            SetLevel(dir, 4);
+            string output = GameRun.Play(dir, server, "wait 6", "tap UICamera/MainUI/BulletinPanel/closedBtn", "wait 1",
+                "show UICamera/MainUITop", "tap UICamera/MainUITop/WelfareGiftPanel/closeBlackBg", "wait 3",
+                "show " + Hall + "/TopBasicPanel/heart");
+            Assert.Contains("WelfareGiftPanel", output);
+            Assert.Contains("InfiniteIcon", output.Substring(output.LastIndexOf("heart\n")));
+        }
+    }
+}
