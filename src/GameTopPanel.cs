@@ -487,12 +487,11 @@ namespace IxroLia
         }
 
         /// <summary>
-        /// The two counts are added as numbers before the string is joined, so counts 3 and 2 show
-        /// "5&lt;size=24&gt;元&lt;/size&gt;".
+        /// The balance (available plus pending, in hundredths of a yuan) shown in yuan.
         /// </summary>
         private void RefreshRedMoney()
         {
-            redBgMoney.text = Bag.Inst.GetItemCount(EItemType.yuEhave) + Bag.Inst.GetItemCount(EItemType.yuEshenHe) + "<size=24>元</size>";
+            redBgMoney.text = UITool.GetHundredStr(Bag.Inst.GetItemCount(EItemType.yuEhave) + Bag.Inst.GetItemCount(EItemType.yuEshenHe)) + "<size=24>元</size>";
         }
 
         private void OnGuide(int param)

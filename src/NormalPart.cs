@@ -446,6 +446,7 @@ namespace IxroLia
 			if (shareActData != null && shareActData.OpenShareWinClear())
 			{
 				shareGo.SetActive(true);
+				RefreshSharePart();
 			}
 
             ResetSpeed();

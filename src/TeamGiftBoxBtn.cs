@@ -111,7 +111,7 @@ namespace IxroLia
             if(GuildManager.Instance.MyGuildData == null)
             {
                 //没有所属公会
-                LogicHandler.mUIManager.ShowUI(showPanelId, GuildBattlePreparePanelType.TeamGiftBoxPrepare, UICollection.EUIParentType.MainUI);
+                LogicHandler.mUIManager.ShowUI((short)UIConst.StagePanelId.GuildBattlePreparePanel, GuildBattlePreparePanelType.TeamGiftBoxPrepare, UICollection.EUIParentType.MainUI);
             }
             else
             {

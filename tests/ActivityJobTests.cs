@@ -8,23 +8,11 @@ namespace Tests
         const string Home = "UICamera/UICanvas/MainPanel/HomePanel/";
         const string Acts = Home + "activityBtns2/";
 
-        // A new player wins level 1, then starts again (same device) into the main hall and plays these lines.
-        static string InHall(params string[] lines)
-        {
-            using var server = new GameServer();
-            var dir = GameRun.NewDataDir();
-            GameRun.Play(dir, server, LevelJobTests.WinFirstLevel);
-            var all = new string[lines.Length + 1];
-            all[0] = "wait 6";
-            lines.CopyTo(all, 1);
-            return GameRun.Play(dir, server, all);
-        }
-
         [Fact]
         public void Sign7FirstDayIsSignedAndPaid()
         {
             const string rows = "UICamera/MainUI/Sign7Panel/Comp/Mask/Continter/rewardPart/Scroll View/Viewport/Content/";
-            string output = InHall("show UICamera/UICanvas/MainPanel/TopBasicPanel/diamond", "tap " + Acts + "sign7", "wait 1", "show " + rows + "GameObject[0]",
+            string output = GameRun.InHall("show UICamera/UICanvas/MainPanel/TopBasicPanel/diamond", "tap " + Acts + "sign7", "wait 1", "show " + rows + "GameObject[0]",
                 "tap " + rows + "GameObject[0]/btnSign", "wait 2", "show " + rows.TrimEnd('/'),
                 "tap UICamera/MainUITop/OpenRewardPanel/closeBtn", "wait 3", "show UICamera/UICanvas/MainPanel/TopBasicPanel/diamond");
             Assert.Contains("(DoSign7Request)", output);
@@ -39,7 +27,7 @@ namespace Tests
         public void MailIsOpenedAndItsGiftPicked()
         {
             const string mail = "UICamera/MainUI/EmailPanel/mailPart/have/Scroll View/Viewport/Content/EmailRecord1(Clone)/";
-            string output = InHall("tap UICamera/UICanvas/MainPanel/buttomPanel/emailBtn", "wait 2", "show UICamera/MainUI/EmailPanel",
+            string output = GameRun.InHall("tap UICamera/UICanvas/MainPanel/buttomPanel/emailBtn", "wait 2", "show UICamera/MainUI/EmailPanel",
                 "tap " + mail + "bg", "wait 1", "tap UICamera/MainUITop/EmailOpenPanel/getBtn", "wait 2", "show UICamera/MainUITop");
             Assert.Contains("titleTxt \"Welcome\"", output);
             Assert.Matches("剩余(29|30)天", output);
@@ -52,7 +40,7 @@ namespace Tests
         [Fact]
         public void TurntableSpinsOnceAndCoolsDown()
         {
-            string output = InHall("tap " + Acts + "turntableBtn", "wait 1", "show UICamera/MainUI/TurntablePanel/bg0/turnTable",
+            string output = GameRun.InHall("tap " + Acts + "turntableBtn", "wait 1", "show UICamera/MainUI/TurntablePanel/bg0/turnTable",
                 "tap UICamera/MainUI/TurntablePanel/lotteryBtn/btn", "wait 8", "show UICamera/MainUI/TurntablePanel", "show UICamera/MainUITop");
             int wheel = output.IndexOf("turnTable\n"), spin = output.IndexOf("(TurnTableLotteryRequest)");
             Assert.True(wheel >= 0 && spin > wheel, output);
@@ -65,7 +53,7 @@ namespace Tests
         [Fact]
         public void TaskPanelListsTheDailyTasks()
         {
-            string output = InHall("tap UICamera/UICanvas/MainPanel/buttomPanel/taskBtn", "wait 2", "show UICamera/MainUI");
+            string output = GameRun.InHall("tap UICamera/UICanvas/MainPanel/buttomPanel/taskBtn", "wait 2", "show UICamera/MainUI");
             Assert.Contains("LimitedGameTaskPanel", output);
             Assert.Contains("des \"Clear 100 pieces\"", output);
             Assert.Contains("des \"Use 2 boosters before levels\"", output);
@@ -74,7 +62,7 @@ namespace Tests
         [Fact]
         public void StarTournamentButtonOpensItsPanel()
         {
-            string output = InHall("tap " + Acts + "starTournament", "wait 2", "show UICamera/MainUI");
+            string output = GameRun.InHall("tap " + Acts + "starTournament", "wait 2", "show UICamera/MainUI");
             Assert.Contains("Activity_List_Request", output);
             Assert.Matches("StarTournament(NoOpen)?Panel", output);
         }
@@ -82,7 +70,7 @@ namespace Tests
         [Fact]
         public void CollectStarsAndStarBoxesShowTheStarCounts()
         {
-            string output = InHall("tap " + Home + "activityBtns/collectStarsBtn", "wait 1", "show UICamera/MainUI", "key escape", "wait 1",
+            string output = GameRun.InHall("tap " + Home + "activityBtns/collectStarsBtn", "wait 1", "show UICamera/MainUI", "key escape", "wait 1",
                 "tap " + Home + "activityBtns/starBoxesBtn", "wait 1", "show UICamera/MainUI");
             Assert.Contains("CollectStarsPanel", output);
             Assert.Contains("Text \"1-6关\"", output);
@@ -93,7 +81,7 @@ namespace Tests
         [Fact]
         public void CakeTowerShowsTheWeeksStreakSteps()
         {
-            string output = InHall("tap " + Acts + "cakeTowerBtn", "wait 1", "show UICamera/MainUI");
+            string output = GameRun.InHall("tap " + Acts + "cakeTowerBtn", "wait 1", "show UICamera/MainUI");
             Assert.Contains("CakeTowerPanel", output);
             Assert.Matches("leftTime \"\\S+\"", output);
             Assert.Contains("des \"连胜", output);
@@ -102,7 +90,7 @@ namespace Tests
         [Fact]
         public void FruitPartyShowsTheServersRewardTiers()
         {
-            string output = InHall("tap " + Acts + "fruitPartyBtn", "wait 1", "show UICamera/MainUI");
+            string output = GameRun.InHall("tap " + Acts + "fruitPartyBtn", "wait 1", "show UICamera/MainUI");
             Assert.Contains("FruitPartyPanel", output);
             Assert.Contains("des \"连胜1关\"", output);
             Assert.Contains("des \"连胜3关\"", output);

@@ -7,22 +7,10 @@ namespace Tests
     {
         const string Hall = "UICamera/UICanvas/MainPanel/";
 
-        // A new user wins level 1, then the same device enters the main hall and runs the lines.
-        static string InHall(params string[] lines)
-        {
-            using var server = new GameServer();
-            var dir = GameRun.NewDataDir();
-            GameRun.Play(dir, server, LevelJobTests.WinFirstLevel);
-            var all = new string[lines.Length + 1];
-            all[0] = "wait 6";
-            lines.CopyTo(all, 1);
-            return GameRun.Play(dir, server, all);
-        }
-
         [Fact]
         public void ShopPurchaseFailsVisiblyAndGrantsNothing()
         {
-            string output = InHall("tap " + Hall + "buttomPanel/shopBtn", "wait 1", "show UICamera/MainUI/ShopPanel",
+            string output = GameRun.InHall("tap " + Hall + "buttomPanel/shopBtn", "wait 1", "show UICamera/MainUI/ShopPanel",
                 "tap UICamera/MainUI/ShopPanel/root/Scroll View/Viewport/Content/TopGrid/ShopItemBig(Clone)[1]/buyBtn", "wait 1.5",
                 "show UICamera/MainUI", "tap " + Hall + "HomePanel/activityBtns/yiyuanBtn", "wait 1", "show UICamera/MainUI/YiYuanPanel");
             Assert.Contains("\"6元\"", output);
@@ -35,7 +23,7 @@ namespace Tests
         [Fact]
         public void MonthCardBuyFailsVisibly()
         {
-            string output = InHall("tap " + Hall + "HomePanel/activityBtns2/monthCardBtn", "wait 1", "show UICamera/MainUI/MonthCardPanel/des",
+            string output = GameRun.InHall("tap " + Hall + "HomePanel/activityBtns2/monthCardBtn", "wait 1", "show UICamera/MainUI/MonthCardPanel/des",
                 "tap UICamera/MainUI/MonthCardPanel/btns/discountBuyBtn", "wait 1.5", "show UICamera/MainUI");
             Assert.Contains("Active_MonthCardGetInfo_Request", output);
             Assert.Contains("\"MonthCardDes_1_1\"", output);
@@ -45,14 +33,14 @@ namespace Tests
         [Fact]
         public void PiggyBankOpensFromTheTopBar()
         {
-            string output = InHall("tap " + Hall + "TopBasicPanel/PiggyBank/Img", "wait 1", "show UICamera/UICanvas/ChuXuHongBaoPanel");
+            string output = GameRun.InHall("tap " + Hall + "TopBasicPanel/PiggyBank/Img", "wait 1", "show UICamera/UICanvas/ChuXuHongBaoPanel");
             Assert.Contains("\"Cash_Remain_Money\"", output);
         }
 
         [Fact]
         public void CashOutWithoutBalanceIsRefused()
         {
-            string output = InHall("tap " + Hall + "buttomPanel/hbBtn", "wait 1", "show UICamera/MainUI/CashOutPanel/task",
+            string output = GameRun.InHall("tap " + Hall + "buttomPanel/hbBtn", "wait 1", "show UICamera/MainUI/CashOutPanel/task",
                 "tap UICamera/MainUI/CashOutPanel/task/taskInfo", "tap UICamera/MainUI/CashOutPanel/cash/cashBtn", "wait 0.3", "show UICamera/UICanvas/SimpleTipPanel");
             Assert.Contains("\"0.3元\"", output);
             Assert.Contains("\"Cash_NotHaveEnoughMoney\"", output);
@@ -62,7 +50,7 @@ namespace Tests
         [Fact]
         public void AdHubAdRewardsTheCurrentGear()
         {
-            string output = InHall("tap " + Hall + "HomePanel/activityBtns/adHubBtn", "wait 1",
+            string output = GameRun.InHall("tap " + Hall + "HomePanel/activityBtns/adHubBtn", "wait 1",
                 "tap UICamera/MainUI/ADHubPanel/bg/play/playBtn/playBtn", "wait 2", "show UICamera/MainUITop/OpenRewardPanel",
                 "show UICamera/MainUI/ADHubPanel");
             Assert.Contains("OnLookAD Ok", output);

@@ -64,6 +64,25 @@ namespace Tests
             return p;
         }
 
+        /// <summary>A new user who has won level 1 on this server: the next Play with the returned dir enters the main hall.</summary>
+        public static string KnownUser(GameServer server)
+        {
+            string dir = NewDataDir();
+            Play(dir, server, LevelJobTests.WinFirstLevel);
+            return dir;
+        }
+
+        /// <summary>Plays these lines in the main hall of a known user on a server of its own.</summary>
+        public static string InHall(params string[] lines)
+        {
+            using var server = new GameServer();
+            string dir = KnownUser(server);
+            var all = new string[lines.Length + 1];
+            all[0] = "wait 8";
+            lines.CopyTo(all, 1);
+            return Play(dir, server, all);
+        }
+
         /// <summary>A fresh folder for one player's saved data (PlayerPrefs, database, SDK user).</summary>
         public static string NewDataDir() => Directory.CreateTempSubdirectory("ixrolia").FullName;
 

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Threading.Tasks;
 using Xunit;
 
@@ -8,30 +9,53 @@ namespace Tests
     {
         const string TeamBtn = "tap UICamera/UICanvas/MainPanel/buttomPanel/teamBtn/icon";
         const string Panel = "UICamera/MainUI/TeamPanel/TeamPanel_Open(Clone)/middle";
+        const string Acts = "UICamera/UICanvas/MainPanel/HomePanel/activityBtns2";
+
+        /// <summary>Input lines that take a new user out of level 1 unwon (settings, quit, close): the hall at level 1.</summary>
+        static readonly string[] QuitFirstLevel =
+        {
+            "wait 8", "tap UICamera/UICanvas/GamePlayPanel/GamePlay/Cells/CellItem(Clone)[44]/Render", "wait 2",
+            "tap UICamera/Tutorial/TutorialPanel/TutorialForcePart(Clone)/receiveImage", "wait 1",
+            "tap UICamera/UICanvas/GamePlayPanel/UILayer/BottomPanel/settingPanel/setting", "wait 1",
+            "tap UICamera/UICanvas/GamePlayPanel/UI2/settingPanel/items/Setting3", "wait 1",
+            "tap UICamera/UICanvas/GamePlayPanel/UI2/settingPanel/exit/bgMiddle/sureBtn", "wait 6",
+            "tap UICamera/UI2/LoseClearPanel/bg/normalClosedBtn", "wait 6",
+        };
+
+        /// <summary>Lines that, in the hall, create a guild of this name from the team panel, which then shows the guild.</summary>
+        static string[] Create(string name) => new[]
+        {
+            "wait 5", TeamBtn, "wait 1", "tap " + Panel + "/noJoin/toggleGroup/createBtn",
+            "type " + Panel + "/noJoin/CreatePart/teamDes/InputField " + name, "type " + Panel + "/noJoin/CreatePart/desDes/desInputField hello",
+            "tap " + Panel + "/noJoin/CreatePart/createBtn", "wait 2",
+        };
+
+        static string LeaderPlays(string name, params string[] lines)
+        {
+            using var server = new GameServer();
+            string dir = GameRun.KnownUser(server);
+            return GameRun.Play(dir, server, Create(name).Concat(lines).ToArray());
+        }
 
         [Fact]
         public void TeamButtonShowsTheLockedGuildBelowItsOpenLevel()
         {
             using var server = new GameServer();
-            var dir = GameRun.NewDataDir();
-            GameRun.Play(dir, server, LevelJobTests.WinFirstLevel);
-            var output = GameRun.Play(dir, server, "wait 6", TeamBtn, "wait 1", "show UICamera/MainUI/TeamPanel");
+            var output = GameRun.Play(GameRun.NewDataDir(), server, QuitFirstLevel.Concat(new[] { TeamBtn, "wait 1", "show UICamera/MainUI/TeamPanel" }).ToArray());
+            Assert.Contains("Level2Stage OnEnterStage", output);
             Assert.Contains("TeamPanel_NoOpen(Clone)", output);
             Assert.DoesNotContain("OpenUnionRequest", output);
         }
 
-        // A player at UNION_OPEN_LEVEL creates a guild; a second player joins it from the list while the
+        // A player who has just won level 1 creates a guild; a second joins it from the list while the
         // first is online, and the first sees the join in the guild chat (HTTP 1217/1205/1013/1244, WS 1242/1246/1203/1231/1237).
-        [Fact(Skip = "needs two players at UNION_OPEN_LEVEL (5) with UNION_CREATE_COINS (1000): wins of levels 1-4, waiting for scripts that win levels 2-4")]
+        [Fact]
         public void TwoPlayersCreateJoinAndSeeTheJoinInGuildChat()
         {
             using var server = new GameServer();
             string a = GameRun.NewDataDir(), b = GameRun.NewDataDir();
-            GameRun.Play(a, server, LevelJobTests.WinFirstLevel);
-            GameRun.Play(b, server, LevelJobTests.WinFirstLevel);
-            var created = GameRun.Play(a, server, "wait 5", TeamBtn, "wait 1", "tap " + Panel + "/noJoin/toggleGroup/createBtn",
-                "type " + Panel + "/noJoin/CreatePart/teamDes/InputField Bees", "type " + Panel + "/noJoin/CreatePart/desDes/desInputField hello",
-                "tap " + Panel + "/noJoin/CreatePart/createBtn", "wait 2");
+            Task.WaitAll(Task.Run(() => GameRun.Play(a, server, LevelJobTests.WinFirstLevel)), Task.Run(() => GameRun.Play(b, server, LevelJobTests.WinFirstLevel)));
+            var created = GameRun.Play(a, server, Create("Bees"));
             Assert.Contains("CtsUnionInfo", created);
             var leader = Task.Run(() => GameRun.Play(a, server, "wait 5", TeamBtn, "wait 12", "show " + Panel + "/join/ChatPart"));
             System.Threading.Thread.Sleep(6000);
@@ -40,6 +64,46 @@ namespace Tests
                 "tap UICamera/MainUI/GuildDetailInfoPanel/bg1/bgMiddle/joinBtn", "wait 2", "show UICamera/MainUI");
             Assert.Contains("GuildSkillTipPanel", joined);
             Assert.Matches("Player\\d+加入了公会", leader.Result);
+        }
+
+        // J12: the skill tab shows the server's skill (duration, cooldown); receiving it starts the cooldown the
+        // claim button counts down, and a second claim is refused by the server (UNION_SKILL_CD_ERROR 1229).
+        [Fact]
+        public void GuildSkillIsReceivedOnceAndThenCoolsDown()
+        {
+            string skill = Panel + "/join/SkillPart";
+            var output = LeaderPlays("Bees", "tap " + Panel + "/join/toggleGroup/skillBtn", "wait 1", "show " + skill + "/ScrollView",
+                "tap " + skill + "/btnGet", "wait 1", "show UICamera/MainUI/GuildSkillTipPanel", "tap UICamera/MainUI/GuildSkillTipPanel/closeBtn", "wait 1",
+                TeamBtn, "wait 1", "tap " + Panel + "/join/toggleGroup/skillBtn", "wait 1.5", "show " + skill + "/btnGet",
+                "tap " + skill + "/btnGet", "wait 0.5", "show UICamera/UICanvas/SimpleTipPanel");
+            Assert.Contains("txtValue \"1小时\"", output);
+            Assert.Contains("txtValue \"4小时\"", output);
+            Assert.Contains("tip1 \"GuildSkill_Get_1\"", output);
+            Assert.Matches("btnGet \\[base_btn_hui01\\]\\s+Image\\s+Text \"0?3:59:", output);
+            Assert.Contains("Text \"UNION_SKILL_CD_ERROR\"", output);
+        }
+
+        // J13: the weekly guild battle button opens the ranking of unions with members, the own union with its rank reward.
+        [Fact]
+        public void GuildBattleButtonShowsTheUnionsRankAndReward()
+        {
+            var output = LeaderPlays("Bees", "tap UICamera/MainUI/TeamPanel/TeamPanel_Open(Clone)/closeBtn", "wait 1",
+                "tap " + Acts + "/guildBattleBtn", "wait 1", "show UICamera/MainUI/GuildBattlePanel/WScrollView");
+            Assert.Contains("UnionBattleWRankRequest", output);
+            Assert.Matches("row0\\s+rank\\s+rankImage1 \\[txt_rank_01\\]\\s+name \"Bees\"", output);
+            Assert.Matches("reward\\s+bg \\[item_10\\]\\s+Number\\s+value \"500\"", output);
+        }
+
+        // J14: the daily team gift box button opens the union's box: its name, the stars collected of the target, the time left.
+        [Fact]
+        public void TeamGiftBoxButtonShowsTheUnionsBox()
+        {
+            var output = LeaderPlays("Bees", "tap UICamera/MainUI/TeamPanel/TeamPanel_Open(Clone)/closeBtn", "wait 1",
+                "tap " + Acts + "/teamGiftBoxBtn", "wait 1", "show UICamera/MainUI/TeamGiftBoxPanel/hasTeam/TeamPart/bg");
+            Assert.Contains("CtsUnionBoxOpenUi", output);
+            Assert.Contains("teamName \"Bees\"", output);
+            Assert.Contains("Text \"0/10\"", output);
+            Assert.Matches("timeDes\\s+value \"\\d+:\\d\\d:\\d\\d\"", output);
         }
     }
 }

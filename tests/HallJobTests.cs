@@ -8,14 +8,6 @@ namespace Tests
     {
         const string Hall = "UICamera/UICanvas/MainPanel";
 
-        /// <summary>A user who has won level 1 with this server: the next start enters the main hall.</summary>
-        static string KnownUser(GameServer server)
-        {
-            string dir = GameRun.NewDataDir();
-            GameRun.Play(dir, server, LevelJobTests.WinFirstLevel);
-            return dir;
-        }
-
         /// <summary>Sets the player's level in the local database (features gated by level).</summary>
         static void SetLevel(string dir, int level)
         {
@@ -28,7 +20,7 @@ namespace Tests
         public void KnownUserSignsInAgainOnlineAndPlaysOnLocalDataOffline()
         {
             using var server = new GameServer();
-            string dir = KnownUser(server);
+            string dir = GameRun.KnownUser(server);
             string online = GameRun.Play(dir, server, "wait 6", "show " + Hall + "/TopBasicPanel/coin");
             Assert.Contains("OnSDKLoginSuccess", online);
             Assert.Contains("LoginResponse handlesuccess", online);
@@ -46,7 +38,7 @@ namespace Tests
         public void NewUserReachesTheMainHallAndEscapeAsksToQuit()
         {
             using var server = new GameServer();
-            string dir = KnownUser(server);
+            string dir = GameRun.KnownUser(server);
             string hall = GameRun.Play(dir, server, "wait 6", "show " + Hall);
             Assert.Contains("HomePanel", hall);
             Assert.Contains("TopBasicPanel", hall);
@@ -64,7 +56,7 @@ namespace Tests
         public void SettingsToggleSoundAndSpeedAndSwitchAccountSignsInAgain()
         {
             using var server = new GameServer();
-            string dir = KnownUser(server);
+            string dir = GameRun.KnownUser(server);
             const string s = "UICamera/MainUI/SettingPanel";
             string output = GameRun.Play(dir, server, "wait 6", "tap " + Hall + "/TopBasicPanel/setting", "wait 0.5",
                 "tap " + s + "/voiceBtnBg/togBg", "tap " + s + "/musicBtnBg/togBg", "tap " + s + "/SpeedBtnBg/togBg", "wait 0.3",
@@ -85,7 +77,7 @@ namespace Tests
         public void ProfileShowsTheNameAndChangeNameAsksTheCost()
         {
             using var server = new GameServer();
-            string dir = KnownUser(server);
+            string dir = GameRun.KnownUser(server);
             const string b = Hall + "/buttomPanel";
             string output = GameRun.Play(dir, server, "wait 6", "tap " + b + "/funcsBtn", "tap " + b + "/exFuns/selfInfoBtn", "wait 0.5",
                 "show UICamera/MainUI/SelfInfoPanel", "tap UICamera/MainUI/SelfInfoPanel/bg/nameBg/btn", "wait 1",
@@ -99,7 +91,7 @@ namespace Tests
         public void BulletinOpensFromLevel3AndTheMarqueeScrolls()
         {
             using var server = new GameServer();
-            string dir = KnownUser(server);
+            string dir = GameRun.KnownUser(server);
             SetLevel(dir, 3);
             string output = GameRun.Play(dir, server, "wait 6", "show UICamera/MainUI", "wait 7");
             Assert.Contains("(BulletinRequest)", output);
@@ -112,7 +104,7 @@ namespace Tests
         public void WelfareGiftAtLevel4GivesInfiniteLives()
         {
             using var server = new GameServer();
-            string dir = KnownUser(server);
+            string dir = GameRun.KnownUser(server);
             SetLevel(dir, 4);
             string output = GameRun.Play(dir, server, "wait 6", "tap UICamera/MainUI/BulletinPanel/closedBtn", "wait 1",
                 "show UICamera/MainUITop", "tap UICamera/MainUITop/WelfareGiftPanel/closeBlackBg", "wait 3",

@@ -55,9 +55,9 @@ P = {
     # open-level gates (g): past level 1, within the shipped levels so a seeded bag reaches them
     'NOTICE_UNLOCKLEVEL': 3, 'NOVICESIGN_LEVEL': 3, 'ADHUB_LEVEL': 2, 'AD_DIAMOND_REWARD_LEVEL': 2,
     'Share_ThreeStar_UnlockLevel': 3, 'WEEK_SIGN_OPEN_LEVEL': 4, 'COLLECT_STARS_UNLOCK_LEVEL': 2,
-    'YI_YUAN_GOU_OPEN_LEVEL': 2, 'TURNTABLE_LEVEL': 4, 'UNION_OPEN_LEVEL': 5, 'RENT_OPEN_LEVEL': 5,
+    'YI_YUAN_GOU_OPEN_LEVEL': 2, 'TURNTABLE_LEVEL': 4, 'UNION_OPEN_LEVEL': 2, 'RENT_OPEN_LEVEL': 5,
     'YUE_KA_OPENLEVEL': 2,
-    'UNION_CREATE_COINS': 1000, 'UNION_FIRST_JOIN_ADD_COINS': 100, 'Tutorial_First_Send_inifiniteLife': 10,  # g
+    'UNION_CREATE_COINS': 100, 'UNION_FIRST_JOIN_ADD_COINS': 100, 'Tutorial_First_Send_inifiniteLife': 10,  # g
     'TURNTABLE_DAY_TIME': 1, 'TURNTABLE_ITEM': 5, 'TURNTABLE_ITEM_COUNT': 1, 'TURNTABLE_ITEM_NUM': 10,  # g
     'CHU_XU_GUAN_RESET_TIME': 1440, 'YUE_KA_TIME': 30, 'YUE_KA_AWARD': '10:100,38:60', 'YUE_KA_MAIL_COST': '100,30',  # g
     'HONG_BAO_DISS_QIU_RATION': 0, 'HONG_BAO_CUN_QIAN_GUAN_MAX': 10000, 'FIVE_AD_WATCH_MAX_COUNT': 3,  # g
@@ -69,7 +69,7 @@ params = []
 for t, k in re.findall(r'public static (\w+) \w+\(\) \{ ?return .*?ConfParam\.Get\("(\w+)"\)', src('PackagedParam')):
     params.append([k, str(P.get(k, '' if t == 'string' else 'false' if t == 'bool' else 0)), t, ''])
 
-ITEMS = [1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 15, 16, 17, 38, 40, 41, 42]
+ITEMS = [1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 15, 16, 17, 38, 40, 41, 42, 52]  # 52 BeforePlayThreeStep
 ITEM_DESC = 9000000  # language ids for ConfItem.describe
 # Texts the code splits on '&', with their number of parts (MonthCardPanel, CashOutPanel).
 SPLIT = {'MonthCardDes_1': 3, 'MonthCardDes_2': 3, 'MonthCardDes_3': 3, 'Cash_Des1': 2, 'Cash_Des2': 2, 'Cash_CashOutEvent': 3}
@@ -95,7 +95,7 @@ rows = {
     'ConfSoundType': [[i, 'sound_%d.mp3' % i] for i in range(1, 165)],
     'ConfWeekLeiJiSign': [[d, 1, 50 * d] for d in range(1, 8)],  # g
     'ConfStarJam': [[1, 100], [2, 200], [3, 300]],  # g
-    'ConfShare': [[i, '', [1], [50], 'share_bg_%d' % i, ['share_%d' % i]] for i in range(1, 5)],  # g
+    'ConfShare': [[i, '', [10 if i in (2, 3) else 0], [50], 'share_bg_%d' % i, ['share_%d' % i]] for i in range(1, 5)],  # g: win and 3-star shares pay diamonds
     'ConfProvince': [[100, 'province_100'], [200, 'province_200']],
     'ConfCity': [[101, 'city_101'], [102, 'city_102'], [201, 'city_201']],
     'ConfActivityShowOrClose': [[i, 'activity_%d' % i, 1] for i in range(1, 41)],

@@ -18,7 +18,7 @@ namespace GameServer
         public static readonly (int pid, int num)[][] AdHubGears = { new[] { (Diamond, 50) }, new[] { (2, 1), (Diamond, 50) }, new[] { (7, 1), (Diamond, 100) } };
         public static readonly int[] AdBeforePlay = { 5, 6, 7 }, AdInLevel = { 2, 3, 4 };
         public static readonly (int id, int openLevel, int cents)[] CashLevels = { (1, 1, 30), (2, 20, 500), (3, 50, 2000) };
-        public static readonly (int type, int pid, int num)[] Share = { (1, Diamond, 50), (2, Diamond, 50) };
+        public static readonly (int type, int pid, int num)[] Share = { (2, Diamond, 50), (3, Diamond, 50) }; // EShareType.WinClearPanel, FirstThreeStarPanel
         // quests by DQuestType (1 Eliminate, 2 UseItemIn, 3 UseItemOut, 9 Level, 10 StarNum): sn, type, target, reward
         public const int MailDays = 30; // a mail's items can be claimed for this long
         public const int EventLevel = 2, EventMaxLevel = 9999, StarTourId = 101; // weekly events; StarTourId is the ConfActivity row of type 1
@@ -26,6 +26,10 @@ namespace GameServer
         public static readonly (int streak, string[] items)[] FruitStreaks = { (1, new[] { "Rocket" }), (3, new[] { "Rocket", "Bomb" }), (5, new[] { "Rocket", "Bomb", "DiscoBall" }) };
         public static readonly (int sn, int type, int target, int pid, int num, string desc)[] Daily = { (1, 1, 100, Diamond, 100, "Clear 100 pieces"), (2, 2, 3, Diamond, 50, "Use 3 boosters in levels"), (3, 3, 2, 5, 1, "Use 2 boosters before levels") };
         public static readonly (int sn, int type, int target, int pid, int num, string desc)[] Game = { (101, 9, 20, Diamond, 500, "Reach level 20"), (102, 10, 60, 7, 1, "Collect 60 stars") };
-        public static readonly (int id, string name, int costNum, int maxLv)[] Skills = { (1, "Life", 100, 5), (2, "Coins", 150, 5), (3, "Booster", 200, 5) };
+        // guild skills: each gives lv boosters of its item type for the next levels (OnceItem) for delay minutes, once per cd minutes
+        public static readonly (int id, string name, int costNum, int maxLv, int item, int delay, int cd)[] Skills = { (1, "Rocket", 100, 5, 5, 60, 240), (2, "Bomb", 150, 5, 6, 60, 240), (3, "DiscoBall", 200, 5, 7, 60, 480) };
+        // guild battle (weekly) rewards by rank, the last one for every lower rank; gift box (daily) target stars per member
+        public static readonly (int pid, int num)[] BattleRewards = { (Diamond, 500), (Diamond, 300), (Diamond, 200), (Diamond, 100) };
+        public const int BoxStarsPerMember = 10;
     }
 }

@@ -104,9 +104,14 @@ namespace GameServer
 
         static USkill ToSkill(Union u, Account a, int i)
         {
-            var (id, name, cost, max) = Conf.Skills[i];
+            var (id, name, cost, max, item, delay, cd) = Conf.Skills[i];
             int lv = u.Skills.TryGetValue(id, out int l) ? l : 1;
-            return new USkill { Id = id, Name = name, Level = lv, CostId = Conf.Diamond, CostNum = cost * lv, Icon = "skill" + id, Desc = name, ReceiveMills = a != null && a.SkillReceived.TryGetValue(id, out long t) ? t : 0 };
+            long got = a != null && a.SkillReceived.TryGetValue(id, out long t) ? t : 0;
+            var s = new USkill { Id = id, Name = name, Level = lv, CostId = Conf.Diamond, CostNum = lv < max ? cost * lv : 0, Icon = "skill" + id, Desc = name,
+                Delay = delay, Cd = cd, BuffId = PFeatures.ActivityBuffId.OnceItem, ReceiveMills = got == 0 ? 0 : got / 1000 + cd * 60, EffectMills = got == 0 ? 0 : got / 1000 + delay * 60 }; // GuildSkillData reads these in seconds
+            s.EffectK.Add(item); s.EffectV.Add(lv);
+            if (lv < max) s.EffectNextV.Add(lv + 1);
+            return s;
         }
 
         static IEnumerable<USkill> Skills(Union u, Account a) => u == null ? new USkill[0] : Conf.Skills.Select((s, i) => ToSkill(u, a, i)).ToList();
@@ -119,7 +124,24 @@ namespace GameServer
             if (u == null) return;
             u.Score += stars;
             u.Currency += stars;
+            foreach (var period in new[] { Store.Today, Week }) a.DayCount[period + "ustars"] = Stars(a, period) + stars;
             Broadcast(u, P.Id.StcUnionBroCurrency, new STC_Union_Bro_Currency_MSG { Currency = u.Currency });
+        }
+
+        // Stars earned for a union per day (Store.Today) and per battle week (Monday to Monday).
+        static DateTime WeekStart => DateTime.Today.AddDays(-(((int)DateTime.Today.DayOfWeek + 6) % 7));
+        static string Week => WeekStart.ToString("'w'yyyyMMdd");
+        static long WeekEnd => new DateTimeOffset(WeekStart.AddDays(7)).ToUnixTimeMilliseconds();
+        static int Stars(Account a, string period) => a.DayCount.GetValueOrDefault(period + "ustars");
+        static int UnionStars(Union u, string period) => u.Members.Sum(id => Stars(Store.Accounts[id], period));
+        static List<Union> Battle() => Store.Unions.Values.Where(u => u.Members.Count > 0).OrderByDescending(u => UnionStars(u, Week)).ThenBy(u => u.Id).ToList();
+
+        static UBWRank ToBattle(Union u, int rank)
+        {
+            var (pid, num) = Conf.BattleRewards[Math.Min(rank, Conf.BattleRewards.Length) - 1];
+            var r = new UBWRank { Id = u.Id, Name = u.Name, Icon = u.Icon ?? "", Star = UnionStars(u, Week), Rank = rank };
+            r.ItemIds.Add(pid); r.ItemNums.Add(num);
+            return r;
         }
 
         static void Remove(Union u, Account a)
@@ -199,11 +221,33 @@ namespace GameServer
                 r.List.AddRange(Store.Unions.Values.OrderByDescending(u => u.Score).Take(50).Select((u, i) => new UnionRank { Id = u.Id, Name = u.Name, Icon = u.Icon ?? "", Province = u.Province, City = u.City, Star = u.Score, Rank = i + 1 }));
                 return r;
             });
-            // No guild battle or guild box event runs on the stand-in.
-            Http<CTS_UnionBattle_MSG>(P.Id.CtsUnionBattle, (a, m) => new STC_UnionBattle_MSG());
-            Http<CTS_UnionBattleWRank_MSG>(P.Id.CtsUnionBattleWrank, (a, m) => new STC_UnionBattleWRank_MSG { MyRank = new UBWRank() });
-            Http<CTS_UnionBattleURank_MSG>(P.Id.CtsUnionBattleUrank, (a, m) => new STC_UnionBattleURank_MSG { MyRank = new UBURank() });
-            Http<CTS_UnionBox_Get_Conf_MSG>(P.Id.CtsUnionBoxGetConf, (a, m) => new STC_UnionBox_Get_Conf_MSG { ErrorCode = 1214 });
+            // The guild battle runs every week: unions with members rank by the stars their members earn in it.
+            Http<CTS_UnionBattle_MSG>(P.Id.CtsUnionBattle, (a, m) =>
+            {
+                var u = Of(a);
+                return new STC_UnionBattle_MSG { Status = true, Mills = WeekEnd - Store.Now, Star = u == null ? 0 : UnionStars(u, Week), Rank = u == null ? 0 : Battle().IndexOf(u) + 1 };
+            });
+            Http<CTS_UnionBattleWRank_MSG>(P.Id.CtsUnionBattleWrank, (a, m) =>
+            {
+                var r = new STC_UnionBattleWRank_MSG { MyRank = new UBWRank() };
+                var ranked = Battle();
+                r.Ranks.AddRange(ranked.Take(50).Select((u, i) => ToBattle(u, i + 1)));
+                if (Of(a) is Union own) r.MyRank = ToBattle(own, ranked.IndexOf(own) + 1);
+                return r;
+            });
+            Http<CTS_UnionBattleURank_MSG>(P.Id.CtsUnionBattleUrank, (a, m) =>
+            {
+                var r = new STC_UnionBattleURank_MSG { MyRank = new UBURank { Id = a.UserId, Name = a.Name } };
+                var u = Of(a);
+                if (u == null) return r;
+                var ranked = u.Members.Select(id => Store.Accounts[id]).OrderByDescending(x => Stars(x, Week)).ThenBy(x => x.UserId)
+                    .Select((x, i) => new UBURank { Id = x.UserId, Name = x.Name, Star = Stars(x, Week), Rank = i + 1 }).ToList();
+                r.Ranks.AddRange(ranked);
+                r.MyRank = ranked.Find(x => x.Id == a.UserId);
+                return r;
+            });
+            // The gift box runs every day: a union's box fills with the stars its members earn that day.
+            Http<CTS_UnionBox_Get_Conf_MSG>(P.Id.CtsUnionBoxGetConf, (a, m) => new STC_UnionBox_Get_Conf_MSG { EndTime = Store.NextMidnight });
 
             On<CTS_UnionLogin_MSG>(P.Id.CtsUnionLogin, (c, m) =>
             {
@@ -320,6 +364,7 @@ namespace GameServer
                 var u = Of(c.Acc);
                 int i = Array.FindIndex(Conf.Skills, s => s.id == m.Id);
                 if (u == null || i < 0) return new STC_UnionSkillReceive_MSG { ErrorCode = 1228 };
+                if (ToSkill(u, c.Acc, i).ReceiveMills > Store.Now / 1000) return new STC_UnionSkillReceive_MSG { ErrorCode = 1229 };
                 c.Acc.SkillReceived[m.Id] = Store.Now;
                 return new STC_UnionSkillReceive_MSG { Skill = ToSkill(u, c.Acc, i) };
             });
@@ -341,7 +386,14 @@ namespace GameServer
                 Say(u, c.Acc, "sk:" + skill.Name + ":" + skill.Level);
                 return new STC_UnionSkillLevelup_MSG { Skill = skill };
             });
-            On<CTS_UnionBox_Open_UI_MSG>(P.Id.CtsUnionBoxOpenUi, (c, m) => new STC_UnionBox_Open_UI_MSG { ErrorCode = 1214 });
+            On<CTS_UnionBox_Open_UI_MSG>(P.Id.CtsUnionBoxOpenUi, (c, m) =>
+            {
+                var u = Of(c.Acc);
+                if (u == null) return new STC_UnionBox_Open_UI_MSG { ErrorCode = 1014 };
+                var r = new STC_UnionBox_Open_UI_MSG { TotalStar = u.Members.Count * Conf.BoxStarsPerMember, ExistStar = UnionStars(u, Store.Today) };
+                r.Member.AddRange(u.Members.Where(id => Stars(Store.Accounts[id], Store.Today) > 0).Select(id => new UnionBoxMember { MemberId = id, TotalStar = Stars(Store.Accounts[id], Store.Today) }));
+                return r;
+            });
         }
     }
 }

@@ -231,7 +231,8 @@ namespace GameServer
             On<PHongBao.CTS_HongBao_Enter_Stage_MSG>(P.Id.CtsHongBaoEnterStage, (c, m) =>
             {
                 c.Acc.HongBaoOffer = c.Acc.LevelStars.ContainsKey(m.StageId) ? 0 : 10;
-                return new PHongBao.STC_HongBao_Enter_Stage_MSG { TongGuanAmount = c.Acc.HongBaoOffer };
+                // From level 2 (the client's item-envelope tutorial level) a level not passed yet also hides one envelope in an item.
+                return new PHongBao.STC_HongBao_Enter_Stage_MSG { TongGuanAmount = c.Acc.HongBaoOffer, YuanSuAmount = c.Acc.HongBaoOffer > 0 && m.StageId >= 2 ? 1 : 0 };
             });
             On<PHongBao.CTS_HongBao_Get_MSG>(P.Id.CtsHongBaoGet, (c, m) =>
             {

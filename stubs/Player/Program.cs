@@ -1,7 +1,7 @@
 // Stand-in for the Unity player of this game: builds the boot scene's root objects in code (engine
 // scenes are not written), adds the game's entry component, runs frames at a fixed 1/60 s step in
 // real time and takes the player's input on stdin, one command a line:
-//   tap <path> | type <path> <text> | wait <seconds> | show [<path>] | key escape | pause | resume | quit
+//   tap <path> | type <path> <text> | wait <seconds> | show [<path>] | key escape | net off|on | pause | resume | quit
 // A path segment Name[n] is the n-th active child of that name.
 using System;
 using System.Collections.Concurrent;
@@ -60,6 +60,11 @@ public static class Program
             canvas.transform.SetParent(camera.transform, false);
             canvas.AddComponent<Canvas>();
         }
+        // The level-intro panels (CarBGPanel, BossAppearPanel) take their tap mask from beside them in UI2.
+        var carMask = new GameObject("CarMask");
+        carMask.transform.SetParent(camera.transform.Find("UI2"), false);
+        carMask.AddComponent<Image>();
+        carMask.SetActive(false);
         new GameObject("EventSystem").AddComponent<EventSystem>();
         var root = new GameObject("GameFrame");
         root.AddComponent<GameFrame>();
@@ -104,6 +109,7 @@ public static class Program
             case "key":
                 if (arg == "escape") PlayerLoop.PressKey(KeyCode.Escape);
                 break;
+            case "net": Application.internetReachability = arg == "off" ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork; break;
             case "pause": PlayerLoop.SetPause(true); break;
             case "resume": PlayerLoop.SetPause(false); break;
             case "quit": PlayerLoop.Quit(); break;

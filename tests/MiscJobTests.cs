@@ -1,0 +1,75 @@
+using System;
+using System.Linq;
+using Xunit;
+
+namespace Tests
+{
+    // J16 level-pass red envelope, J31 share from the win screen, J33 resync when the network returns.
+    public class MiscJobTests
+    {
+        const string Force = "UICamera/Tutorial/TutorialPanel/TutorialForcePart(Clone)";
+        const string ShareGo = "UICamera/UICanvas/WinClearPanel/normalPart/shareGo";
+        const string Share = "UICamera/ShareWinPanel/ShareRoleInfoPanel";
+
+        // LevelJobTests.WinFirstLevel split where the level-pass red envelope is opened (its tutorial is up on the win screen).
+        static readonly int Open = Array.IndexOf(LevelJobTests.WinFirstLevel, "tap " + Force + "/goalParent/openBtn");
+
+        [Fact]
+        public void J31_WinScreenSharePaysOncePerDay()
+        {
+            using var server = new GameServer();
+            var lines = LevelJobTests.WinFirstLevel.Take(Open).Concat(new[]
+            {
+                "show " + ShareGo, "tap " + ShareGo + "/shareBtn", "wait 1", "show " + Share + "/bg",
+                "tap " + Share + "/btns/weiboBtn", "wait 1.5", "show UICamera/ShareWinPanel/OpenRewardPanel", "show " + ShareGo,
+                "tap UICamera/ShareWinPanel/OpenRewardPanel/closeBtn", "tap " + ShareGo + "/shareBtn", "wait 1", "show " + Share + "/bg",
+            }).ToArray();
+            string output = GameRun.Play(GameRun.NewDataDir(), server, lines);
+            // The reward hint (50 diamonds) on the win screen and on the share card, before the share.
+            const string hint = "rewardDes\n    icon [icon_diamond]\n    count \"50\"";
+            int shared = output.IndexOf("(ShareRequest)");
+            Assert.True(shared > 0, output);
+            Assert.Equal(2, output.Substring(0, shared).Split(hint).Length - 1);
+            Assert.Contains("icon [item_10]\n        countBg\n          count \"50\"", output.Substring(shared));
+            // Shared today: the hint is gone from the win screen and from the share card.
+            string after = output.Substring(shared);
+            Assert.Contains("shareGo\n  shareBtn\n", after);
+            Assert.Contains("\nbg\n  des", after);
+            Assert.DoesNotContain("rewardDes", after);
+        }
+
+        [Fact]
+        public void J16_LevelPassRedEnvelopeShowsTheServersAmountAndBalance()
+        {
+            using var server = new GameServer();
+            string dir = GameRun.NewDataDir();
+            var w = LevelJobTests.WinFirstLevel;
+            string level = GameRun.Play(dir, server, w.Take(Open + 1).Concat(new[] { "wait 1.5", "show UICamera/UICanvas/HongBaoPanel/root/open",
+                "show UICamera/UICanvas/GamePlayPanel/UILayer/TopPanel/redBagBtn" }).Concat(w.Skip(Open + 1)).ToArray());
+            Assert.Contains("(HongBaoGetRequest)", level);
+            Assert.Contains("moneyText \"0.1元\"\n  yuEText \"余额：0.1元\"", level);
+            Assert.Contains("count \"0.1<size=24>元</size>\"", level);
+            // In the hall the balance comes from the server (HongBaoGetYuERequest): 10 cents being processed.
+            string hall = GameRun.Play(dir, server, "wait 6", "show UICamera/UICanvas/MainPanel/buttomPanel/hbBtn");
+            Assert.Contains("OnHongBaoGetYuE() 0 yuE:0 shenHe:10", hall);
+            Assert.Contains("hbBtn\n  money \"0.1元\"", hall);
+        }
+
+        [Fact]
+        public void J33_HallEnteredOfflineLoadsItsDataWhenTheNetworkReturns()
+        {
+            using var server = new GameServer();
+            string dir = GameRun.KnownUser(server);
+            const string acts = "show UICamera/UICanvas/MainPanel/HomePanel/activityBtns2";
+            string output = GameRun.Play(dir, server, "net off", "wait 7", acts, "net on", "wait 38", acts);
+            int back = output.IndexOf("activityBtns2\n");
+            Assert.Contains("go notfirst login  notNet", output);
+            Assert.DoesNotContain("已发送 http", output.Substring(0, back));
+            string after = output.Substring(back);
+            Assert.DoesNotContain("sign7", after.Substring(0, after.IndexOf("OnSDKLoginSuccess")));
+            int login = after.IndexOf("(LoginRequest)");
+            Assert.True(login > 0 && after.IndexOf("(PingRequest)") > login && after.IndexOf("(ZJBTaskRequest,") > login, after);
+            Assert.Contains("activityBtns2\n  sign7", after);
+        }
+    }
+}
