@@ -9,6 +9,22 @@ namespace Tests
     {
         const string Cells = "UICamera/UICanvas/GamePlayPanel/GamePlay/Cells/CellItem(Clone)";
         const string Force = "UICamera/Tutorial/TutorialPanel/TutorialForcePart(Clone)";
+        const string Prepare = "UICamera/MainUITop/PreparePlayPanel";
+        const string Heart = "UICamera/UICanvas/MainPanel/TopBasicPanel/heart";
+
+        /// <summary>From the hall, the level button opens the prepare panel of the bag's level; Play starts it.</summary>
+        static readonly string[] OpenPrepare = { "wait 6", "tap UICamera/UICanvas/MainPanel/HomePanel/LevelButton/levelBtn/levelBtn", "wait 2" };
+        const string Play = "tap " + Prepare + "/playBtnEffect/playBtn";
+
+        /// <summary>In-game settings, its exit entry and the exit confirmation: the level is lost (LevelManager.ShowFail(true)).</summary>
+        static readonly string[] ExitLevel =
+        {
+            "tap UICamera/UICanvas/GamePlayPanel/UILayer/BottomPanel/settingPanel/setting", "wait 1",
+            "tap UICamera/UICanvas/GamePlayPanel/UI2/settingPanel/items/Setting3", "wait 1",
+            "tap UICamera/UICanvas/GamePlayPanel/UI2/settingPanel/exit/bgMiddle/sureBtn", "wait 3",
+        };
+
+        static string[] Lines(params object[] parts) => parts.SelectMany(p => p as string[] ?? new[] { (string)p }).ToArray();
 
         /// <summary>Input lines that take a new user through level 1 to a win; afterwards the same data dir enters the main hall.</summary>
         // Level 1 (make_data.py) holds one yellow pair a row; cell n is y*7+x. The taps go from the top
@@ -55,6 +71,73 @@ namespace Tests
             string again = GameRun.Play(dir, server, "wait 7", "show UICamera/UICanvas/MainPanel/HomePanel/LevelButton");
             Assert.Contains("levelBtn [menu_play]", again);
             Assert.Contains("GameObject [hud_txt_02]", again);
+        }
+
+        [Fact]
+        public void J4_BoostersBoughtWithCoinsOnThePreparePanelAreThrownIntoLevelTwo()
+        {
+            using var server = new GameServer();
+            string dir = GameRun.KnownUser(server);
+            string buy = "tap UICamera/MainUI/BuyGoodPanel/buyBtn";
+            string output = GameRun.Play(dir, server, Lines(OpenPrepare, "show " + Prepare + "/bg0",
+                "tap " + Prepare + "/bg0/bgMiddle/Item1", "wait 1", "show UICamera/MainUI/BuyGoodPanel", buy, "wait 1",
+                "tap " + Prepare + "/bg0/bgMiddle/Item4", "wait 1", buy, "wait 1",
+                "show " + Prepare + "/bg0/bgMiddle", "show UICamera/UICanvas/MainPanel/TopBasicPanel/coin", Play, "wait 9",
+                // Level 2's item-envelope tutorial: the highlighted cell, then the piggy-bank panel is closed.
+                "tap " + Cells + "[25]/Render", "wait 2", "tap UICamera/UICanvas/ChuXuHongBaoPanel/root/Close", "wait 0.8",
+                "show UICamera/UICanvas/GamePlayPanel/UILayer/BottomPanel/stepParent", "wait 1", "show UICamera/UICanvas/GamePlayPanel/GamePlay"));
+            Assert.DoesNotContain("tap: ", output);
+            // Level 2's goals and four boosters, the last being the three extra moves.
+            Assert.Contains("image [T_S_red]", output);
+            Assert.Contains("image [T_S_blue]\n        count\n          num \"15\"", output);
+            Assert.Contains("imgItem [item_52]", output);
+            Assert.Contains("buyBtn\n    icon [icon_gold_small]\n      value \"100\"", output);
+            // Bought with 2 x 100 of the 200 coins, both chosen.
+            Assert.Contains("Item1\n    imgItem [item_5]\n    Select", output);
+            Assert.Contains("Item4\n    imgItem [item_52]\n    Select", output);
+            Assert.Contains("count \"0\"", output.Substring(output.IndexOf("\ncoin\n")));
+            Assert.Contains("name=2, life=", output);
+            Assert.Contains("Yuansu:1,Level:2", output);
+            Assert.Contains("level=2, step=4, tutorialType=Level", output);
+            // After the tutorial the rocket is thrown onto the board and the extra moves fly in.
+            Assert.Contains("FiveStep\n    icon [p_three]", output);
+            Assert.Contains("RocketItem(Clone)", output);
+        }
+
+        [Fact]
+        public void J3_LevelTwoLeftFromTheSettingsIsLostAndRetried()
+        {
+            using var server = new GameServer();
+            string dir = GameRun.KnownUser(server);
+            string output = GameRun.Play(dir, server, Lines(OpenPrepare, Play, "wait 9", ExitLevel,
+                "show UICamera/UI2/LoseClearPanel/bg/levelBg",
+                // The one-time retry tutorial lifts the retry button onto the tutorial layer.
+                "tap " + Force + "/chestParent/sureBtn", "wait 4", "show UICamera/UI2"));
+            Assert.DoesNotContain("tap: ", output);
+            Assert.Contains("leftGoal=SolidColor2:15;SolidColor3:15;, allLeftGoal=30, name=2, statu=Failed", output);
+            Assert.Contains("num4 [lever_txt_02]", output);
+            Assert.Contains("name=2, statu=Retry", output);
+            Assert.DoesNotContain("LoseClearPanel", output.Substring(output.LastIndexOf("\nUI2\n")));
+        }
+
+        [Fact]
+        public void J5_ALifeSpentOnLevelFiveIsMissingInTheHallAfterTheLoss()
+        {
+            using var server = new GameServer();
+            string dir = GameRun.KnownUser(server);
+            // Levels below 5 spend no life (LifeHelper.UseLife): the bag's level is set to 5.
+            foreach (string db in System.IO.Directory.GetFiles(dir, "privenia_tap_db_*.db"))
+                using (var c = new SQLite.SQLiteConnection(db))
+                    c.Execute("update tb_bag set Amount = ? where Id = ?", 5, (int)EItemType.Level);
+            string output = GameRun.Play(dir, server, Lines(OpenPrepare, "show " + Heart, Play, "wait 9", ExitLevel,
+                "tap UICamera/UI2/LoseClearPanel/bg/normalClosedBtn", "wait 6", "show " + Heart));
+            Assert.DoesNotContain("tap: ", output);
+            Assert.Contains("count \"5\"\n  time \"已满\"", output);
+            Assert.Contains("name=5, life=5,", output);
+            Assert.Contains("name=5, statu=Failed", output);
+            string after = output.Substring(output.LastIndexOf("\nheart\n"));
+            Assert.Contains("count \"4\"", after);
+            Assert.DoesNotContain("已满", after);
         }
     }
 }

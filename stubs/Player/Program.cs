@@ -30,12 +30,13 @@ public static class Program
         reader.Start();
 
         var clock = Stopwatch.StartNew();
+        // next is the game time (frames run at a fixed step, kept to real time unless the machine falls behind); waits count it.
         double next = 0, waitUntil = 0;
         while (!PlayerLoop.QuitRequested)
         {
-            if (clock.Elapsed.TotalSeconds >= waitUntil && lines.TryTake(out var line))
+            if (next >= waitUntil && lines.TryTake(out var line))
             {
-                waitUntil = Run(line.Trim(), clock.Elapsed.TotalSeconds);
+                waitUntil = Run(line.Trim(), next);
                 continue;
             }
             PlayerLoop.RunFrame(Step);
