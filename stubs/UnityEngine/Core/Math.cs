@@ -296,7 +296,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        static System.Random rng = new System.Random(Environment.GetEnvironmentVariable("UNITY_RANDOM_SEED") is string s && int.TryParse(s, out int v) ? v : Environment.TickCount);
+        static System.Random rng = new System.Random();
         public static void InitState(int seed) { rng = new System.Random(seed); }
         public static float value => (float)rng.NextDouble();
         // Inclusive of max, like Unity's float overload.
