@@ -18,7 +18,7 @@ namespace IxroLia
         Game_Add_Score, Game_DoMoveLeft, Game_SetCharacterAnim, Game_Show_JiangLi, Guidance_DecriseGoalLayer, Guidance_RaiseGoalLayer,
         GuideNext, HIED_PROP_TIP, HideButton, ITEM_PROP_COUNT_CHANGED, ItemStepYellowInit, LevelShakeCamera,
         MAINPANEL_SYNCDATA, MODIFY_HAT_VIEW, MatchMade, NewStepPurpleInit, ON_CELL_TOUCHED, ON_COLLECT_ITEM,
-        ON_DIS_FOOT_MOVING, ON_FIVE_LEFT_STEP, ON_LEVEL_REPLAY, ON_LEVEL_RESET, ON_SCENE_CHANGE, ON_SCORE_CHANGED,
+        ON_DIS_FOOT_MOVING, ON_FIVE_LEFT_STEP, ON_LEVEL_REPLAY, ON_SCENE_CHANGE, ON_SCORE_CHANGED,
         ON_SPECIAL_HIT_START, ON_STEPS_NORMAL_SKILL, ON_SUB_STEP, ON_SUCCESSFULLY_CREATE_PROP, ON_UPDATE_GOAL, ON_UPDATE_SCORE,
         PLAY_AREA_CLICK, PLAY_EscPress, PLAY_StartShake, PROP_HAMMER_USE, PROP_NOTIFY,
         PROP_REFRESH_STATE, PROP_SELECT_PROP, PROP_TIP, PROP_TIP_END, PROP_UNSELECT_PROP, PROP_USE_END,
@@ -26,12 +26,13 @@ namespace IxroLia
         SHOW_PROP_TIP, STARTSHAKE, STORY_TIMING_NET_CHANGE, Scene_WinMatch, ShowButton,
         ShowGoalNew, Statistics_StartTutorial, TMP_ITEM_UPDATE, TimeOut, Tutorial_HideLayer, UI_Add_Steps,
         UI_BLOCKCHANING_GUIDE_STATE, UI_BLOCKMERGE, UI_EnableIndicator, UI_Goal_HideLightImage,
-        UI_Goal_ShowLightImage, UI_USINGPROPSINGAME, UNLOCK_PROP, UPDATE_ADBUBBLE_STATUS, UPDATE_LEVEL_INFO,
+        UI_Goal_ShowLightImage, UI_USINGPROPSINGAME, UNLOCK_PROP, UPDATE_LEVEL_INFO,
         UserInteraction,
         // The board fires these under one name and the panels listen under another.
         GAME_STARTLEVEL = GuideNext, PLAY_Refresh = GuideNext, UI_USESTEPPLAY = ON_SUB_STEP, UI_BLOCKCHANING_ADDGOAL = ON_UPDATE_GOAL,
         UI_BLOCKCHANING_UPADTESCORE = ON_SCORE_CHANGED, GAME_WinGame = BoardState, GAME_GAMEEND = ON_SCENE_CHANGE,
         REFRESH_PROPS_COUNT = ITEM_PROP_COUNT_CHANGED, SHOW_FIVE_STEP_ANIM = ON_STEPS_NORMAL_SKILL,
+        ON_LEVEL_RESET = AD_REWARD_STATE_CHANGED, UPDATE_ADBUBBLE_STATUS = AD_REWARD_STATE_CHANGED,
     }
 
     /// <summary>Other names used for GameEvent values.</summary>

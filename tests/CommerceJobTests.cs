@@ -52,12 +52,17 @@ namespace Tests
         {
             string output = GameRun.InHall("tap " + Hall + "HomePanel/activityBtns/adHubBtn", "wait 1",
                 "tap UICamera/MainUI/ADHubPanel/bg/play/playBtn/playBtn", "wait 2", "show UICamera/MainUITop/OpenRewardPanel",
-                "show UICamera/MainUI/ADHubPanel");
+                "show UICamera/MainUI/ADHubPanel", "tap UICamera/MainUITop/OpenRewardPanel/closeBtn", "wait 0.7",
+                "show UICamera/UICanvas/MainPanel/CollectParent", "wait 2");
             Assert.Contains("OnLookAD Ok", output);
             Assert.Contains("(LookADRequest,ADRewardGetRequest)", output);
             Assert.Contains("广告合集当前奖励档位:2", output);
             Assert.Contains("icon [item_10]", output);
             Assert.Contains("unlocked", output);
+            // Closed, the reward's diamonds fly to the top bar under a "+50" text.
+            Assert.Contains("CollectDiamondPrefab(Clone)", output);
+            Assert.Contains("text \"+50\"", output);
+            Assert.DoesNotContain("Exception", output);
         }
     }
 }

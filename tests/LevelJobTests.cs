@@ -105,6 +105,23 @@ namespace Tests
         }
 
         [Fact]
+        public void J18_TheAdBubbleOfLevelTwoThrowsItsBoosterAndHides()
+        {
+            using var server = new GameServer();
+            string dir = GameRun.KnownUser(server);
+            const string bubble = "UICamera/UICanvas/GamePlayPanel/UILayer/BottomPanel/AdRewardsPart";
+            string output = GameRun.Play(dir, server, Lines(OpenPrepare, Play, "wait 9",
+                "tap " + Cells + "[25]/Render", "wait 2", "tap UICamera/UICanvas/ChuXuHongBaoPanel/root/Close", "wait 0.8",
+                "show " + bubble, "tap " + bubble + "/playBtn", "wait 3", "show " + bubble, "show UICamera/UICanvas/GamePlayPanel/GamePlay"));
+            Assert.DoesNotContain("tap: ", output);
+            // Level 2's ad booster (ConfDifficulty item/itemnum): one rocket, thrown after the ad; the bubble is gone.
+            Assert.Matches("GameADRewardItem\\(Clone\\)\\s+icon \\[item_5\\]\\s+count \"1\"", output);
+            Assert.Contains("(LookADRequest)", output);
+            Assert.Contains("show: no active object at " + bubble, output);
+            Assert.Contains("RocketItem(Clone)", output);
+        }
+
+        [Fact]
         public void J3_LevelTwoLeftFromTheSettingsIsLostAndRetried()
         {
             using var server = new GameServer();
