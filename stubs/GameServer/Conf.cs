@@ -17,6 +17,7 @@ namespace GameServer
         public static readonly (int pid, int num) TurnFragmentAward = (13, 1);
         public static readonly (int pid, int num)[][] AdHubGears = { new[] { (Diamond, 50) }, new[] { (2, 1), (Diamond, 50) }, new[] { (7, 1), (Diamond, 100) } };
         public static readonly int[] AdBeforePlay = { 5, 6, 7 }, AdInLevel = { 2, 3, 4 };
+        public const int TongGuanCents = 10, YuanSuCents = 100; // red envelopes: level pass, hidden in an item (the piggy bank holds HONG_BAO_CUN_QIAN_GUAN_MAX)
         public static readonly (int id, int openLevel, int cents)[] CashLevels = { (1, 1, 30), (2, 20, 500), (3, 50, 2000) };
         public static readonly (int type, int pid, int num)[] Share = { (2, Diamond, 50), (3, Diamond, 50) }; // EShareType.WinClearPanel, FirstThreeStarPanel
         // quests by DQuestType (1 Eliminate, 2 UseItemIn, 3 UseItemOut, 9 Level, 10 StarNum): sn, type, target, reward

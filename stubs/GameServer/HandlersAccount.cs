@@ -14,7 +14,7 @@ namespace GameServer
             On<CTS_AccountLogin_MSG>(P.Id.CtsAccountLogin, (c, m) => Login(c, null));
             On<CTS_AccountSuperLogin_MSG>(P.Id.CtsAccountSuperLogin, (c, m) => SuperLogin(c, m));
             On<CTS_Ping_MSG>(P.Id.CtsPing, (c, m) => Ping(c.Acc));
-            On<PAction.CTS_Action_MSG>(P.Id.CtsAction, (c, m) => Actions(c.Acc, m));
+            On<PAction.CTS_Action_MSG>(P.Id.CtsAction, (c, m) => Actions(c, m));
             On<CTS_Get_All_Bag_MSG>(P.Id.CtsGetAllBag, (c, m) => new STC_Get_All_Bag_MSG { Diamond = c.Acc.Diamond });
             On<CTS_Get_All_Data_MSG>(P.Id.CtsGetAllData, (c, m) => AllData(c.Acc));
             On<CTS_GM_MSG>(P.Id.CtsGm, (c, m) => Gm(c.Acc, m.Cmd));
@@ -74,9 +74,15 @@ namespace GameServer
             return r;
         }
 
+        static string Line(PAction.Action act) => act.Seq + ":" + (int)act.Operation + ":" + act.Value1 + "," + act.Value2 + "," + act.Value3 + "," + act.Value4;
+
         // Applies each new action to the ledger (PAction.Oper numbering) and moves the expected sequence on.
-        static PAction.STC_Action_MSG Actions(Account a, PAction.CTS_Action_MSG m)
+        // An action resent is skipped; one numbered below the sequence that is not the one held there was made in
+        // another copy of the account: the batch is answered 4 (data not in sync) and nothing is applied.
+        static PAction.STC_Action_MSG Actions(Ctx c, PAction.CTS_Action_MSG m)
         {
+            var a = c.Acc;
+            if (m.Actions.Any(x => x.Seq < a.MaxActionSeq && !a.ActionLog.Contains(Line(x)))) { c.Error = 4; return null; }
             bool questsBefore = QuestReady(a);
             foreach (var act in m.Actions.OrderBy(x => x.Seq))
             {
@@ -103,7 +109,7 @@ namespace GameServer
                         a.Add("q" + v1, v3);
                         break;
                 }
-                a.ActionLog.Add(act.Seq + ":" + (int)act.Operation + ":" + act.Value1 + "," + act.Value2 + "," + act.Value3 + "," + act.Value4);
+                a.ActionLog.Add(Line(act));
                 a.MaxActionSeq = act.Seq + 1;
             }
             if (!questsBefore && QuestReady(a)) RedPoint(a, P.Id.CtsZjquestData);
@@ -143,7 +149,7 @@ namespace GameServer
             int cost = NameCost(a);
             var r = new STC_ChangeName_MSG();
             if (name.Length < 2 || name.Length > 6) r.ErrorCode = 1028;
-            else if (name == a.Name) r.ErrorCode = 1072;
+            else if (Store.Accounts.Values.Any(x => x.Name == name)) r.ErrorCode = 1072;
             else if (a.Diamond < cost) r.ErrorCode = 1001;
             else
             {

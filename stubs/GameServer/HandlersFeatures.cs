@@ -161,8 +161,20 @@ namespace GameServer
                 r.FirstPayIds.AddRange(c.Acc.ShopLimits.Keys);
                 return r;
             });
-            // Billing is not available: never Result 0 (that starts a native payment) and never the 1513 push.
-            On<CTS_ShopBuy_MSG>(P.Id.CtsShopBuy, (c, m) => new STC_ShopBuy_MSG { Result = 1092, ShopObj = Shop().FirstOrDefault(s => s.Id == m.ShopId) });
+            // An order for the item bought; the client pays it through the native billing, which answers unpaid, so no 1513 push follows.
+            On<CTS_ShopBuy_MSG>(P.Id.CtsShopBuy, (c, m) =>
+            {
+                var tt = Shop().FirstOrDefault(s => s.Id == m.ShopId);
+                if (tt == null) return new STC_ShopBuy_MSG { Result = 1220 };
+                string order = c.Acc.UserId + "-" + (c.Acc.Orders.Count + 1);
+                c.Acc.Orders[order] = tt.Id;
+                return new STC_ShopBuy_MSG
+                {
+                    ShopObj = tt, Extension = order, Level = c.Acc.CurrentLevel, Name = c.Acc.Name, ServerId = "1", ServerName = "local",
+                    Address = m.Url, CurrencyType = "CNY", Ip = "127.0.0.1",
+                    Sign = Convert.ToHexString(System.Security.Cryptography.MD5.HashData(System.Text.Encoding.UTF8.GetBytes(order + tt.ProductId + tt.Price + c.Acc.Token))),
+                };
+            });
             On<CTS_YUEKA_GET_INFO_MSG>(P.Id.CtsYuekaGetInfo, (c, m) => new STC_YUEKA_GET_INFO_MSG { LastGetTime = c.Acc.MonthCardLast, YueKaEndTime = c.Acc.MonthCardEnd });
             On<CTS_YUEKA_GET_MSG>(P.Id.CtsYuekaGet, (c, m) =>
             {
@@ -227,18 +239,24 @@ namespace GameServer
                 return r;
             });
 
-            // Red envelopes, in cents: a first clear of a stage offers one; nothing is ever paid out.
+            // Red envelopes, in cents. A stage not cleared yet offers one level-pass envelope and, from level 2 (the client's
+            // item-envelope tutorial level), one envelope hidden in an item; each HongBao_Get pays the next offer of its type.
             On<PHongBao.CTS_HongBao_Enter_Stage_MSG>(P.Id.CtsHongBaoEnterStage, (c, m) =>
             {
-                c.Acc.HongBaoOffer = c.Acc.LevelStars.ContainsKey(m.StageId) ? 0 : 10;
-                // From level 2 (the client's item-envelope tutorial level) a level not passed yet also hides one envelope in an item.
-                return new PHongBao.STC_HongBao_Enter_Stage_MSG { TongGuanAmount = c.Acc.HongBaoOffer, YuanSuAmount = c.Acc.HongBaoOffer > 0 && m.StageId >= 2 ? 1 : 0 };
+                bool first = !c.Acc.LevelStars.ContainsKey(m.StageId);
+                var r = new PHongBao.STC_HongBao_Enter_Stage_MSG { TongGuanAmount = first ? Conf.TongGuanCents : 0, YuanSuAmount = first && m.StageId >= 2 ? 1 : 0 };
+                c.Acc.HongBaoOffers.Clear();
+                if (r.TongGuanAmount > 0) c.Acc.HongBaoOffers[PHongBao.HongBaoType.TongGuan] = new System.Collections.Generic.Queue<int>(new[] { r.TongGuanAmount });
+                c.Acc.HongBaoOffers[PHongBao.HongBaoType.StageYuanSu] = new System.Collections.Generic.Queue<int>(Enumerable.Repeat(Conf.YuanSuCents, r.YuanSuAmount));
+                return r;
             });
+            // Paid where the client puts it: level-pass and quest envelopes (HongBaoPanel) are being processed, the others
+            // (ChuXuHongBaoPanel) go into the piggy bank.
             On<PHongBao.CTS_HongBao_Get_MSG>(P.Id.CtsHongBaoGet, (c, m) =>
             {
-                int money = c.Acc.HongBaoOffer;
-                c.Acc.HongBaoOffer = 0;
-                c.Acc.HongBaoProcessing += money;
+                int money = c.Acc.HongBaoOffers.TryGetValue(m.Type, out var offers) && offers.Count > 0 ? offers.Dequeue() : 0;
+                if (m.Type == PHongBao.HongBaoType.TongGuan || m.Type == PHongBao.HongBaoType.Quest) c.Acc.HongBaoProcessing += money;
+                else c.Acc.CunQianGuan += money;
                 return new PHongBao.STC_HongBao_Get_MSG { Money = money };
             });
             On<PHongBao.CTS_HongBao_Get_YuE_MSG>(P.Id.CtsHongBaoGetYuE, (c, m) => new PHongBao.STC_HongBao_Get_YuE_MSG { AvailableBalance = c.Acc.HongBaoAvailable, ProcessingAmount = c.Acc.HongBaoProcessing, CunQianGuan = (int)c.Acc.CunQianGuan });
@@ -248,7 +266,12 @@ namespace GameServer
                 r.DangWei.AddRange(Conf.CashLevels.Select((d, i) => new PHongBao.HongBaoDangWei { Id = d.id, OpenLevel = d.openLevel, Money = d.cents, IsNew = i == 0 }));
                 return r;
             });
-            On<PHongBao.CTS_HongBao_Ti_Xian_MSG>(P.Id.CtsHongBaoTiXian, (c, m) => new PHongBao.STC_HongBao_Ti_Xian_MSG { IsSuccess = false });
+            // The server approves a tier the balance covers; the payout itself is the native SDK's (refused by its stand-in).
+            On<PHongBao.CTS_HongBao_Ti_Xian_MSG>(P.Id.CtsHongBaoTiXian, (c, m) =>
+            {
+                var d = Conf.CashLevels.FirstOrDefault(x => x.id == m.DangWeiId);
+                return new PHongBao.STC_HongBao_Ti_Xian_MSG { IsSuccess = d.id > 0 && c.Acc.CurrentLevel >= d.openLevel && c.Acc.HongBaoAvailable >= d.cents };
+            });
             On<PHongBao.CTS_HongBao_Get_CunQianGuan_MSG>(P.Id.CtsHongBaoGetCunQianGuan, (c, m) =>
             {
                 int money = (int)c.Acc.CunQianGuan;

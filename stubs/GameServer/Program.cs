@@ -11,11 +11,12 @@ using PAccount;
 
 namespace GameServer
 {
-    // What a handler sees: the caller's account (null before login) and the envelope's account block.
+    // What a handler sees: the caller's account (null before login) and the envelope's account block; Error fails the whole batch.
     class Ctx
     {
         public Account Acc;
         public PDef.Account Env;
+        public int Error;
     }
 
     static partial class Handlers
@@ -103,7 +104,8 @@ namespace GameServer
                 {
                     int mid = req.MsgIdAll[i];
                     IMessage answer = Handlers.Http.TryGetValue(mid, out var h) ? h(ctx, req.RequestAll[i].ToByteArray()) : null;
-                    if (answer == null) Console.WriteLine("no handler for " + mid);
+                    rsp.ErrorCode = ctx.Error;
+                    if (answer == null && ctx.Error == 0) Console.WriteLine("no handler for " + mid);
                     rsp.MsgIdAll.Add(mid + 1);
                     rsp.ResponseAll.Add(answer == null ? ByteString.Empty : answer.ToByteString());
                 }

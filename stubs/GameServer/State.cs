@@ -39,12 +39,13 @@ namespace GameServer
         public Dictionary<int, long> ShareTimes = new Dictionary<int, long>();
         public int AdHubFlag;
         public long HongBaoAvailable, HongBaoProcessing, CunQianGuan;
-        public int HongBaoOffer;
+        public Dictionary<PHongBao.HongBaoType, Queue<int>> HongBaoOffers = new Dictionary<PHongBao.HongBaoType, Queue<int>>(); // the current stage's envelopes
         public Dictionary<int, long> QuestTotals = new Dictionary<int, long>();
         public HashSet<string> QuestsTaken = new HashSet<string>();
         public List<(int id, Google.Protobuf.IMessage msg)> Pushes = new List<(int, Google.Protobuf.IMessage)>();
         public List<Mail> Mails = new List<Mail>();
         public Dictionary<int, int> ShopLimits = new Dictionary<int, int>();
+        public Dictionary<string, int> Orders = new Dictionary<string, int>(); // order id (STC_ShopBuy.Extension) -> shop id, none paid
         // guild side
         public long UnionId;
         public long LastAskLive;
