@@ -23,7 +23,8 @@ namespace GameServer
             On<CTS_Bulletin_MSG>(P.Id.CtsBulletin, (c, m) => new STC_Bulletin_MSG { Text = "Welcome, " + c.Acc.Name + "! Server time " + DateTime.Now.ToString("yyyy-MM-dd HH:mm") + ", " + Store.Accounts.Count + " players." });
         }
 
-        // Finds the account by user id + token, else by the SDK uid, else creates it; reissues the token.
+        // Finds the account by user id + token, else by the SDK uid, else creates it; its token is issued once, so every
+        // copy of the game signed in to the account plays on (their action batches are checked against one sequence).
         static STC_AccountLogin_MSG Login(Ctx c, Account known)
         {
             var env = c.Env;
@@ -31,7 +32,7 @@ namespace GameServer
             if (a == null && long.TryParse(env.UserId, out long uid) && Store.Accounts.TryGetValue(uid, out var byId) && byId.Token == env.Token) a = byId;
             if (a == null && !string.IsNullOrEmpty(env.GameId)) a = Store.ByGameId(env.GameId);
             if (a == null) a = Store.Create(env.GameId);
-            a.Token = Store.NewToken();
+            if (a.Token == "") a.Token = Store.NewToken();
             var r = new STC_AccountLogin_MSG
             {
                 UserId = a.UserId.ToString(), Token = a.Token, Archversion = a.ArchVersion, Name = a.Name,
