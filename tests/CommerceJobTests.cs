@@ -15,6 +15,8 @@ namespace Tests
                 "show UICamera/MainUI", "tap " + Hall + "HomePanel/activityBtns/yiyuanBtn", "wait 1", "show UICamera/MainUI/YiYuanPanel");
             Assert.Contains("\"6元\"", output);
             Assert.Contains("(ShopBuyRequest)", output);
+            // The server made the order (Result 0): the native billing was asked to pay it and answered unpaid.
+            Assert.Contains("OnShopBuyResponse => ErrorCode:0", output);
             Assert.Contains("\"pay_fail\"", output);
             Assert.DoesNotContain("OnChargSuccess", output);
             Assert.Contains("ItemPrefab(Clone)", output);
@@ -27,14 +29,37 @@ namespace Tests
                 "tap UICamera/MainUI/MonthCardPanel/btns/discountBuyBtn", "wait 1.5", "show UICamera/MainUI");
             Assert.Contains("Active_MonthCardGetInfo_Request", output);
             Assert.Contains("\"MonthCardDes_1_1\"", output);
+            Assert.Contains("OnShopBuyResponse => ErrorCode:0", output);
             Assert.Contains("\"pay_fail\"", output);
         }
 
         [Fact]
-        public void PiggyBankOpensFromTheTopBar()
+        public void PiggyBankFilledInLevelTwoIsWithdrawnAndItsCashOutRefused()
         {
-            string output = GameRun.InHall("tap " + Hall + "TopBasicPanel/PiggyBank/Img", "wait 1", "show UICamera/UICanvas/ChuXuHongBaoPanel");
-            Assert.Contains("\"Cash_Remain_Money\"", output);
+            const string pig = "UICamera/UICanvas/ChuXuHongBaoPanel/root/";
+            // Level 2's item envelope (its tutorial cell) goes into the piggy bank; the level is left from its settings.
+            string output = GameRun.InHall("tap " + Hall + "HomePanel/LevelButton/levelBtn/levelBtn", "wait 2",
+                "tap UICamera/MainUITop/PreparePlayPanel/playBtnEffect/playBtn", "wait 9",
+                "tap UICamera/UICanvas/GamePlayPanel/GamePlay/Cells/CellItem(Clone)[25]/Render", "wait 2",
+                "tap " + pig + "GameContainer/GetContainer/GetBtn", "wait 2", "tap " + pig + "GameContainer/BackContainer/BackBtn", "wait 1",
+                "tap UICamera/UICanvas/GamePlayPanel/UILayer/BottomPanel/settingPanel/setting", "wait 1",
+                "tap UICamera/UICanvas/GamePlayPanel/UI2/settingPanel/items/Setting3", "wait 1",
+                "tap UICamera/UICanvas/GamePlayPanel/UI2/settingPanel/exit/bgMiddle/sureBtn", "wait 3",
+                "tap UICamera/UI2/LoseClearPanel/bg/normalClosedBtn", "wait 6", "show " + Hall + "TopBasicPanel/PiggyBank",
+                "tap " + Hall + "TopBasicPanel/PiggyBank/Img", "wait 1", "show " + pig + "MainContainer",
+                "tap " + pig + "MainContainer/GetBtn", "wait 1.5", "show UICamera/UICanvas/SimpleTipPanel", "tap " + pig + "Close", "wait 1",
+                "tap " + Hall + "buttomPanel/hbBtn", "wait 1", "show UICamera/MainUI/CashOutPanel/cash/balance",
+                "tap UICamera/MainUI/CashOutPanel/task/taskInfo", "tap UICamera/MainUI/CashOutPanel/cash/cashBtn", "wait 1",
+                "show UICamera/UICanvas/SimpleTipPanel");
+            Assert.DoesNotContain("tap: ", output);
+            Assert.Contains("OnHongBaoGet() 0 Money:100", output);
+            Assert.Contains("PiggyBank\n  Img\n    Text \"1元\"\n  RedPoint", output);
+            Assert.Contains("GetBtn [base_btn_lv01]", output);
+            Assert.Contains("Text \"Cash_Get_Success\"", output);
+            Assert.Contains("balance\n  value \"1元\"", output);
+            // The 0.3元 tier is judged by the server and refused by the native cash-out.
+            Assert.Contains("(Active_CashOutJudge_Request)", output);
+            Assert.Contains("Text \"Cash_CashOutEvent_2\"", output);
         }
 
         [Fact]

@@ -74,17 +74,22 @@ namespace Tests
         }
 
         [Fact]
-        public void ProfileShowsTheNameAndChangeNameAsksTheCost()
+        public void ProfileShowsTheNameAndChangeNameRefusesATakenOne()
         {
             using var server = new GameServer();
-            string dir = GameRun.KnownUser(server);
-            const string b = Hall + "/buttomPanel";
-            string output = GameRun.Play(dir, server, "wait 6", "tap " + b + "/funcsBtn", "tap " + b + "/exFuns/selfInfoBtn", "wait 0.5",
+            const string b = Hall + "/buttomPanel", change = "UICamera/MainUI/ChangeNamePanel";
+            string[] rename = { "wait 6", "tap " + b + "/funcsBtn", "tap " + b + "/exFuns/selfInfoBtn", "wait 0.5",
                 "show UICamera/MainUI/SelfInfoPanel", "tap UICamera/MainUI/SelfInfoPanel/bg/nameBg/btn", "wait 1",
-                "show UICamera/MainUI/ChangeNamePanel");
-            Assert.Contains("name \"Player", output);
-            Assert.Contains("(ChangeNameCostRequest)", output);
-            Assert.Contains("ChangeNamePanel\n  okBtn", output);
+                "show " + change, "type " + change + "/input Ann", "tap " + change + "/okBtn", "wait 1", "show UICamera/UICanvas/SimpleTipPanel" };
+            string first = GameRun.Play(GameRun.KnownUser(server), server, rename);
+            Assert.Contains("name \"Player", first);
+            Assert.Contains("(ChangeNameCostRequest)", first);
+            Assert.Contains("ChangeNamePanel\n  okBtn", first);
+            Assert.Contains("Text \"CHANGE_NAME_SUCC\"", first);
+            // Another player asks for the name the first one holds now.
+            string second = GameRun.Play(GameRun.KnownUser(server), server, rename);
+            Assert.Contains("(ChangeNameRequest)", second);
+            Assert.Contains("Text \"CHANGE_NAME_REPEAT\"", second);
         }
 
         [Fact]

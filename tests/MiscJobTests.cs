@@ -1,10 +1,13 @@
 using System;
+using System.IO;
 using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
 using Xunit;
 
 namespace Tests
 {
-    // J16 level-pass red envelope, J31 share from the win screen, J33 resync when the network returns.
+    // J16 level-pass red envelope, J31 share from the win screen, J33 resync when the network returns and after another copy played.
     public class MiscJobTests
     {
         const string Force = "UICamera/Tutorial/TutorialPanel/TutorialForcePart(Clone)";
@@ -70,6 +73,28 @@ namespace Tests
             int login = after.IndexOf("(LoginRequest)");
             Assert.True(login > 0 && after.IndexOf("(PingRequest)") > login && after.IndexOf("(ZJBTaskRequest,") > login, after);
             Assert.Contains("activityBtns2\n  sign7", after);
+        }
+
+        [Fact]
+        public void J33_AnAccountPlayedOnInAnotherCopyAsksToReloadItsData()
+        {
+            using var server = new GameServer();
+            string dir = GameRun.KnownUser(server), copy = GameRun.NewDataDir();
+            File.Copy(Path.Combine(dir, "native_sdk_user.txt"), Path.Combine(copy, "native_sdk_user.txt"));
+            const string prepare = "UICamera/MainUITop/PreparePlayPanel/bg0/bgMiddle/Item1", panel = "UICamera/UICanvas/SwitchBagVersionPanel";
+            // While the first copy waits in the hall, the second (new data folder, same SDK user) wins level 1 on the account.
+            var first = Task.Run(() => GameRun.Play(dir, server, "wait 60", "tap UICamera/UICanvas/MainPanel/HomePanel/LevelButton/levelBtn/levelBtn",
+                "wait 2", "tap " + prepare, "wait 1", "tap UICamera/MainUI/BuyGoodPanel/buyBtn", "wait 8", "show " + panel,
+                "tap " + panel + "/Button", "wait 3", "show " + panel));
+            Thread.Sleep(3000);
+            GameRun.Play(copy, server, LevelJobTests.WinFirstLevel);
+            string output = first.Result;
+            // The first copy's booster purchase is numbered where the other copy's level already is: answered 4.
+            Assert.Contains("数据不同步", output);
+            Assert.Contains("SwitchBagVersionPanel\n  Text \"BAG_VERSION_NOT_MATCH_RELOGIN\"", output);
+            int synced = output.IndexOf("SynAllResponse handlesuccess");
+            Assert.True(synced > 0, output);
+            Assert.Contains("show: no active object at " + panel, output.Substring(synced));
         }
     }
 }
