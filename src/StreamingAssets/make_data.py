@@ -1,7 +1,8 @@
 # Writes the config tables (data/<asset>.bytes) and the level files (<n>.txt) beside this script.
 # Table layout (read by Conf*.Parse through Utils.ReadStream): int lead, string tableName, short nCols,
 # nCols x (string name, string type), int nRows, rows. Little-endian; string = uint16 byte length + UTF-8;
-# arrays = int16 count + elements. Texts are not known: a text cell holds its key's own name.
+# arrays = int16 count + elements. Texts are not known: a text cell holds its key's own name (and the
+# placeholders of the values the code formats into it).
 # Level files: XData records (XDataReader.cs), varints, no header.
 import os, re, struct
 
@@ -48,7 +49,7 @@ P = {
     'LifeInitValue': 5, 'LifeLevelCost': 1, 'LifeRecoverCD': 1800, 'LifeRecoverValue': 1,  # g: max lives, seconds per life
     'LifeDBRecoverValue': 1, 'LifeGuildAskHelpCD': 3600, 'UNION_HELP_LIFT_MAX': 5,  # g
     'STAR_CHEST_MAX': 3, 'ITEM_IN_TIPS': 4, 'MAX_ENTER_LEVEL': LEVELS,  # g (divisors non-zero)
-    'MARQUEE_NUM': 1, 'MARQUEE_CD': '0,60,120',  # g: hour,min,max seconds
+    'MARQUEE_NUM': 1, 'MARQUEE_CD': '24,10,20',  # g: hour,min,max seconds; one entry for every hour below 24
     'NET_CONNECT_TIMEOUT_TIME': 3, 'NET_TIMEOUT_TIME': 5, 'NET_RECONN_TIMES': 3,  # the code's own defaults
     'NET_NONET_WAIT_TIME': 3, 'NET_PROTOCOL_MAX_COUNT': 5,
     'SECURITY_SDK': 0, 'LOSSING_BACK_DAY': 7, 'LOSSING_BACK_WEIGHT1': 1, 'LOSSING_BACK_WEIGHT2': 1,  # g
@@ -73,17 +74,34 @@ ITEMS = [1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 15, 16, 17, 38, 40, 41, 
 ITEM_DESC = 9000000  # language ids for ConfItem.describe
 # Texts the code splits on '&', with their number of parts (MonthCardPanel, CashOutPanel).
 SPLIT = {'MonthCardDes_1': 3, 'MonthCardDes_2': 3, 'MonthCardDes_3': 3, 'Cash_Des1': 2, 'Cash_Des2': 2, 'Cash_CashOutEvent': 3}
-lang = [[i, k, '&'.join(k + '_%d' % j for j in range(1, SPLIT[k] + 1)) if k in SPLIT else k] for k, i in sorted(consts('PackagedLanguage'), key=lambda x: x[1])]
+# Texts the code formats (string.Format(PackagedLanguage.X_toString(), values)): the key name and a placeholder a value.
+TOKEN = re.compile(r'"(?:\\.|[^"\\])*"|\'(?:\\.|[^\'\\])*\'|[()\[\]{},]')
+FORMAT = {}
+for d, _, files in os.walk(SRC):
+    for f in files:
+        code = open(os.path.join(d, f), encoding='utf-8').read() if f.endswith('.cs') else ''
+        for m in re.finditer(r'string\.Format\s*\(\s*PackagedLanguage\.(\w+)_toString\s*\(\s*\)', code):
+            depth, n = 1, 0
+            for tok in TOKEN.finditer(code, m.end()):
+                c = tok.group()
+                depth += c in '([{'
+                depth -= c in ')]}'
+                n += c == ',' and depth == 1
+                if not depth: break
+            FORMAT[m.group(1)] = max(FORMAT.get(m.group(1), 0), n)
+lang = [[i, k, '&'.join(k + '_%d' % j for j in range(1, SPLIT[k] + 1)) if k in SPLIT else ' '.join([k] + ['{%d}' % j for j in range(FORMAT.get(k, 0))])]
+        for k, i in sorted(consts('PackagedLanguage'), key=lambda x: x[1])]
 lang += [[ITEM_DESC + i, 'item_desc_%d' % i, 'item_desc_%d' % i] for i in ITEMS]
 err = [[i, k] for k, i in sorted(consts('PackagedErrorCode'), key=lambda x: x[1])]
 lv = range(1, LEVELS + 1)
 none = []
 rows = {
     'ConfActivity': [[101, 1, 5, 0, '', 0, 0, '']],  # star tournament; open level (g)
+    'ConfActReward': [[1, 10, 300, ''], [2, 10, 200, ''], [3, 10, 100, '']] + [[r, 5, 1, ''] for r in range(4, 11)],  # g: star tournament rank, item, count
     'ConfChannel': [[1, 'default', '']],
     'ConfDifficulty': [[l, 3, 25, 25, 25, 25, 5, [5], [1]] for l in lv],  # g
     'ConfErrorCode': err,
-    'ConfItem': [[i, 'item_%d' % i, 'item_%d' % i, 'item_%d' % i, i, 0, 100, 1, '', ITEM_DESC + i] for i in ITEMS],
+    'ConfItem': [[i, 'item_%d' % i, 'item_%d' % i, 'item_%d' % i, i, 0, 100, 10, '', ITEM_DESC + i] for i in ITEMS],  # costWay 10: diamonds
     'ConfLanguage': lang,
     'ConfLevelShow': [[l, 0, 0, '', 0, '', 0] for l in lv],
     'ConfParam': params,

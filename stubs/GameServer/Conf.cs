@@ -6,6 +6,7 @@ namespace GameServer
         public const int Diamond = 10; // EItemType.FakeDiamond, the balance STC_*.Diamond carries
         public const int Coins = 1; // EItemType.Coins, kept by the client; the first guild join adds some
         public const int StarWorth = 10; // coins per newly earned star (ConfStageStarWorth)
+        public const int ItemCost = 100; // diamonds a bought item costs (ConfItem.cost, costWay 10)
         public const int StarsPerAward = 30, PhaseAward = 200;
         public const int TurnsPerDay = 5, TurnCoolSeconds = 60, TurnFragments = 10;
         public const int GoldAdsPerDay = 5, GoldPerAd = 100, TiliAdsPerDay = 3, ItemAdsPerDay = 3;

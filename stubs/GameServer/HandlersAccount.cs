@@ -84,7 +84,7 @@ namespace GameServer
                 int v1 = (int)act.Value1, v2 = (int)act.Value2, v3 = (int)act.Value3;
                 switch ((int)act.Operation)
                 {
-                    case 0: Store.Credit(a, (v1, v2)); break;
+                    case 0: Store.Credit(a, (v1, v2)); Store.Take(a, Conf.Diamond, Conf.ItemCost * v2); break;
                     case 1: Store.Take(a, v1, 1); break;
                     case 4: a.Bag[12] = v1; break;
                     case 5:
