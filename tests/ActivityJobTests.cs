@@ -60,11 +60,17 @@ namespace Tests
         }
 
         [Fact]
-        public void StarTournamentButtonOpensItsPanel()
+        public void StarTournamentButtonOpensItsPanelAndItsHelpWithTheRankRewards()
         {
-            string output = GameRun.InHall("tap " + Acts + "starTournament", "wait 2", "show UICamera/MainUI");
+            string output = GameRun.InHall("tap " + Acts + "starTournament", "wait 2", "show UICamera/MainUI", "tap UICamera/MainUI/StarTournamentPanel/bg2/help",
+                "wait 1", "show UICamera/MainUI/StarChangllgeInfoPanel", "tap UICamera/MainUI/StarChangllgeInfoPanel/bg/closeBtn", "wait 1", "show UICamera/MainUI");
             Assert.Contains("Activity_List_Request", output);
-            Assert.Matches("StarTournament(NoOpen)?Panel", output);
+            Assert.DoesNotContain("tap: ", output);
+            // The known user is first with level 1's stars; the help lists the rewards by rank (ConfActReward).
+            Assert.Contains("rankImage1 [guide_icon_1]\n              name \"Player", output);
+            Assert.Contains("Rank \"第 1 名\"\n                Reward\n                  Image [p_diamod]\n                  Bg\n                    value \"300\"", output);
+            Assert.Contains("Rank \"第 3 名\"", output);
+            Assert.DoesNotContain("StarChangllgeInfoPanel", output.Substring(output.LastIndexOf("\nMainUI\n")));
         }
 
         [Fact]

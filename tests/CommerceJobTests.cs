@@ -34,7 +34,7 @@ namespace Tests
         public void PiggyBankOpensFromTheTopBar()
         {
             string output = GameRun.InHall("tap " + Hall + "TopBasicPanel/PiggyBank/Img", "wait 1", "show UICamera/UICanvas/ChuXuHongBaoPanel");
-            Assert.Contains("\"Cash_Remain_Money\"", output);
+            Assert.Contains("\"Cash_Remain_Money 0\"", output);
         }
 
         [Fact]

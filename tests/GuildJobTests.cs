@@ -78,7 +78,7 @@ namespace Tests
                 "tap " + skill + "/btnGet", "wait 0.5", "show UICamera/UICanvas/SimpleTipPanel");
             Assert.Contains("txtValue \"1小时\"", output);
             Assert.Contains("txtValue \"4小时\"", output);
-            Assert.Contains("tip1 \"GuildSkill_Get_1\"", output);
+            Assert.Contains("tip1 \"GuildSkill_Get_1 Rocket 60 Rocket\"", output);
             Assert.Matches("btnGet \\[base_btn_hui01\\]\\s+Image\\s+Text \"0?3:59:", output);
             Assert.Contains("Text \"UNION_SKILL_CD_ERROR\"", output);
         }

@@ -64,7 +64,7 @@ namespace Tests
             string panel = output.Substring(output.IndexOf("SettingPanel\n"));
             Assert.Contains("voiceBtnBg\n    togBg\n      open\n", panel);
             Assert.Contains("musicBtnBg\n    togBg\n      open\n", panel);
-            Assert.Contains("\"SettingSpeedTip\"", panel);
+            Assert.Contains("\"SettingSpeedTip 2\"", panel);
             // Logged off: the login stage signs in anew (the SDK's account) and enters the hall again.
             string after = output.Substring(output.IndexOf("DataBase Closed"));
             Assert.Contains("loginstage start", after);
@@ -93,10 +93,11 @@ namespace Tests
             using var server = new GameServer();
             string dir = GameRun.KnownUser(server);
             SetLevel(dir, 3);
-            string output = GameRun.Play(dir, server, "wait 6", "show UICamera/MainUI", "wait 7");
+            string output = GameRun.Play(dir, server, "wait 6", "show UICamera/MainUI", "wait 40");
             Assert.Contains("(BulletinRequest)", output);
             Assert.Contains("text \"Welcome,", output);
-            Assert.Contains("AddMsg => msg:ti_xian_str", output);
+            // Every 10 to 20 seconds a masked phone number cashes out an amount of ConfCash (1 or 5).
+            Assert.True(System.Text.RegularExpressions.Regex.Matches(output, @"AddMsg => msg:ti_xian_str 1[35678]\d\*{4}\d{4} [15] ").Count >= 2, output);
             Assert.Contains("mo.loopCount = 1", output);
         }
 

@@ -74,34 +74,38 @@ namespace Tests
         }
 
         [Fact]
-        public void J4_BoostersBoughtWithCoinsOnThePreparePanelAreThrownIntoLevelTwo()
+        public void J4_ABoosterBoughtWithDiamondsOnThePreparePanelIsThrownIntoLevelTwo()
         {
             using var server = new GameServer();
             string dir = GameRun.KnownUser(server);
-            string buy = "tap UICamera/MainUI/BuyGoodPanel/buyBtn";
-            string output = GameRun.Play(dir, server, Lines(OpenPrepare, "show " + Prepare + "/bg0",
-                "tap " + Prepare + "/bg0/bgMiddle/Item1", "wait 1", "show UICamera/MainUI/BuyGoodPanel", buy, "wait 1",
-                "tap " + Prepare + "/bg0/bgMiddle/Item4", "wait 1", buy, "wait 1",
-                "show " + Prepare + "/bg0/bgMiddle", "show UICamera/UICanvas/MainPanel/TopBasicPanel/coin", Play, "wait 9",
+            string buy = "tap UICamera/MainUI/BuyGoodPanel/buyBtn", diamond = "show UICamera/UICanvas/MainPanel/TopBasicPanel/diamond";
+            // The first day of the 7-day sign-in adds 100 diamonds to the 30 of level 1's stars.
+            string output = GameRun.Play(dir, server, Lines("wait 6", "tap UICamera/UICanvas/MainPanel/HomePanel/activityBtns2/sign7", "wait 1",
+                "tap UICamera/MainUI/Sign7Panel/Comp/Mask/Continter/rewardPart/Scroll View/Viewport/Content/GameObject[0]/btnSign", "wait 2",
+                "tap UICamera/MainUITop/OpenRewardPanel/closeBtn", OpenPrepare, diamond, "show " + Prepare + "/bg0",
+                "tap " + Prepare + "/bg0/bgMiddle/Item4", "wait 1", "show UICamera/MainUI/BuyGoodPanel", buy, "wait 1",
+                "tap " + Prepare + "/bg0/bgMiddle/Item1", "wait 1", buy, "wait 0.3", "show UICamera/UICanvas/SimpleTipPanel",
+                "tap UICamera/MainUI/BuyGoodPanel/bg/closedBtn", "wait 1", "show " + Prepare + "/bg0/bgMiddle", diamond, Play, "wait 9",
                 // Level 2's item-envelope tutorial: the highlighted cell, then the piggy-bank panel is closed.
                 "tap " + Cells + "[25]/Render", "wait 2", "tap UICamera/UICanvas/ChuXuHongBaoPanel/root/Close", "wait 0.8",
-                "show UICamera/UICanvas/GamePlayPanel/UILayer/BottomPanel/stepParent", "wait 1", "show UICamera/UICanvas/GamePlayPanel/GamePlay"));
+                "show UICamera/UICanvas/GamePlayPanel/UILayer/BottomPanel/stepParent"));
             Assert.DoesNotContain("tap: ", output);
-            // Level 2's goals and four boosters, the last being the three extra moves.
+            // Level 2's goals and four boosters, each priced in diamonds, the last being the three extra moves.
             Assert.Contains("image [T_S_red]", output);
             Assert.Contains("image [T_S_blue]\n        count\n          num \"15\"", output);
-            Assert.Contains("imgItem [item_52]", output);
-            Assert.Contains("buyBtn\n    icon [icon_gold_small]\n      value \"100\"", output);
-            // Bought with 2 x 100 of the 200 coins, both chosen.
-            Assert.Contains("Item1\n    imgItem [item_5]\n    Select", output);
+            Assert.Equal(4, System.Text.RegularExpressions.Regex.Matches(output, "\n      BuyInfo\n        Text \"100\"").Count);
+            Assert.Contains("buyBtn\n    icon [icon_diamond_small]\n      value \"100\"", output);
+            // 100 of the 130 diamonds buy the extra moves, chosen; the rocket's buy is refused with 30 left.
+            Assert.Contains("count \"130\"", output.Substring(output.IndexOf("\ndiamond\n")));
+            Assert.Contains("Text \"钻石不足，无法购买\"", output);
+            Assert.Contains("Item1\n    imgItem [item_5]\n    BuyInfo", output);
             Assert.Contains("Item4\n    imgItem [item_52]\n    Select", output);
-            Assert.Contains("count \"0\"", output.Substring(output.IndexOf("\ncoin\n")));
+            Assert.Contains("count \"30\"", output.Substring(output.LastIndexOf("\ndiamond\n")));
             Assert.Contains("name=2, life=", output);
             Assert.Contains("Yuansu:1,Level:2", output);
             Assert.Contains("level=2, step=4, tutorialType=Level", output);
-            // After the tutorial the rocket is thrown onto the board and the extra moves fly in.
+            // After the tutorial the extra moves fly in.
             Assert.Contains("FiveStep\n    icon [p_three]", output);
-            Assert.Contains("RocketItem(Clone)", output);
         }
 
         [Fact]
