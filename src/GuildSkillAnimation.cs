@@ -48,12 +48,13 @@ namespace IxroLia
 			// Replaces the self skill list with the server's list before the state is checked.
 			GuildManager.Instance.SelfSkillList = list;
 			switch (msg.State) {
-			// State 1 shows the receive tip only when guild skill 0 is cached; without it Over is
-			// never called here.
+			// State 1 shows the receive tip only when guild skill 0 is cached.
 			case 1:
 				var skillData = GuildManager.Instance.GetGuildSkill (0);
 				if (skillData != null) {
 					GuildSkillTipPanel.Tip (GuildSkillTipPanel.ESkillTipType.HaveGuildToReceive, skillData, Over);
+				} else {
+					Over ();
 				}
 				break;
             case 2:
@@ -62,7 +63,7 @@ namespace IxroLia
             case 0:
                 Over();
                 break;
-			// Unknown states do not call Over either.
+			// Unknown states do not call Over.
 			default:
 				break;
 			}

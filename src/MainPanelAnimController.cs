@@ -75,12 +75,13 @@ namespace IxroLia
             }
 
             var animations = new List<BaseMainPanelAnim>();
-            // Fixed order: bulletin, welfare gift, limited task, cash-out, and then the next-level
-            // prompt only when the level was entered normally.
+            // Fixed order: bulletin, welfare gift, limited task, cash-out, guild skill, and then the
+            // next-level prompt only when the level was entered normally.
             animations.Add(new OpenBulletinAnimation(ProcessNext));
             animations.Add(new WelfareGiftAnimation(ProcessNext));
             animations.Add(new OpenLimitedTaskAnimation(ProcessNext));
             animations.Add(new OpenCashOutAnimation(ProcessNext));
+            animations.Add(new GuildSkillAnimation(ProcessNext));
 			switch (LevelManager.Instance.LevelEnterType)
             {
                 case LevelEnterType.Normal:

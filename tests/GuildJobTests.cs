@@ -57,30 +57,46 @@ namespace Tests
             Task.WaitAll(Task.Run(() => GameRun.Play(a, server, LevelJobTests.WinFirstLevel)), Task.Run(() => GameRun.Play(b, server, LevelJobTests.WinFirstLevel)));
             var created = GameRun.Play(a, server, Create("Bees"));
             Assert.Contains("CtsUnionInfo", created);
-            var leader = Task.Run(() => GameRun.Play(a, server, "wait 5", TeamBtn, "wait 12", "show " + Panel + "/join/ChatPart"));
+            var leader = Task.Run(() => GameRun.Play(a, server, "wait 5", TeamBtn, "wait 12", "show " + Panel + "/join/ChatPart",
+                "tap " + Panel + "/join/toggleGroup/rankBtn", "wait 1.5", "show " + Panel + "/join/RankPart"));
             System.Threading.Thread.Sleep(6000);
             var joined = GameRun.Play(b, server, "wait 5", TeamBtn, "wait 1",
                 "tap " + Panel + "/noJoin/TeamPart/ScrollView/Viewport/Content/GuildInfoRecord(Clone)/joinBtn", "wait 1",
                 "tap UICamera/MainUI/GuildDetailInfoPanel/bg1/bgMiddle/joinBtn", "wait 2", "show UICamera/MainUI");
             Assert.Contains("GuildSkillTipPanel", joined);
             Assert.Matches("Player\\d+加入了公会", leader.Result);
+            // The rank tab lists the guilds the server ranks (HTTP 1266).
+            Assert.Matches("row0\\s+bg\\s+rank\\s+name \"Bees\"", leader.Result);
         }
 
         // J12: the skill tab shows the server's skill (duration, cooldown); receiving it starts the cooldown the
         // claim button counts down, and a second claim is refused by the server (UNION_SKILL_CD_ERROR 1229).
+        // Started again, the hall loads the player's skills (HTTP 1264): the countdown goes on and the skill's
+        // rocket is thrown into level 2.
         [Fact]
         public void GuildSkillIsReceivedOnceAndThenCoolsDown()
         {
-            string skill = Panel + "/join/SkillPart";
-            var output = LeaderPlays("Bees", "tap " + Panel + "/join/toggleGroup/skillBtn", "wait 1", "show " + skill + "/ScrollView",
+            using var server = new GameServer();
+            string dir = GameRun.KnownUser(server);
+            string skill = Panel + "/join/SkillPart", skillTab = "tap " + Panel + "/join/toggleGroup/skillBtn";
+            var output = GameRun.Play(dir, server, Create("Bees").Concat(new[] { skillTab, "wait 1", "show " + skill + "/ScrollView",
                 "tap " + skill + "/btnGet", "wait 1", "show UICamera/MainUI/GuildSkillTipPanel", "tap UICamera/MainUI/GuildSkillTipPanel/closeBtn", "wait 1",
-                TeamBtn, "wait 1", "tap " + Panel + "/join/toggleGroup/skillBtn", "wait 1.5", "show " + skill + "/btnGet",
-                "tap " + skill + "/btnGet", "wait 0.5", "show UICamera/UICanvas/SimpleTipPanel");
+                TeamBtn, "wait 1", skillTab, "wait 1.5", "show " + skill + "/btnGet",
+                "tap " + skill + "/btnGet", "wait 0.5", "show UICamera/UICanvas/SimpleTipPanel" }).ToArray());
             Assert.Contains("txtValue \"1小时\"", output);
             Assert.Contains("txtValue \"4小时\"", output);
             Assert.Contains("tip1 \"GuildSkill_Get_1\"", output);
             Assert.Matches("btnGet \\[base_btn_hui01\\]\\s+Image\\s+Text \"0?3:59:", output);
             Assert.Contains("Text \"UNION_SKILL_CD_ERROR\"", output);
+            var again = GameRun.Play(dir, server, "wait 8", TeamBtn, "wait 1", skillTab, "wait 1.5", "show " + skill + "/btnGet",
+                "tap UICamera/MainUI/TeamPanel/TeamPanel_Open(Clone)/closeBtn", "wait 1", "tap UICamera/UICanvas/MainPanel/HomePanel/LevelButton/levelBtn/levelBtn", "wait 2",
+                "tap UICamera/MainUITop/PreparePlayPanel/playBtnEffect/playBtn", "wait 9",
+                // Level 2's item-envelope tutorial: the highlighted cell, then the piggy-bank panel is closed.
+                "tap UICamera/UICanvas/GamePlayPanel/GamePlay/Cells/CellItem(Clone)[25]/Render", "wait 2", "tap UICamera/UICanvas/ChuXuHongBaoPanel/root/Close", "wait 1.8",
+                "show UICamera/UICanvas/GamePlayPanel/GamePlay");
+            Assert.Contains("UserUnionSkillRequest", again);
+            Assert.Matches("btnGet \\[base_btn_hui01\\]\\s+Image\\s+Text \"0?3:5\\d:", again);
+            Assert.Contains("RocketItem(Clone)", again);
         }
 
         // J13: the weekly guild battle button opens the ranking of unions with members, the own union with its rank reward.
