@@ -91,7 +91,9 @@ rows = {
     'ConfTutorials': [[1, [2, 6, 3, 6], [], 'Tutorial_1_01', [3, 6], [3, 6]]],  # level 1: the top colour-1 pair
     'Conflose': [[1, 10, 90, [8], [1], 1, 1], [2, 10, 150, [8, 5], [1, 1], 1, 1], [3, 10, 200, [8, 6], [1, 1], 0, 0]],  # g
     'ConfStageFullStarAward': [[1, 1, LEVELS, 1, 100, 5, 1, 0, 0, 0, 0, 0, 0]],  # g
-    'ConfStageStarAward': [[1, 1, 10, 1, 50, 5, 1, 0, 0], [2, 2, 10, 1, 50, 6, 1, 0, 0]],  # g
+    # g: yellow boxes (a star a level cleared, 6 at most) at 1, 3, 6; purple (the other stars, 12 at most) at 2, 6, 12
+    'ConfStageStarAward': [[1, 1, 1, 1, 50, 5, 1, 0, 0], [2, 1, 3, 1, 100, 6, 1, 0, 0], [3, 1, 6, 1, 200, 7, 1, 0, 0],
+                           [4, 2, 2, 1, 50, 6, 1, 0, 0], [5, 2, 6, 1, 100, 7, 1, 0, 0], [6, 2, 12, 1, 200, 5, 2, 0, 0]],
     'ConfSoundType': [[i, 'sound_%d.mp3' % i] for i in range(1, 165)],
     'ConfWeekLeiJiSign': [[d, 1, 50 * d] for d in range(1, 8)],  # g
     'ConfStarJam': [[1, 100], [2, 200], [3, 300]],  # g

@@ -56,7 +56,7 @@ namespace GameServer
 
         static StageInfo Stage(Account a)
         {
-            var s = new StageInfo { CurrentLevel = a.CurrentLevel, TotalHuangStar = a.TotalHuangStar, TotalZiStar = a.TotalZiStar, TotalCostHuangStar = a.CostHuang, TotalCostZiStar = a.CostZi };
+            var s = new StageInfo { CurrentLevel = a.CurrentLevel, TotalHuangStar = a.YellowStars, TotalZiStar = a.PurpleStars, TotalCostHuangStar = a.CostHuang, TotalCostZiStar = a.CostZi };
             s.OneStarStage.AddRange(a.LevelStars.Where(p => p.Value == 1).Select(p => p.Key));
             s.TwoStarStage.AddRange(a.LevelStars.Where(p => p.Value == 2).Select(p => p.Key));
             return s;

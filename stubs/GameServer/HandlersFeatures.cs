@@ -30,7 +30,7 @@ namespace GameServer
                 r.InfoList.AddRange(StarRanked().Select((a, i) => new PActivity.StarTourInfo { UserId = a.UserId.ToString(), Name = a.Name, Rank = i + 1, Star = a.TotalHuangStar, UnionName = Store.Unions.TryGetValue(a.UnionId, out var u) ? u.Name : "" }));
                 return r;
             });
-            On<CTS_BuffActivity_MSG>(P.Id.CtsBuffActivity, (c, m) => new STC_BuffActivity_MSG());
+            On<CTS_BuffActivity_MSG>(P.Id.CtsBuffActivity, (c, m) => { var r = new STC_BuffActivity_MSG(); r.Info.AddRange(Store.Buffs); return r; });
             // Cake tower and fruit party (win streaks) run for the current week from Conf.EventLevel on.
             On<CTS_Crown_MSG>(P.Id.CtsCrown, (c, m) =>
             {
@@ -77,18 +77,19 @@ namespace GameServer
             {
                 var r = new STC_Mail_Onekey_MSG();
                 foreach (var mail in c.Acc.Mails.Where(x => !x.Picked && x.Items.Count > 0))
-                {
                     r.Updates.AddRange(Pick(c.Acc, mail));
-                    r.Mails.Add(ToItem(mail));
-                }
+                // The client rebuilds its whole mail list from the reply (EmailUtil.OnMailOneKeyCallback).
+                r.Mails.AddRange(c.Acc.Mails.Select(ToItem));
                 return r;
             });
 
-            On<CTS_Turntable_MSG>(P.Id.CtsTurntable, (c, m) => Turntable(c.Acc));
-            On<CTS_Lottery_MSG>(P.Id.CtsLottery, (c, m) => Lottery(c.Acc, m.Ad));
+            // Below its open level the wheel has no slots (the info reply has no result code), and a spin or claim is refused with 1129.
+            On<CTS_Turntable_MSG>(P.Id.CtsTurntable, (c, m) => c.Acc.CurrentLevel < Conf.TurntableLevel ? new STC_Turntable_MSG() : Turntable(c.Acc));
+            On<CTS_Lottery_MSG>(P.Id.CtsLottery, (c, m) => c.Acc.CurrentLevel < Conf.TurntableLevel ? new STC_Lottery_MSG { Result = 1129 } : Lottery(c.Acc, m.Ad));
             On<CTS_TurntableReward_MSG>(P.Id.CtsTurntableReward, (c, m) =>
             {
                 var r = new STC_TurntableReward_MSG();
+                if (c.Acc.CurrentLevel < Conf.TurntableLevel) { r.Result = 1129; return r; }
                 if (c.Acc.TurnFragments < Conf.TurnFragments) { r.Result = 1128; return r; }
                 c.Acc.TurnFragments -= Conf.TurnFragments;
                 r.AwardItem.AddRange(Store.Credit(c.Acc, Conf.TurnFragmentAward));
@@ -101,6 +102,7 @@ namespace GameServer
                 var a = c.Acc;
                 var r = new STC_DoNoviceSign_MSG();
                 if (Store.Now >= Sign7End(a)) r.Result = 1132;
+                else if (a.CurrentLevel < Conf.Sign7Level) r.Result = 1131;
                 else if (!CanSign7(a, m.Day)) r.Result = 1140;
                 else
                 {
@@ -110,7 +112,7 @@ namespace GameServer
                 }
                 return r;
             });
-            On<CTS_WeekLeiJiSign_Get_Info_MSG>(P.Id.CtsWeekLeiJiSignGetInfo, (c, m) => new STC_WeekLeiJiSign_Get_Info_MSG { NextAwardIndex = WeekIndex(c.Acc), LastGetAwardTime = c.Acc.WeekLast });
+            On<CTS_WeekLeiJiSign_Get_Info_MSG>(P.Id.CtsWeekLeiJiSignGetInfo, (c, m) => new STC_WeekLeiJiSign_Get_Info_MSG { NextAwardIndex = WeekIndex(c.Acc) + 1, LastGetAwardTime = c.Acc.WeekLast });
             On<CTS_WeekLeiJiSign_Get_Award_MSG>(P.Id.CtsWeekLeiJiSignGetAward, (c, m) =>
             {
                 var a = c.Acc;
@@ -128,7 +130,7 @@ namespace GameServer
             {
                 var r = new PStage.STC_StageStarAwardOpen_MSG();
                 foreach (int t in new[] { 1, 2 })
-                    r.CurrentStarAward.Add(new PStage.StarInfo { StarType = t, Value = Taken(c.Acc, t) * Conf.StarsPerAward });
+                    r.CurrentStarAward.Add(new PStage.StarInfo { StarType = t, Value = Taken(c.Acc, t) });
                 r.FinishedStagePhaseId.AddRange(c.Acc.PhasesTaken);
                 return r;
             });
@@ -136,18 +138,24 @@ namespace GameServer
             {
                 var a = c.Acc;
                 var r = new PStage.STC_StageStarAwardGet_MSG { StarType = m.StarType };
-                int have = m.StarType == 2 ? a.TotalZiStar : a.TotalHuangStar, n = Taken(a, m.StarType) + 1;
-                if (have < n * Conf.StarsPerAward) { r.ErrorCode = 1174; return r; }
-                a.StarAwardsTaken[m.StarType] = n;
-                r.AwardId = (m.StarType - 1) * 100 + n;
-                r.AwardItems.AddRange(Store.Credit(a, (Conf.Diamond, 100 * n * (m.Ad ? 2 : 1))));
+                // The next box is the one of this type with the fewest stars above the last one taken (StarBoxesPanel.GetNextId).
+                var box = Conf.StarAwards.Where(b => b.type == m.StarType && b.stars > Taken(a, m.StarType)).OrderBy(b => b.stars).FirstOrDefault();
+                if (box.id == 0) { r.ErrorCode = 1163; return r; }
+                if ((m.StarType == 2 ? a.PurpleStars : a.YellowStars) < box.stars) { r.ErrorCode = 1174; return r; }
+                a.StarAwardsTaken[m.StarType] = box.stars;
+                r.AwardId = box.id;
+                r.AwardItems.AddRange(Store.Credit(a, box.items.Select(x => (x.pid, x.num * (m.Ad ? 2 : 1))).ToArray()));
                 return r;
             });
             On<PStage.CTS_StagePhaseAwardGet_MSG>(P.Id.CtsStagePhaseAwardGet, (c, m) =>
             {
                 var r = new PStage.STC_StagePhaseAwardGet_MSG { StagePhaseId = m.StagePhaseId };
+                // A phase is paid once all its levels have full stars (CollectStarsPanel.IsFullStar).
+                var phase = Conf.FullStarAwards.FirstOrDefault(p => p.id == m.StagePhaseId);
+                bool full = phase.id != 0 && Enumerable.Range(phase.minLevel, phase.maxLevel - phase.minLevel + 1).All(l => c.Acc.LevelStars.TryGetValue(l, out int s) && s >= 3);
+                if (!full) { r.ErrorCode = 1170; return r; }
                 if (!c.Acc.PhasesTaken.Add(m.StagePhaseId)) { r.ErrorCode = 1171; return r; }
-                r.AwardItems.AddRange(Store.Credit(c.Acc, (Conf.Diamond, Conf.PhaseAward)));
+                r.AwardItems.AddRange(Store.Credit(c.Acc, phase.items));
                 return r;
             });
 
@@ -310,13 +318,14 @@ namespace GameServer
             return r;
         }
 
-        static long Sign7End(Account a) => new DateTimeOffset(DateTimeOffset.FromUnixTimeMilliseconds(a.CreatedAt).LocalDateTime.Date.AddDays(7)).ToUnixTimeMilliseconds();
+        static long Sign7End(Account a) => new DateTimeOffset(DateTimeOffset.FromUnixTimeMilliseconds(a.CreatedAt).LocalDateTime.Date.AddDays(Store.Sign7Days)).ToUnixTimeMilliseconds();
         static bool CanSign7(Account a, int day) => day == a.Signed7.Count + 1 && day <= 7 && a.Count("sign7") == 0;
 
         static STC_NoviceSign_MSG Sign7(Account a)
         {
             var r = new STC_NoviceSign_MSG { ExpireTime = Sign7End(a), ResetTime = Store.NextMidnight };
             if (Store.Now >= r.ExpireTime) r.Result = 1132;
+            else if (a.CurrentLevel < Conf.Sign7Level) r.Result = 1131;
             for (int d = 1; d <= 7; d++)
             {
                 var info = new NoviceSignInfo { Day = d, Signed = a.Signed7.Contains(d), CanSign = CanSign7(a, d) };

@@ -33,6 +33,18 @@ namespace GameServer
         static void Main(string[] args)
         {
             Store.Port = args.Length > 0 ? int.Parse(args[0]) : 5080;
+            // GAME_SERVER_SIGN7_DAYS: days the 7-day sign-in runs (7 unless given); GAME_SERVER_BUFFS: the buff schedule,
+            // entries "buffId,start,end,lowLevel,highLevel" (times ISO 8601) split by ';' (none unless given).
+            if (int.TryParse(Environment.GetEnvironmentVariable("GAME_SERVER_SIGN7_DAYS"), out int days)) Store.Sign7Days = days;
+            foreach (string entry in (Environment.GetEnvironmentVariable("GAME_SERVER_BUFFS") ?? "").Split(';', StringSplitOptions.RemoveEmptyEntries))
+            {
+                var f = entry.Split(',');
+                Store.Buffs.Add(new PFeatures.BuffActivityInfo
+                {
+                    BuffId = (PFeatures.ActivityBuffId)int.Parse(f[0]), StartTime = DateTimeOffset.Parse(f[1]).ToUnixTimeMilliseconds(),
+                    EndTime = DateTimeOffset.Parse(f[2]).ToUnixTimeMilliseconds(), LowLevel = int.Parse(f[3]), HighLevel = int.Parse(f[4]),
+                });
+            }
             Handlers.RegisterAccount();
             Handlers.RegisterFeatures();
             Guild.Register(Handlers.Http);

@@ -25,14 +25,14 @@ namespace GameServer
         public Dictionary<int, int> Bag = new Dictionary<int, int>();
         public List<int> YinDao = new List<int>();
         public Dictionary<int, int> LevelStars = new Dictionary<int, int>();
-        public int CurrentLevel = 1, TotalZiStar, CostHuang, CostZi;
+        public int CurrentLevel = 1, CostHuang, CostZi;
         public long MaxActionSeq;
         public List<string> ActionLog = new List<string>();
         // activities, per account
         public HashSet<int> Signed7 = new HashSet<int>();
         public int WeekIndex; public long WeekLast;
         public int TurnFragments, TurnUsedToday; public long TurnCoolEnd;
-        public Dictionary<int, int> StarAwardsTaken = new Dictionary<int, int>();
+        public Dictionary<int, int> StarAwardsTaken = new Dictionary<int, int>(); // star type -> star count of the last box taken
         public HashSet<int> PhasesTaken = new HashSet<int>();
         public long MonthCardEnd, MonthCardLast;
         public Dictionary<string, int> DayCount = new Dictionary<string, int>();
@@ -52,6 +52,9 @@ namespace GameServer
         public Dictionary<int, long> SkillReceived = new Dictionary<int, long>();
 
         public int TotalHuangStar => LevelStars.Values.Sum();
+        // The client's yellow and purple stars (DBStageStar.UpdateData): a level's first clear gives one yellow, its other stars are purple.
+        public int YellowStars => LevelStars.Count;
+        public int PurpleStars => TotalHuangStar - LevelStars.Count;
 
         // Per-day counter, e.g. Count("gold") is the gold ads watched today.
         public int Count(string what) => DayCount.TryGetValue(Store.Today + what, out var n) ? n : 0;
@@ -83,6 +86,9 @@ namespace GameServer
         public static readonly Dictionary<long, Union> Unions = new Dictionary<long, Union>();
         static long nextUser = 10001, nextUnion = 1, nextMail = 1, nextHash = 1;
         public static int Port;
+        // Operator settings (Program.Main): the 7-day sign-in's length in days from the account's first day, the buff schedule.
+        public static int Sign7Days = 7;
+        public static readonly List<PFeatures.BuffActivityInfo> Buffs = new List<PFeatures.BuffActivityInfo>();
 
         public static long Now => DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
         public static string Today => DateTime.Now.ToString("yyyyMMdd");
