@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 namespace Tests
@@ -8,19 +9,53 @@ namespace Tests
         const string Home = "UICamera/UICanvas/MainPanel/HomePanel/";
         const string Acts = Home + "activityBtns2/";
 
+        const string CloseBulletin = "tap UICamera/MainUI/BulletinPanel/closedBtn"; // from level 3, once a day
+
         [Fact]
-        public void Sign7FirstDayIsSignedAndPaid()
+        public void Sign7OpensAtLevel3AndItsFirstDayIsSignedAndPaid()
         {
             const string rows = "UICamera/MainUI/Sign7Panel/Comp/Mask/Continter/rewardPart/Scroll View/Viewport/Content/";
-            string output = GameRun.InHall("show UICamera/UICanvas/MainPanel/TopBasicPanel/diamond", "tap " + Acts + "sign7", "wait 1", "show " + rows + "GameObject[0]",
-                "tap " + rows + "GameObject[0]/btnSign", "wait 2", "show " + rows.TrimEnd('/'),
-                "tap UICamera/MainUITop/OpenRewardPanel/closeBtn", "wait 3", "show UICamera/UICanvas/MainPanel/TopBasicPanel/diamond");
+            using var server = new GameServer();
+            string dir = GameRun.KnownUser(server);
+            // At level 2 the server refuses the 7-day sign-in (open at 3) and the turntable (open at 4): neither button shows.
+            string low = GameRun.Play(dir, server, "wait 8", "show " + Acts.TrimEnd('/'));
+            Assert.Contains("ErrorCode : 1131", low);
+            string buttons = low.Substring(low.IndexOf("activityBtns2\n"));
+            Assert.Contains("cakeTowerBtn", buttons);
+            Assert.DoesNotContain("sign7", buttons);
+            Assert.DoesNotContain("turntableBtn", buttons);
+            GameRun.WonLevelsBelow(dir, 3);
+            string output = GameRun.Play(dir, server, "wait 8", CloseBulletin, "wait 1", "tap " + Acts + "sign7", "wait 1", "show " + rows + "GameObject[0]",
+                "tap " + rows + "GameObject[0]/btnSign", "wait 2", "show " + rows.TrimEnd('/'), "show UICamera/MainUITop/OpenRewardPanel");
+            Assert.DoesNotContain("tap: ", output);
             Assert.Contains("(DoSign7Request)", output);
             int after = output.LastIndexOf("Content\n");
             Assert.Matches("txtTitleSh \"第1天\"\\s+btnSigned", output.Substring(after));
-            // The first day pays 100 diamonds.
-            var counts = System.Text.RegularExpressions.Regex.Matches(output, "diamond\n  Icon\n  num\n    count \"(\\d+)\"");
-            Assert.Equal(100, int.Parse(counts[counts.Count - 1].Groups[1].Value) - int.Parse(counts[0].Groups[1].Value));
+            // The first day pays 100 diamonds (closing the panels then starts level 3: the sign-in's one-time tutorial, TutorialOnceSign7).
+            Assert.Matches("icon \\[item_10\\]\\s+countBg\\s+count \"100\"", output.Substring(output.LastIndexOf("\nOpenRewardPanel\n")));
+        }
+
+        [Fact]
+        public void WeekSignShowsWhenTheSign7PeriodIsOverAndPaysDayOneOnce()
+        {
+            const string week = "UICamera/MainUI/WeekSignPanel";
+            // The operator's 7-day sign-in period set to 0 days: it is over at once and the weekly sign-in opens (level 4).
+            using var server = new GameServer(("GAME_SERVER_SIGN7_DAYS", "0"));
+            string dir = GameRun.KnownUser(server);
+            GameRun.WonLevelsBelow(dir, 4);
+            string[] open = { "tap " + Acts + "signWeek", "wait 1", "show " + week + "/Bg" };
+            string output = GameRun.Play(dir, server, new[] { "wait 8", CloseBulletin, "wait 1", "tap UICamera/MainUITop/WelfareGiftPanel/closeBlackBg", "wait 1" }
+                .Concat(open).Concat(new[] { "tap " + week + "/Bg/btnState/canGet", "wait 2", "show UICamera/MainUITop" }).ToArray());
+            Assert.DoesNotContain("tap: ", output);
+            // Day 1 of ConfWeekLeiJiSign (50 coins) is the one to claim, and is paid.
+            Assert.Contains("SignItem1\n      MainAwardItem\n        icon [item_1]\n        count \"50\"\n      CanGet", output);
+            Assert.Contains("(WeekSignAwardRequest)", output);
+            Assert.Contains("icon [item_1]\n          countBg\n            count \"50\"", output.Substring(output.LastIndexOf("MainUITop\n")));
+            // Started again the same day: day 1 is taken and there is nothing to claim.
+            string again = GameRun.Play(dir, server, new[] { "wait 8" }.Concat(open).ToArray());
+            string panel = again.Substring(again.IndexOf("\nBg\n"));
+            Assert.Contains("count \"50\"\n      AlreadyGet", panel);
+            Assert.Contains("btnState\n  btnState2\n  btnClose\n  AlreadyGet", panel);
         }
 
         [Fact]
@@ -28,19 +63,31 @@ namespace Tests
         {
             const string mail = "UICamera/MainUI/EmailPanel/mailPart/have/Scroll View/Viewport/Content/EmailRecord1(Clone)/";
             string output = GameRun.InHall("tap UICamera/UICanvas/MainPanel/buttomPanel/emailBtn", "wait 2", "show UICamera/MainUI/EmailPanel",
-                "tap " + mail + "bg", "wait 1", "tap UICamera/MainUITop/EmailOpenPanel/getBtn", "wait 2", "show UICamera/MainUITop");
+                "tap " + mail + "bg", "wait 1", "tap UICamera/MainUITop/EmailOpenPanel/getBtn", "wait 2", "show UICamera/MainUITop",
+                "tap UICamera/MainUITop/OpenRewardPanel/closeBtn", "tap UICamera/MainUITop/EmailOpenPanel/Mail/Email/mask/page/closeBtn", "wait 1",
+                // The one-key claim finds nothing left to pick; then the picked mail is opened and deleted.
+                "tap UICamera/MainUI/EmailPanel/mailPart/have/getAllBtn", "wait 2", "tap " + mail + "bg", "wait 1",
+                "tap UICamera/MainUITop/EmailOpenPanel/getBtn", "wait 2", "show UICamera/MainUI/EmailPanel/mailPart");
+            Assert.DoesNotContain("tap: ", output);
             Assert.Contains("titleTxt \"Welcome\"", output);
             Assert.Matches("剩余(29|30)天", output);
             Assert.Contains("contentTxt \"Welcome to the game! Here is a small gift.\"", output);
             Assert.Contains("(MailPickRequest)", output);
             Assert.Contains("txt [base_btn_txt_sc]", output);
             Assert.Contains("OpenRewardPanel", output);
+            Assert.Contains("(MailOneKeyRequest)", output);
+            Assert.Contains("(MailRemoveRequest)", output);
+            // Deleted, the mail leaves the list.
+            Assert.StartsWith("\nmailPart\n  noHave\n", output.Substring(output.LastIndexOf("\nmailPart\n")));
         }
 
         [Fact]
         public void TurntableSpinsOnceAndCoolsDown()
         {
-            string output = GameRun.InHall("tap " + Acts + "turntableBtn", "wait 1", "show UICamera/MainUI/TurntablePanel/bg0/turnTable",
+            using var server = new GameServer();
+            string dir = GameRun.KnownUser(server);
+            GameRun.WonLevelsBelow(dir, 4);
+            string output = GameRun.Play(dir, server, "wait 8", CloseBulletin, "wait 1", "tap UICamera/MainUITop/WelfareGiftPanel/closeBlackBg", "wait 1", "tap " + Acts + "turntableBtn", "wait 1", "show UICamera/MainUI/TurntablePanel/bg0/turnTable",
                 "tap UICamera/MainUI/TurntablePanel/lotteryBtn/btn", "wait 8", "show UICamera/MainUI/TurntablePanel", "show UICamera/MainUITop");
             int wheel = output.IndexOf("turnTable\n"), spin = output.IndexOf("(TurnTableLotteryRequest)");
             Assert.True(wheel >= 0 && spin > wheel, output);
@@ -51,12 +98,24 @@ namespace Tests
         }
 
         [Fact]
-        public void TaskPanelListsTheDailyTasks()
+        public void TaskPanelListsTheDailyTasksAndAFinishedTaskIsClaimed()
         {
-            string output = GameRun.InHall("tap UICamera/UICanvas/MainPanel/buttomPanel/taskBtn", "wait 2", "show UICamera/MainUI");
+            const string game = "UICamera/MainUI/LimitedGameTaskPanel/bg/gameShowGo";
+            using var server = new GameServer();
+            string dir = GameRun.KnownUser(server);
+            GameRun.WonLevelsBelow(dir, 3);
+            string output = GameRun.Play(dir, server, "wait 8", CloseBulletin, "wait 1", "tap UICamera/UICanvas/MainPanel/buttomPanel/taskBtn", "wait 2",
+                "show UICamera/MainUI", "tap UICamera/MainUI/LimitedGameTaskPanel/bg/frame/gameBtn", "wait 1", "show " + game,
+                "tap " + game + "/ScrollView/ViewPort/Content/GameTaskOneRecord(Clone)[0]/claimBtn", "wait 2", "show UICamera/MainUITop", "show " + game);
+            Assert.DoesNotContain("tap: ", output);
             Assert.Contains("LimitedGameTaskPanel", output);
             Assert.Contains("des \"Clear 100 pieces\"", output);
             Assert.Contains("des \"Use 2 boosters before levels\"", output);
+            // Level 3 reached: its task is finished, claimed and paid 500 diamonds.
+            Assert.Contains("claimBtn\n          des \"Reach level 3\"", output);
+            Assert.Contains("(ZBJGameTaskGetRewardRequest)", output);
+            Assert.Contains("icon [item_10]\n          countBg\n            count \"500\"", output);
+            Assert.Contains("claimedImage\n          des \"Reach level 3\"", output.Substring(output.LastIndexOf("\ngameShowGo\n")));
         }
 
         [Fact]
@@ -68,14 +127,30 @@ namespace Tests
         }
 
         [Fact]
-        public void CollectStarsAndStarBoxesShowTheStarCounts()
+        public void CollectStarsAndStarBoxesShowTheStarCountsAndABoxIsPaidItsItems()
         {
+            const string box = "UICamera/MainUI/StarBoxesPanel/Content/top/yellowBtnRoot/";
             string output = GameRun.InHall("tap " + Home + "activityBtns/collectStarsBtn", "wait 1", "show UICamera/MainUI", "key escape", "wait 1",
-                "tap " + Home + "activityBtns/starBoxesBtn", "wait 1", "show UICamera/MainUI");
+                "tap " + Home + "activityBtns/starBoxesBtn", "wait 1", "show UICamera/MainUI", "tap " + box + "btnState/canGet/canGet", "wait 2",
+                "show UICamera/MainUI/CollectGetRewardPanel/RewardList", "tap UICamera/MainUI/CollectGetRewardPanel/closeBtn", "wait 1",
+                "tap " + box + "stars/star1/btn", "wait 0.5", "show UICamera/MainUI/StarBoxesPanel");
+            Assert.DoesNotContain("tap: ", output);
             Assert.Contains("CollectStarsPanel", output);
             Assert.Contains("Text \"1-6关\"", output);
             Assert.Contains("StarBoxesPanel", output);
             Assert.Contains("(StageStarAwardOpenRequest)", output);
+            // Level 1 won with 3 stars: 1 yellow and 2 purple, each filling its first box (ConfStageStarAward).
+            Assert.Contains("Text \"1/1\"", output);
+            Assert.Contains("Text \"2/2\"", output);
+            // The yellow box pays its items, and the meter moves on to the next box (3 yellow stars).
+            Assert.Contains("(StageStarAwardGetRequest)", output);
+            string paid = output.Substring(output.IndexOf("\nRewardList\n"));
+            Assert.Contains("icon [item_1]\n    countBg\n      count \"50\"", paid);
+            Assert.Contains("icon [item_5]\n    countBg\n      count \"1\"", paid);
+            string after = output.Substring(output.LastIndexOf("\nStarBoxesPanel\n"));
+            Assert.Contains("canNotGet\n        Slider\n          Text \"0/2\"", after);
+            // The first box's preview shows the same items.
+            Assert.Contains("Item1\n          icon [item_1]\n          count \"50\"\n        Item2\n          icon [item_5]\n          count \"1\"", after);
         }
 
         [Fact]

@@ -15,13 +15,14 @@ namespace Tests
         public readonly System.Text.StringBuilder Log = new System.Text.StringBuilder();
         public string Url => "http://127.0.0.1:" + Port + "/game";
 
-        public GameServer()
+        /// <summary>Starts the server; settings are its environment variables, e.g. ("GAME_SERVER_SIGN7_DAYS", "0").</summary>
+        public GameServer(params (string name, string value)[] settings)
         {
             var l = new TcpListener(IPAddress.Loopback, 0);
             l.Start();
             Port = ((IPEndPoint)l.LocalEndpoint).Port;
             l.Stop();
-            process = GameRun.Start("GameServer", Port.ToString(), null);
+            process = GameRun.Start("GameServer", Port.ToString(), info => { foreach (var (name, value) in settings) info.Environment[name] = value; });
             process.OutputDataReceived += (s, e) => { lock (Log) Log.AppendLine(e.Data); };
             process.ErrorDataReceived += (s, e) => { lock (Log) Log.AppendLine(e.Data); };
             process.BeginOutputReadLine();
@@ -70,6 +71,19 @@ namespace Tests
             string dir = NewDataDir();
             Play(dir, server, LevelJobTests.WinFirstLevel);
             return dir;
+        }
+
+        /// <summary>Levels 2 up to below this one are won (3 stars) in the saved data: the next start sends the wins to the server and plays on at this level.</summary>
+        public static void WonLevelsBelow(string dir, int level)
+        {
+            foreach (string db in Directory.GetFiles(dir, "privenia_tap_db_*.db"))
+                using (var c = new SQLite.SQLiteConnection(db))
+                {
+                    // Unsent action logs (DBGameLogManager, operation 5 = a level won), numbered past the ones sent.
+                    for (int l = 2; l < level; l++)
+                        c.Execute("insert into tb_gameLog (Id, OpType, Param1, Param2, Param3, Param4) values (?, 5, ?, 3, 0, 0)", 100000 + l, l);
+                    c.Execute("update tb_bag set Amount = ? where Id = 17", level);
+                }
         }
 
         /// <summary>Plays these lines in the main hall of a known user on a server of its own.</summary>

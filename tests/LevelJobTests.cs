@@ -139,5 +139,21 @@ namespace Tests
             Assert.Contains("count \"4\"", after);
             Assert.DoesNotContain("已满", after);
         }
+
+        [Fact]
+        public void J26_NoLifeIsSpentOnLevelFiveWhileTheInfiniteLifeBuffRuns()
+        {
+            // The operator's buff schedule: infinite lives (ActivityBuffId.TiliUnlimited) from an hour ago to tomorrow, at every level.
+            var now = System.DateTimeOffset.UtcNow;
+            using var server = new GameServer(("GAME_SERVER_BUFFS", "2," + now.AddHours(-1).ToString("o") + "," + now.AddDays(1).ToString("o") + ",1,9999"));
+            string dir = GameRun.KnownUser(server);
+            GameRun.WonLevelsBelow(dir, 5);
+            string output = GameRun.Play(dir, server, Lines(OpenPrepare, "show UICamera/UICanvas/MainPanel/HomePanel/activityBtns3", Play, "wait 9", ExitLevel,
+                "tap UICamera/UI2/LoseClearPanel/bg/normalClosedBtn", "wait 6", "show " + Heart));
+            Assert.DoesNotContain("tap: ", output);
+            Assert.Contains("activityBtns3\n  LifeBuffBtn", output);
+            Assert.Contains("name=5, statu=Failed", output);
+            Assert.Contains("count \"5\"\n  time \"已满\"", output.Substring(output.LastIndexOf("\nheart\n")));
+        }
     }
 }

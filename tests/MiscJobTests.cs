@@ -66,10 +66,10 @@ namespace Tests
             Assert.Contains("go notfirst login  notNet", output);
             Assert.DoesNotContain("已发送 http", output.Substring(0, back));
             string after = output.Substring(back);
-            Assert.DoesNotContain("sign7", after.Substring(0, after.IndexOf("OnSDKLoginSuccess")));
+            Assert.DoesNotContain("cakeTowerBtn", after.Substring(0, after.IndexOf("OnSDKLoginSuccess")));
             int login = after.IndexOf("(LoginRequest)");
             Assert.True(login > 0 && after.IndexOf("(PingRequest)") > login && after.IndexOf("(ZJBTaskRequest,") > login, after);
-            Assert.Contains("activityBtns2\n  sign7", after);
+            Assert.Contains("activityBtns2\n  cakeTowerBtn", after);
         }
     }
 }
