@@ -24,14 +24,14 @@ namespace IxroLia
         PROP_REFRESH_STATE, PROP_SELECT_PROP, PROP_TIP, PROP_TIP_END, PROP_UNSELECT_PROP, PROP_USE_END,
         PURCHASE_PROPS_SUCCESSS_IN_GAME, RECV_PACK_MAIL_REFRESH, REFRESH_COUNT, SET_PROP_SHAKE, SHOW_CAKE_STEP_ANIM,
         SHOW_PROP_TIP, STARTSHAKE, STORY_TIMING_NET_CHANGE, Scene_WinMatch, ShowButton,
-        ShowGoalNew, Statistics_StartTutorial, TMP_ITEM_UPDATE, TimeOut, Tutorial_HideLayer, UI_Add_Steps,
+        ShowGoalNew, TMP_ITEM_UPDATE, TimeOut, Tutorial_HideLayer, UI_Add_Steps,
         UI_BLOCKCHANING_GUIDE_STATE, UI_BLOCKMERGE, UI_EnableIndicator, UI_Goal_HideLightImage,
         UI_Goal_ShowLightImage, UI_USINGPROPSINGAME, UNLOCK_PROP, UPDATE_ADBUBBLE_STATUS, UPDATE_LEVEL_INFO,
         UserInteraction,
         // The board fires these under one name and the panels listen under another.
         GAME_STARTLEVEL = GuideNext, PLAY_Refresh = GuideNext, UI_USESTEPPLAY = ON_SUB_STEP, UI_BLOCKCHANING_ADDGOAL = ON_UPDATE_GOAL,
         UI_BLOCKCHANING_UPADTESCORE = ON_SCORE_CHANGED, GAME_WinGame = BoardState, GAME_GAMEEND = ON_SCENE_CHANGE,
-        REFRESH_PROPS_COUNT = ITEM_PROP_COUNT_CHANGED, SHOW_FIVE_STEP_ANIM = ON_STEPS_NORMAL_SKILL,
+        REFRESH_PROPS_COUNT = ITEM_PROP_COUNT_CHANGED, SHOW_FIVE_STEP_ANIM = ON_STEPS_NORMAL_SKILL, Statistics_StartTutorial = MatchMade,
     }
 
     /// <summary>Other names used for GameEvent values.</summary>
