@@ -100,11 +100,9 @@ namespace IxroLia
         public void Refill(int num, string reason)
         {
 
-            // The value is clamped to the initial cap and then passed to AddItemCount as the
-            // amount to add, not as the new total.
             int newLifeCount = num + Bag.Inst.GetItemCount(EItemType.Life);
             newLifeCount = Mathf.Min(newLifeCount, PackagedParam.LifeInitValue());
-            Bag.Inst.AddItemCount(EItemType.Life, newLifeCount, reason);
+            Bag.Inst.AddItemCount(EItemType.Life, newLifeCount - Bag.Inst.GetItemCount(EItemType.Life), reason);
             // Refilling restarts the recovery timer from now.
             lastLifeSpendDate = TimeUtil.GetServerTime();
             Bag.Inst.SetItemData(EItemType.Life, lastLifeSpendDate);
