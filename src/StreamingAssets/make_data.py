@@ -89,7 +89,7 @@ rows = {
     'ConfParam': params,
     'ConfStageStarWorth': [[1, 1, 9999, 10, 0]],  # g: coins per level win
     'ConfTutorials': [[1, [2, 6, 3, 6], [], 'Tutorial_1_01', [3, 6], [3, 6]]],  # level 1: the top colour-1 pair
-    'Conflose': [[1, 10, 90, [8], [1], 1, 1], [2, 10, 150, [8, 5], [1, 1], 1, 1], [3, 10, 200, [8, 6], [1, 1], 0, 0]],  # g
+    'Conflose': [[1, 10, 90, [0], [0], 1, 1], [2, 10, 150, [8, 5], [1, 1], 1, 1], [3, 10, 200, [8, 6], [1, 1], 0, 0]],  # g
     'ConfStageFullStarAward': [[1, 1, LEVELS, 1, 100, 5, 1, 0, 0, 0, 0, 0, 0]],  # g
     'ConfStageStarAward': [[1, 1, 10, 1, 50, 5, 1, 0, 0], [2, 2, 10, 1, 50, 6, 1, 0, 0]],  # g
     'ConfSoundType': [[i, 'sound_%d.mp3' % i] for i in range(1, 165)],
