@@ -120,20 +120,54 @@ namespace Tests
             Assert.DoesNotContain("LoseClearPanel", output.Substring(output.LastIndexOf("\nUI2\n")));
         }
 
+        /// <summary>Sets the bag's level in the local database (levels below 5 spend no life, LifeHelper.UseLife).</summary>
+        static void SetLevel(string dir, int level)
+        {
+            foreach (string db in System.IO.Directory.GetFiles(dir, "privenia_tap_db_*.db"))
+                using (var c = new SQLite.SQLiteConnection(db))
+                    c.Execute("update tb_bag set Amount = ? where Id = ?", level, (int)EItemType.Level);
+        }
+
+        [Fact]
+        public void J3_LevelFourOpensItsBoardWithTheDiscoBallGuideAndIsWonByTaps()
+        {
+            using var server = new GameServer();
+            string dir = GameRun.KnownUser(server);
+            SetLevel(dir, 4);
+            // The hall at level 4 opens the bulletin and the welfare gift first. On the board, cell taps stay
+            // off until the guide points at the nine yellows in the middle (make_data.py); their disco ball
+            // is made by the first tap, then pairs by the balloons and a yellow pair win it.
+            string output = GameRun.Play(dir, server, Lines("wait 6", "tap UICamera/MainUI/BulletinPanel/closedBtn", "wait 1",
+                "tap UICamera/MainUITop/WelfareGiftPanel/closeBlackBg", OpenPrepare, Play, "wait 10", "show " + Force + "/fingureGo",
+                "tap " + Cells + "[26]/Render", "wait 1.5", "tap " + Cells + "[15]/Render", "wait 1.5", "tap " + Cells + "[4]/Render",
+                "wait 1.5", "tap " + Cells + "[21]/Render", "wait 1.5", "tap " + Cells + "[0]/Render", "wait 3",
+                "tap UICamera/UICanvas/GamePlayPanel/UILayer/SkipPanel", "wait 3"));
+            Assert.DoesNotContain("tap: ", output);
+            Assert.Contains("fingureGo\n  hand", output);
+            Assert.Contains("level=4, step=3, tutorialType=Level", output);
+            Assert.Contains("name=4, statu=Completed", output);
+            Assert.Contains("goal=Balloon:7;SolidColor1:10;, realMove=5,", output);
+        }
+
         [Fact]
         public void J5_ALifeSpentOnLevelFiveIsMissingInTheHallAfterTheLoss()
         {
             using var server = new GameServer();
             string dir = GameRun.KnownUser(server);
-            // Levels below 5 spend no life (LifeHelper.UseLife): the bag's level is set to 5.
-            foreach (string db in System.IO.Directory.GetFiles(dir, "privenia_tap_db_*.db"))
-                using (var c = new SQLite.SQLiteConnection(db))
-                    c.Execute("update tb_bag set Amount = ? where Id = ?", 5, (int)EItemType.Level);
-            string output = GameRun.Play(dir, server, Lines(OpenPrepare, "show " + Heart, Play, "wait 9", ExitLevel,
+            SetLevel(dir, 5);
+            // Its six moves go on the pairs of colour 5 at the top (make_data.py), then five more come with an ad.
+            const string extra = "UICamera/UI2/ExtraFiveStepsPanel";
+            string[] wasted = new[] { 57, 59, 61, 42, 44, 46 }.SelectMany(n => new[] { "tap " + Cells + "[" + n + "]/Render", "wait 1.5" }).ToArray();
+            string output = GameRun.Play(dir, server, Lines(OpenPrepare, "show " + Heart, Play, "wait 9", wasted, "wait 3",
+                "show " + extra, "tap " + extra + "/NoHaveFiveItemShow/btnGo/adPlayBtn", "wait 4",
+                "show UICamera/UICanvas/GamePlayPanel/UILayer/TopPanel/stepBg/count", ExitLevel,
                 "tap UICamera/UI2/LoseClearPanel/bg/normalClosedBtn", "wait 6", "show " + Heart));
             Assert.DoesNotContain("tap: ", output);
             Assert.Contains("count \"5\"\n  time \"已满\"", output);
             Assert.Contains("name=5, life=5,", output);
+            Assert.Contains("ExtraFiveStepsPanel\n  NoHaveFiveItemShow\n    btnGo\n      adPlayBtn", output);
+            Assert.Contains("(LookADRequest)", output);
+            Assert.Contains("count\n  num1 [game_txt_5]", output);
             Assert.Contains("name=5, statu=Failed", output);
             string after = output.Substring(output.LastIndexOf("\nheart\n"));
             Assert.Contains("count \"4\"", after);
