@@ -79,10 +79,10 @@ namespace Tests
             using var server = new GameServer();
             string dir = GameRun.KnownUser(server);
             string buy = "tap UICamera/MainUI/BuyGoodPanel/buyBtn", diamond = "show UICamera/UICanvas/MainPanel/TopBasicPanel/diamond";
-            // The first day of the 7-day sign-in adds 100 diamonds to the 30 of level 1's stars.
-            string output = GameRun.Play(dir, server, Lines("wait 6", "tap UICamera/UICanvas/MainPanel/HomePanel/activityBtns2/sign7", "wait 1",
-                "tap UICamera/MainUI/Sign7Panel/Comp/Mask/Continter/rewardPart/Scroll View/Viewport/Content/GameObject[0]/btnSign", "wait 2",
-                "tap UICamera/MainUITop/OpenRewardPanel/closeBtn", OpenPrepare, diamond, "show " + Prepare + "/bg0",
+            // Two ads of the ad hub add 2 x 50 diamonds to the 30 of level 1's stars.
+            string ad = "tap UICamera/MainUI/ADHubPanel/bg/play/playBtn/playBtn", close = "tap UICamera/MainUITop/OpenRewardPanel/closeBtn";
+            string output = GameRun.Play(dir, server, Lines("wait 6", "tap UICamera/UICanvas/MainPanel/HomePanel/activityBtns/adHubBtn", "wait 1",
+                ad, "wait 2", close, "wait 1", ad, "wait 2", close, "wait 1", "tap UICamera/MainUI/ADHubPanel/closedBtn", OpenPrepare, diamond, "show " + Prepare + "/bg0",
                 "tap " + Prepare + "/bg0/bgMiddle/Item4", "wait 1", "show UICamera/MainUI/BuyGoodPanel", buy, "wait 1",
                 "tap " + Prepare + "/bg0/bgMiddle/Item1", "wait 1", buy, "wait 0.3", "show UICamera/UICanvas/SimpleTipPanel",
                 "tap UICamera/MainUI/BuyGoodPanel/bg/closedBtn", "wait 1", "show " + Prepare + "/bg0/bgMiddle", diamond, Play, "wait 9",
