@@ -83,7 +83,11 @@ namespace Tests
             File.Copy(Path.Combine(dir, "native_sdk_user.txt"), Path.Combine(copy, "native_sdk_user.txt"));
             const string prepare = "UICamera/MainUITop/PreparePlayPanel/bg0/bgMiddle/Item1", panel = "UICamera/UICanvas/SwitchBagVersionPanel";
             // While the first copy waits in the hall, the second (new data folder, same SDK user) wins level 1 on the account.
-            var first = Task.Run(() => GameRun.Play(dir, server, "wait 60", "tap UICamera/UICanvas/MainPanel/HomePanel/LevelButton/levelBtn/levelBtn",
+            // Then it takes two ads of the ad hub (2 x 50 diamonds) and buys a booster for 100 diamonds.
+            string ad = "tap UICamera/MainUI/ADHubPanel/bg/play/playBtn/playBtn", close = "tap UICamera/MainUITop/OpenRewardPanel/closeBtn";
+            var first = Task.Run(() => GameRun.Play(dir, server, "wait 60", "tap UICamera/UICanvas/MainPanel/HomePanel/activityBtns/adHubBtn", "wait 1",
+                ad, "wait 2", close, "wait 1", ad, "wait 2", close, "wait 1", "tap UICamera/MainUI/ADHubPanel/closedBtn", "wait 1",
+                "tap UICamera/UICanvas/MainPanel/HomePanel/LevelButton/levelBtn/levelBtn",
                 "wait 2", "tap " + prepare, "wait 1", "tap UICamera/MainUI/BuyGoodPanel/buyBtn", "wait 8", "show " + panel,
                 "tap " + panel + "/Button", "wait 3", "show " + panel));
             Thread.Sleep(3000);
