@@ -31,6 +31,8 @@ namespace IxroLia
             }
             GuildManager.Instance.TryUseSelfSkill();
             ActivityManager.Instance.SetBeforePlayNetState();
+            ActData.Get<CakeTowerActData>().ClearStreak(true);
+            ActData.Get<FruitPartyActData>().ClearStreak(true);
             // Pending batched requests are dropped before loading the level.
             NetSender.Instance.ClearAllRequestProtocols();
             GameLoadingPanel.Instance.Show(1);

@@ -332,6 +332,8 @@ namespace IxroLia
                 RefreshLevelText();
                 SetDiffOrBossLevel();
                 RefreshStars();
+                ShowCakeTowerPart();
+                ShowFruitPartyPart();
 
                 // The cast expects param to be an EEnterPreparePanelType value whenever it is not
                 // null.
@@ -440,6 +442,22 @@ namespace IxroLia
 
 
 
+
+        private void CakeTower2FillLevelManagerPrepareList()
+        {
+            CakeTowerActData cakeTowerActData = ActivityManager.Instance.GetData<CakeTowerActData>();
+
+            if (cakeTowerActData.IsValid())
+            {
+                // 连胜奖励的步数（1、2、3步）作为开局步数道具加入
+                switch (cakeTowerActData.GetSendExtraStep())
+                {
+                    case 1: LevelManager.Instance.AddPrepareItem(EItemType.BeforePlayOneStep); break;
+                    case 2: LevelManager.Instance.AddPrepareItem(EItemType.BeforePlayTwoStep); break;
+                    case 3: LevelManager.Instance.AddPrepareItem(EItemType.BeforePlayThreeStep); break;
+                }
+            }
+        }
 
         IEnumerator ExcuteTutorialPlayBtn()
         {
@@ -585,6 +603,10 @@ namespace IxroLia
             GuildManager.Instance.TryUseSelfSkill();            //点击开始挑战时，是否自动使用公会技能
 
             ActivityManager.Instance.SetBeforePlayNetState();//进入游戏时设置活动可能发生的网络操作。比如本地注入服务器，公会战战前加载动态配置等等
+            FruitParty2FillLevelManagerPrepareList();
+            ActData.Get<CakeTowerActData>().ClearStreak(true);
+            ActData.Get<FruitPartyActData>().ClearStreak(true);
+            CakeTower2FillLevelManagerPrepareList();
 
             if (LevelManager.Instance.LevelEnterType == LevelEnterType.Normal)
             {

@@ -103,6 +103,10 @@ namespace IxroLia
                     // A new NormalPart is made on every show for normal and old-level entries;
                     // other entry types show no result part and only log an error.
                     normalPart = Make<NormalPart>(normalPartGo);
+                    normalPart.SetTowerShowAction(SetCrownSteak);
+                    normalPart.SetTowerHidenAction(HidenTower);
+                    normalPart.SetFruitPartyShowAction(SetFruitPartyStreak);
+                    normalPart.SetHideFruitPartyCallback(HidenFruitParty);
                     normalPart.Refresh(param);
                     break;
                 default:

@@ -123,11 +123,11 @@ namespace DG.Tweening
             ease = Ease.OutQuad;
         }
 
-        // A tween whose target was destroyed stops (a nested one is skipped, its sequence goes on).
+        // A tween whose target was destroyed stops without its callbacks (a nested one is skipped, its sequence goes on).
         bool Gone()
         {
             if (!(target is UnityEngine.Object o) || o != null) return false;
-            if (parent == null) Deactivate();
+            Deactivate();
             return true;
         }
 

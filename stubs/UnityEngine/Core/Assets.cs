@@ -247,10 +247,12 @@ namespace UnityEngine
             var root = new GameObject(name, true, true) { lenient = true };
             foreach (string line in File.ReadAllLines(file))
             {
-                string[] parts = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
-                if (parts.Length == 0 || parts[0].StartsWith("#")) continue;
+                var parts = new List<string>(line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries));
+                if (parts.Count == 0 || parts[0].StartsWith("#")) continue;
+                // A path may hold a space ("Scroll View/Viewport"): a word with a '/' goes on with the path.
+                while (parts.Count > 1 && parts[1].Contains('/')) { parts[0] += " " + parts[1]; parts.RemoveAt(1); }
                 GameObject go = parts[0] == "." ? root : root.transform.Find(parts[0]).gameObject;
-                for (int i = 1; i < parts.Length; i++)
+                for (int i = 1; i < parts.Count; i++)
                 {
                     Type t = null;
                     foreach (var asm in AppDomain.CurrentDomain.GetAssemblies())
