@@ -1763,9 +1763,17 @@ namespace IxroLia
 			}
 			else if (state == Level_State.THROW)
 			{
-				// j is fixed at -1, so THROW goes straight to RUNNING whenever no pre-level items
-				// are queued.
+				// j is the cake tower's extra moves, sent once per level start (FlagHadSendSteps is
+				// cleared on the way into THROW at the start, not by Continue); with none and no
+				// pre-level items queued THROW goes straight to RUNNING.
 				int j = -1;
+				CakeTowerActData cakeTowerActData = ActData.Get<CakeTowerActData>();
+				if (!this.FlagHadSendSteps && cakeTowerActData.IsValid())
+				{
+					this.FlagHadSendSteps = true;
+					j = cakeTowerActData.GetSendExtraStep();
+					GameEventManager.Instance.Fire(GameEvent.SHOW_CAKE_STEP_ANIM, j);
+				}
 				if (this.prepareItemList.Count <= 0 && j <= 0)
 				{
 					this.SetState(Level_State.RUNNING, false);

@@ -258,6 +258,7 @@ namespace IxroLia
             record.account_id = DBCache.Inst.userMsg;
             SDKLogUtil.getInstance().LogMissionFailed(record);
             LevelManager.Instance.ClearPrepareItems(); // 还原预选道具
+            UpdateEventData();
             isSetting = quit;
 
             SoundManager.Instance.PlayAcco(SoundType.Game_OpenLoseClear, false);

@@ -443,22 +443,6 @@ namespace IxroLia
 
 
 
-        private void CakeTower2FillLevelManagerPrepareList()
-        {
-            CakeTowerActData cakeTowerActData = ActivityManager.Instance.GetData<CakeTowerActData>();
-
-            if (cakeTowerActData.IsValid())
-            {
-                // 连胜奖励的步数（1、2、3步）作为开局步数道具加入
-                switch (cakeTowerActData.GetSendExtraStep())
-                {
-                    case 1: LevelManager.Instance.AddPrepareItem(EItemType.BeforePlayOneStep); break;
-                    case 2: LevelManager.Instance.AddPrepareItem(EItemType.BeforePlayTwoStep); break;
-                    case 3: LevelManager.Instance.AddPrepareItem(EItemType.BeforePlayThreeStep); break;
-                }
-            }
-        }
-
         IEnumerator ExcuteTutorialPlayBtn()
         {
             blockImgGo.SetActive(true);
@@ -606,7 +590,6 @@ namespace IxroLia
             FruitParty2FillLevelManagerPrepareList();
             ActData.Get<CakeTowerActData>().ClearStreak(true);
             ActData.Get<FruitPartyActData>().ClearStreak(true);
-            CakeTower2FillLevelManagerPrepareList();
 
             if (LevelManager.Instance.LevelEnterType == LevelEnterType.Normal)
             {

@@ -9,15 +9,25 @@ namespace Tests
         const string Acts = Home + "activityBtns2/";
 
         [Fact]
-        public void Sign7FirstDayIsSignedAndPaid()
+        public void Sign7FirstDayIsSignedAndPaidAndItsTutorialEntersLevel3()
         {
             const string rows = "UICamera/MainUI/Sign7Panel/Comp/Mask/Continter/rewardPart/Scroll View/Viewport/Content/";
-            string output = GameRun.InHall("show UICamera/UICanvas/MainPanel/TopBasicPanel/diamond", "tap " + Acts + "sign7", "wait 1", "show " + rows + "GameObject[0]",
-                "tap " + rows + "GameObject[0]/btnSign", "wait 2", "show " + rows.TrimEnd('/'),
-                "tap UICamera/MainUITop/OpenRewardPanel/closeBtn", "wait 3", "show UICamera/UICanvas/MainPanel/TopBasicPanel/diamond");
+            const string diamond = "show UICamera/UICanvas/MainPanel/TopBasicPanel/diamond";
+            using var server = new GameServer();
+            string dir = GameRun.KnownUser(server);
+            // At level 3 the sign-in's one-time tutorial takes the player into the level once the reward is closed.
+            HallJobTests.SetLevel(dir, 3);
+            string output = GameRun.Play(dir, server, "wait 6", "tap UICamera/MainUI/BulletinPanel/closedBtn", "wait 1", diamond,
+                "tap " + Acts + "sign7", "wait 1", "show " + rows.TrimEnd('/'), "tap " + rows + "row0/btnSign", "wait 2",
+                "show " + rows.TrimEnd('/'), "tap UICamera/MainUITop/OpenRewardPanel/closeBtn", "wait 12");
+            output += GameRun.Play(dir, server, "wait 6", diamond);
             Assert.Contains("(DoSign7Request)", output);
-            int after = output.LastIndexOf("Content\n");
-            Assert.Matches("txtTitleSh \"第1天\"\\s+btnSigned", output.Substring(after));
+            // Each day's row shows its reward: day 2 a booster (item 2), day 7 two of item 7.
+            Assert.Contains("row1\n    parent\n      item0\n        iconBg\n          icon [item_2]\n        countBg\n          count \"1\"", output);
+            Assert.Contains("icon [item_7]\n        countBg\n          count \"2\"\n    bg [xinshou_bg_list02]\n    txtTitleSh \"第7天\"", output);
+            Assert.Matches("txtTitleSh \"第1天\"\\s+btnSigned", output.Substring(output.LastIndexOf("Content\n")));
+            Assert.Contains("name=3, life=", output);
+            Assert.DoesNotContain("Exception", output);
             // The first day pays 100 diamonds.
             var counts = System.Text.RegularExpressions.Regex.Matches(output, "diamond\n  Icon\n  num\n    count \"(\\d+)\"");
             Assert.Equal(100, int.Parse(counts[counts.Count - 1].Groups[1].Value) - int.Parse(counts[0].Groups[1].Value));
@@ -85,6 +95,43 @@ namespace Tests
             Assert.Contains("CakeTowerPanel", output);
             Assert.Matches("leftTime \"\\S+\"", output);
             Assert.Contains("des \"连胜", output);
+        }
+
+        [Fact]
+        public void WinsInARowGrowBothStreaksWhichPayAtTheNextLevelsStart()
+        {
+            using var server = new GameServer();
+            string dir = GameRun.KnownUser(server);
+            // A first win at level 2 (the events run from there) left a streak of 1 in both; level 3 is next.
+            HallJobTests.SetLevel(dir, 3);
+            foreach (string db in System.IO.Directory.GetFiles(dir, "privenia_tap_db_*.db"))
+                using (var c = new SQLite.SQLiteConnection(db))
+                    c.Execute("update tb_bag set Amount = 1 where Id in (?, ?)", (int)IxroLia.EItemType.Streak, (int)IxroLia.EItemType.FruitPartyStreak);
+            const string prepare = "UICamera/MainUITop/PreparePlayPanel";
+            var lines = new System.Collections.Generic.List<string> { "wait 6", "tap UICamera/MainUI/BulletinPanel/closedBtn", "wait 1",
+                "tap " + Home + "LevelButton/levelBtn/levelBtn", "wait 2", "show " + prepare, "tap " + prepare + "/playBtnEffect/playBtn", "wait 6" };
+            for (int i = 0; i < 10; i++)
+                lines.AddRange(new[] { "show UICamera/UICanvas/GamePlayPanel/GamePlay/Items2", "show UICamera/UICanvas/GamePlayPanel/UILayer/BottomPanel/stepParent", "wait 0.4" });
+            // Level 3's crates fill the two bottom rows: taps on the four lower rows from the bottom up, then on all, win it.
+            var cells = System.Linq.Enumerable.Range(0, 28);
+            var all = System.Linq.Enumerable.Range(0, 49);
+            foreach (int n in System.Linq.Enumerable.Concat(System.Linq.Enumerable.Concat(cells, cells), System.Linq.Enumerable.Concat(cells, System.Linq.Enumerable.Concat(all, all))))
+                lines.AddRange(new[] { "tap UICamera/UICanvas/GamePlayPanel/GamePlay/Cells/CellItem(Clone)[" + n + "]/Render", "wait 0.5" });
+            lines.AddRange(new[] { "wait 2", "tap UICamera/UICanvas/GamePlayPanel/UILayer/SkipPanel", "wait 8", "show UICamera/UICanvas/WinClearPanel" });
+            string output = GameRun.Play(dir, server, lines.ToArray());
+            string hall = GameRun.Play(dir, server, "wait 6", "tap " + Acts + "cakeTowerBtn", "wait 1", "show UICamera/MainUI", "tap UICamera/MainUI/CakeTowerPanel/btnClose", "wait 1", "tap " + Acts + "fruitPartyBtn", "wait 1", "show UICamera/MainUI");
+            Assert.DoesNotContain("tap: ", hall);
+            // The prepare panel shows the streak; the level starts with its reward: one extra move (cake tower) and a rocket (fruit party).
+            Assert.Contains("icon [caketower_cake1]", output);
+            Assert.Contains("icon [fruit_cake1]", output);
+            Assert.Contains("Items2\n  RocketItem(Clone)", output);
+            Assert.Contains("cakeSendStep\n    icon [cake_tower_1]", output);
+            // The win raises both to 2: on the win panel and in the events' panels in the hall.
+            Assert.Contains("statu=Completed", output);
+            string win = output.Substring(output.LastIndexOf("WinClearPanel\n"));
+            Assert.Contains("CakeTowerCommonPart\n    CakeTowerItem\n      icon [caketower_cake2]", win);
+            Assert.Contains("FruitPartyCommonPart\n    CakeTowerItem\n      icon [fruit_cake2]", win);
+            Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(hall, "\"连胜2关\"").Count);
         }
 
         [Fact]

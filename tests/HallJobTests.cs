@@ -9,7 +9,7 @@ namespace Tests
         const string Hall = "UICamera/UICanvas/MainPanel";
 
         /// <summary>Sets the player's level in the local database (features gated by level).</summary>
-        static void SetLevel(string dir, int level)
+        internal static void SetLevel(string dir, int level)
         {
             foreach (string db in Directory.GetFiles(dir, "privenia_tap_db_*.db"))
                 using (var c = new SQLite.SQLiteConnection(db))
