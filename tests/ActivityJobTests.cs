@@ -89,16 +89,7 @@ namespace Tests
         }
 
         [Fact]
-        public void CakeTowerShowsTheWeeksStreakSteps()
-        {
-            string output = GameRun.InHall("tap " + Acts + "cakeTowerBtn", "wait 1", "show UICamera/MainUI");
-            Assert.Contains("CakeTowerPanel", output);
-            Assert.Matches("leftTime \"\\S+\"", output);
-            Assert.Contains("des \"连胜", output);
-        }
-
-        [Fact]
-        public void WinsInARowGrowBothStreaksWhichPayAtTheNextLevelsStart()
+        public void CakeTowerAndFruitPartyStreaksGrowWithAWinAndPayAtTheNextStart()
         {
             using var server = new GameServer();
             string dir = GameRun.KnownUser(server);
@@ -131,17 +122,14 @@ namespace Tests
             string win = output.Substring(output.LastIndexOf("WinClearPanel\n"));
             Assert.Contains("CakeTowerCommonPart\n    CakeTowerItem\n      icon [caketower_cake2]", win);
             Assert.Contains("FruitPartyCommonPart\n    CakeTowerItem\n      icon [fruit_cake2]", win);
+            // The hall's panels: the cake tower's time left and the fruit party's reward tiers, both with the streak of 2.
+            Assert.Contains("CakeTowerPanel", hall);
+            Assert.Matches("leftTime \"\\S+\"", hall);
+            Assert.Contains("FruitPartyPanel", hall);
+            Assert.Contains("des \"连胜1关\"", hall);
+            Assert.Contains("des \"连胜3关\"", hall);
+            Assert.Contains("des \"连胜5关\"", hall);
             Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(hall, "\"连胜2关\"").Count);
-        }
-
-        [Fact]
-        public void FruitPartyShowsTheServersRewardTiers()
-        {
-            string output = GameRun.InHall("tap " + Acts + "fruitPartyBtn", "wait 1", "show UICamera/MainUI");
-            Assert.Contains("FruitPartyPanel", output);
-            Assert.Contains("des \"连胜1关\"", output);
-            Assert.Contains("des \"连胜3关\"", output);
-            Assert.Contains("des \"连胜5关\"", output);
         }
     }
 }
