@@ -332,6 +332,8 @@ namespace IxroLia
                 RefreshLevelText();
                 SetDiffOrBossLevel();
                 RefreshStars();
+                ShowCakeTowerPart();
+                ShowFruitPartyPart();
 
                 // The cast expects param to be an EEnterPreparePanelType value whenever it is not
                 // null.
@@ -585,6 +587,9 @@ namespace IxroLia
             GuildManager.Instance.TryUseSelfSkill();            //点击开始挑战时，是否自动使用公会技能
 
             ActivityManager.Instance.SetBeforePlayNetState();//进入游戏时设置活动可能发生的网络操作。比如本地注入服务器，公会战战前加载动态配置等等
+            FruitParty2FillLevelManagerPrepareList();
+            ActData.Get<CakeTowerActData>().ClearStreak(true);
+            ActData.Get<FruitPartyActData>().ClearStreak(true);
 
             if (LevelManager.Instance.LevelEnterType == LevelEnterType.Normal)
             {

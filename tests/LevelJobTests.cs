@@ -141,20 +141,12 @@ namespace Tests
             Assert.DoesNotContain("LoseClearPanel", output.Substring(output.LastIndexOf("\nUI2\n")));
         }
 
-        /// <summary>Sets the bag's level in the local database (levels below 5 spend no life, LifeHelper.UseLife).</summary>
-        static void SetLevel(string dir, int level)
-        {
-            foreach (string db in System.IO.Directory.GetFiles(dir, "privenia_tap_db_*.db"))
-                using (var c = new SQLite.SQLiteConnection(db))
-                    c.Execute("update tb_bag set Amount = ? where Id = ?", level, (int)EItemType.Level);
-        }
-
         [Fact]
         public void J3_LevelFourOpensItsBoardWithTheDiscoBallGuideAndIsWonByTaps()
         {
             using var server = new GameServer();
             string dir = GameRun.KnownUser(server);
-            SetLevel(dir, 4);
+            HallJobTests.SetLevel(dir, 4);
             // The hall at level 4 opens the bulletin and the welfare gift first. On the board, cell taps stay
             // off until the guide points at the nine yellows in the middle (make_data.py); their disco ball
             // is made by the first tap, then pairs by the balloons and a yellow pair win it.
@@ -175,7 +167,7 @@ namespace Tests
         {
             using var server = new GameServer();
             string dir = GameRun.KnownUser(server);
-            SetLevel(dir, 5);
+            HallJobTests.SetLevel(dir, 5);
             // Its six moves go on the pairs of colour 5 at the top (make_data.py), then five more come with an ad.
             const string extra = "UICamera/UI2/ExtraFiveStepsPanel";
             string[] wasted = new[] { 57, 59, 61, 42, 44, 46 }.SelectMany(n => new[] { "tap " + Cells + "[" + n + "]/Render", "wait 1.5" }).ToArray();
