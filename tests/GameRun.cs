@@ -10,27 +10,33 @@ namespace Tests
     /// <summary>Runs the stand-in game server and the Player (the game as it starts) as processes.</summary>
     public sealed class GameServer : IDisposable
     {
-        readonly Process process;
-        public readonly int Port;
+        Process process;
+        public int Port { get; private set; }
         public readonly System.Text.StringBuilder Log = new System.Text.StringBuilder();
         public string Url => "http://127.0.0.1:" + Port + "/game";
 
         /// <summary>Starts the server; settings are its environment variables, e.g. ("GAME_SERVER_SIGN7_DAYS", "0").</summary>
+        // A free port can be taken again before the server binds it (by the server of a test running beside this one):
+        // the server is started until it says it listens, on a new port each time its own start fails.
         public GameServer(params (string name, string value)[] settings)
         {
-            var l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            Port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            process = GameRun.Start("GameServer", Port.ToString(), info => { foreach (var (name, value) in settings) info.Environment[name] = value; });
-            process.OutputDataReceived += (s, e) => { lock (Log) Log.AppendLine(e.Data); };
-            process.ErrorDataReceived += (s, e) => { lock (Log) Log.AppendLine(e.Data); };
-            process.BeginOutputReadLine();
-            process.BeginErrorReadLine();
-            for (int i = 0; i < 100; i++)
+            for (int attempt = 0; attempt < 5; attempt++)
             {
-                try { using (new TcpClient("127.0.0.1", Port)) return; }
-                catch (SocketException) { Thread.Sleep(100); }
+                var l = new TcpListener(IPAddress.Loopback, 0);
+                l.Start();
+                Port = ((IPEndPoint)l.LocalEndpoint).Port;
+                l.Stop();
+                process = GameRun.Start("GameServer", Port.ToString(), info => { foreach (var (name, value) in settings) info.Environment[name] = value; });
+                process.OutputDataReceived += (s, e) => { lock (Log) Log.AppendLine(e.Data); };
+                process.ErrorDataReceived += (s, e) => { lock (Log) Log.AppendLine(e.Data); };
+                process.BeginOutputReadLine();
+                process.BeginErrorReadLine();
+                for (int i = 0; i < 100 && !process.HasExited; i++)
+                {
+                    lock (Log) if (Log.ToString().Contains("GameServer on http://127.0.0.1:" + Port + "/")) return;
+                    Thread.Sleep(100);
+                }
+                Dispose();
             }
             throw new InvalidOperationException("the game server did not start");
         }
