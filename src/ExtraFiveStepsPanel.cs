@@ -171,7 +171,15 @@ namespace IxroLia
             // false.
             isGiveItemLevel = times < 5;
             
-            OnShowNoHaveFiveItemPanel();
+            int fiveItemNum = RealBagUtil.GetItemCount(EItemType.FiveStep);
+            if (fiveItemNum > 0)
+            {
+                OnShowHaveFiveItemPanel(fiveItemNum);
+            }
+            else
+            {
+                OnShowNoHaveFiveItemPanel();
+            }
 
             levelValue = level;
             PlayDialogInAnimation();

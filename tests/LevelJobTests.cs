@@ -24,6 +24,16 @@ namespace Tests
             "tap UICamera/UICanvas/GamePlayPanel/UI2/settingPanel/exit/bgMiddle/sureBtn", "wait 3",
         };
 
+        /// <summary>At level 5 the hall opens the bulletin first; then the welcome mail's gift, a five-step item among it, is picked.</summary>
+        static readonly string[] PickWelcomeMail =
+        {
+            "wait 6", "tap UICamera/MainUI/BulletinPanel/closedBtn", "wait 1", "tap UICamera/UICanvas/MainPanel/buttomPanel/emailBtn", "wait 2",
+            "tap UICamera/MainUI/EmailPanel/mailPart/have/Scroll View/Viewport/Content/EmailRecord1(Clone)/bg", "wait 1",
+            "tap UICamera/MainUITop/EmailOpenPanel/getBtn", "wait 2", "tap UICamera/MainUITop/OpenRewardPanel/closeBtn",
+            "tap UICamera/MainUITop/EmailOpenPanel/Mail/Email/mask/page/closeBtn", "wait 1", "tap UICamera/MainUI/EmailPanel/closeBtn",
+        };
+        const string Moves = "show UICamera/UICanvas/GamePlayPanel/UILayer/TopPanel/stepBg/count";
+
         static string[] Lines(params object[] parts) => parts.SelectMany(p => p as string[] ?? new[] { (string)p }).ToArray();
 
         /// <summary>Input lines that take a new user through level 1 to a win; afterwards the same data dir enters the main hall.</summary>
@@ -168,23 +178,42 @@ namespace Tests
             using var server = new GameServer();
             string dir = GameRun.KnownUser(server);
             HallJobTests.SetLevel(dir, 5);
-            // Its six moves go on the pairs of colour 5 at the top (make_data.py), then five more come with an ad.
+            // The welcome mail's five-step item is picked first. Level 5's six moves go on the pairs of colour 5
+            // at the top (make_data.py); the item gives five more, spent on the groups of colour 6 and the
+            // bottom row; then five more come with an ad.
             const string extra = "UICamera/UI2/ExtraFiveStepsPanel";
             string[] wasted = new[] { 57, 59, 61, 42, 44, 46 }.SelectMany(n => new[] { "tap " + Cells + "[" + n + "]/Render", "wait 1.5" }).ToArray();
-            string output = GameRun.Play(dir, server, Lines(OpenPrepare, "show " + Heart, Play, "wait 9", wasted, "wait 3",
-                "show " + extra, "tap " + extra + "/NoHaveFiveItemShow/btnGo/adPlayBtn", "wait 4",
-                "show UICamera/UICanvas/GamePlayPanel/UILayer/TopPanel/stepBg/count", ExitLevel,
+            string[] wastedAgain = new[] { 21, 12, 9, 16, 31 }.SelectMany(n => new[] { "tap " + Cells + "[" + n + "]/Render", "wait 1.5" }).ToArray();
+            string output = GameRun.Play(dir, server, Lines(PickWelcomeMail, OpenPrepare, "show " + Heart, Play, "wait 9", wasted, "wait 3",
+                "show " + extra, "tap " + extra + "/HaveFiveItemShow/playBtn2", "wait 4", Moves, wastedAgain, "wait 3",
+                "show " + extra, "tap " + extra + "/NoHaveFiveItemShow/btnGo/adPlayBtn", "wait 4", Moves, ExitLevel,
                 "tap UICamera/UI2/LoseClearPanel/bg/normalClosedBtn", "wait 6", "show " + Heart));
             Assert.DoesNotContain("tap: ", output);
             Assert.Contains("count \"5\"\n  time \"已满\"", output);
             Assert.Contains("name=5, life=5,", output);
-            Assert.Contains("ExtraFiveStepsPanel\n  NoHaveFiveItemShow\n    btnGo\n      adPlayBtn", output);
-            Assert.Contains("(LookADRequest)", output);
-            Assert.Contains("count\n  num1 [game_txt_5]", output);
+            int item = output.IndexOf("ExtraFiveStepsPanel\n  FiveStep\n  playBtn\n    Coin\n      Text\n  HaveFiveItemShow\n    playBtn2\n    count\n      countTxt \"1\"");
+            int ad = output.IndexOf("ExtraFiveStepsPanel\n  NoHaveFiveItemShow\n    btnGo\n      adPlayBtn");
+            Assert.True(item > 0 && ad > item);
+            Assert.Contains("count\n  num1 [game_txt_5]", output.Substring(item, ad - item));
+            Assert.Contains("(LookADRequest)", output.Substring(ad));
+            Assert.Contains("count\n  num1 [game_txt_5]", output.Substring(ad));
             Assert.Contains("name=5, statu=Failed", output);
             string after = output.Substring(output.LastIndexOf("\nheart\n"));
             Assert.Contains("count \"4\"", after);
             Assert.DoesNotContain("已满", after);
+        }
+
+        [Fact]
+        public void TheFiveStepBoosterInTheBarAddsFiveMovesOnceFiveAreLeft()
+        {
+            using var server = new GameServer();
+            string dir = GameRun.KnownUser(server);
+            HallJobTests.SetLevel(dir, 5);
+            // Level 5 has six moves: one tap leaves five, and the bar's fifth button (GameBottomPanel.UpdateStep) spends the item.
+            string output = GameRun.Play(dir, server, Lines(PickWelcomeMail, OpenPrepare, Play, "wait 9", "tap " + Cells + "[57]/Render", "wait 2",
+                "tap UICamera/UICanvas/GamePlayPanel/UILayer/BottomPanel/Container/button5", "wait 3", Moves));
+            Assert.DoesNotContain("tap: ", output);
+            Assert.Contains("count\n  num1 [game_txt_1]\n  num2 [game_txt_0]", output.Substring(output.LastIndexOf("\ncount\n")));
         }
 
         [Fact]

@@ -70,7 +70,7 @@ params = []
 for t, k in re.findall(r'public static (\w+) \w+\(\) \{ ?return .*?ConfParam\.Get\("(\w+)"\)', src('PackagedParam')):
     params.append([k, str(P.get(k, '' if t == 'string' else 'false' if t == 'bool' else 0)), t, ''])
 
-ITEMS = [1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 15, 16, 17, 38, 40, 41, 42, 52]  # 52 BeforePlayThreeStep
+ITEMS = [1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 15, 16, 17, 38, 40, 41, 42, 52, 53]  # 52 BeforePlayThreeStep, 53 FiveStep
 ITEM_DESC = 9000000  # language ids for ConfItem.describe
 # Texts the code splits on '&', with their number of parts (MonthCardPanel, CashOutPanel).
 SPLIT = {'MonthCardDes_1': 3, 'MonthCardDes_2': 3, 'MonthCardDes_3': 3, 'Cash_Des1': 2, 'Cash_Des2': 2, 'Cash_CashOutEvent': 3}

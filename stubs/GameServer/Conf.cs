@@ -5,6 +5,7 @@ namespace GameServer
     {
         public const int Diamond = 10; // EItemType.FakeDiamond, the balance STC_*.Diamond carries
         public const int Coins = 1; // EItemType.Coins, kept by the client; the first guild join adds some
+        public const int FiveStep = 53; // EItemType.FiveStep, five extra moves when a level's moves run out
         public const int StarWorth = 10; // coins per newly earned star (ConfStageStarWorth)
         public const int ItemCost = 100; // diamonds a bought item costs (ConfItem.cost, costWay 10)
         // star boxes (ConfStageStarAward: id, star type 1 yellow / 2 purple, stars, items) and full-star phases (ConfStageFullStarAward: id, levels, items), as make_data.py

@@ -105,7 +105,7 @@ namespace GameServer
             var a = new Account { UserId = nextUser++, GameId = gameId ?? "", CreatedAt = Now };
             a.Name = "Player" + a.UserId;
             Accounts[a.UserId] = a;
-            AddMail(a, "Welcome", "Welcome to the game! Here is a small gift.", (Conf.Diamond, 500), (5, 1), (6, 1));
+            AddMail(a, "Welcome", "Welcome to the game! Here is a small gift.", (Conf.Diamond, 500), (5, 1), (6, 1), (Conf.FiveStep, 1));
             return a;
         }
 
