@@ -15,7 +15,7 @@ namespace IxroLia
         BossHurt, CAR_COIN_ANIM_START, CHANGE_NORMAL_PANEL_LAYER, EXFIVESTEP_COUNT, Event_RecoverStarContinue, FreezePlayer,
         GAME_BgShow, GAME_RETRYPLAY, GAME_SKIPLEVEL, GAME_USINGARTICLEINGAME,
         GAME_WINPUZZLE, GE_UsingPropEnd, GameEvent_DisableTutorialCanUseProp, GameEvent_EnableUsePropCount, GameEvent_TryUnlockProp,
-        Game_Add_Score, Game_DoMoveLeft, Game_SetCharacterAnim, Game_Show_JiangLi, Guidance_DecriseGoalLayer, Guidance_RaiseGoalLayer,
+        Game_Add_Score, Game_SetCharacterAnim, Game_Show_JiangLi, Guidance_DecriseGoalLayer, Guidance_RaiseGoalLayer,
         GuideNext, HIED_PROP_TIP, HideButton, ITEM_PROP_COUNT_CHANGED, ItemStepYellowInit, LevelShakeCamera,
         MAINPANEL_SYNCDATA, MODIFY_HAT_VIEW, MatchMade, NewStepPurpleInit, ON_CELL_TOUCHED, ON_COLLECT_ITEM,
         ON_DIS_FOOT_MOVING, ON_FIVE_LEFT_STEP, ON_LEVEL_REPLAY, ON_SCENE_CHANGE, ON_SCORE_CHANGED,
@@ -33,7 +33,7 @@ namespace IxroLia
         UI_BLOCKCHANING_UPADTESCORE = ON_SCORE_CHANGED, GAME_WinGame = BoardState, GAME_GAMEEND = ON_SCENE_CHANGE,
         REFRESH_PROPS_COUNT = ITEM_PROP_COUNT_CHANGED, SHOW_FIVE_STEP_ANIM = ON_STEPS_NORMAL_SKILL, Statistics_StartTutorial = MatchMade,
         ON_LEVEL_RESET = AD_REWARD_STATE_CHANGED, UPDATE_ADBUBBLE_STATUS = AD_REWARD_STATE_CHANGED,
-        UI_Add_Steps = ON_STEPS_NORMAL_SKILL, REFRESH_COUNT = ON_SUB_STEP,
+        UI_Add_Steps = ON_STEPS_NORMAL_SKILL, REFRESH_COUNT = ON_SUB_STEP, Game_DoMoveLeft = ON_FIVE_LEFT_STEP,
     }
 
     /// <summary>Other names used for GameEvent values.</summary>

@@ -209,10 +209,13 @@ namespace Tests
             using var server = new GameServer();
             string dir = GameRun.KnownUser(server);
             HallJobTests.SetLevel(dir, 5);
-            // Level 5 has six moves: one tap leaves five, and the bar's fifth button (GameBottomPanel.UpdateStep) spends the item.
-            string output = GameRun.Play(dir, server, Lines(PickWelcomeMail, OpenPrepare, Play, "wait 9", "tap " + Cells + "[57]/Render", "wait 2",
+            // Level 5 has six moves: one tap leaves five, which the bird tells of, and the bar's fifth button
+            // (GameBottomPanel.UpdateStep) spends the item.
+            string output = GameRun.Play(dir, server, Lines(PickWelcomeMail, OpenPrepare, Play, "wait 9", "tap " + Cells + "[57]/Render", "wait 0.5",
+                "show UICamera/UICanvas/GamePlayPanel/UILayer/FiveStep_Bird", "wait 1.5",
                 "tap UICamera/UICanvas/GamePlayPanel/UILayer/BottomPanel/Container/button5", "wait 3", Moves));
             Assert.DoesNotContain("tap: ", output);
+            Assert.Contains("\nFiveStep_Bird\n", output);
             Assert.Contains("count\n  num1 [game_txt_1]\n  num2 [game_txt_0]", output.Substring(output.LastIndexOf("\ncount\n")));
         }
 
