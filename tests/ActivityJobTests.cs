@@ -183,10 +183,11 @@ namespace Tests
                 "tap " + Home + "LevelButton/levelBtn/levelBtn", "wait 2", "show " + prepare, "tap " + prepare + "/playBtnEffect/playBtn", "wait 6" };
             for (int i = 0; i < 10; i++)
                 lines.AddRange(new[] { "show UICamera/UICanvas/GamePlayPanel/GamePlay/Items2", "show UICamera/UICanvas/GamePlayPanel/UILayer/BottomPanel/stepParent", "wait 0.4" });
-            // Level 3's crates fill the two bottom rows: taps on the four lower rows from the bottom up, then on all, win it.
-            var cells = System.Linq.Enumerable.Range(0, 28);
+            // Level 3's crates fill the two bottom rows: taps on the three lower rows from the bottom up (a group there
+            // touches a crate while one is left below it), then on all, win it.
+            var cells = System.Linq.Enumerable.Range(0, 21);
             var all = System.Linq.Enumerable.Range(0, 49);
-            foreach (int n in System.Linq.Enumerable.Concat(System.Linq.Enumerable.Concat(cells, cells), System.Linq.Enumerable.Concat(cells, System.Linq.Enumerable.Concat(all, all))))
+            foreach (int n in System.Linq.Enumerable.Repeat(cells, 6).SelectMany(c => c).Concat(all).Concat(all))
                 lines.AddRange(new[] { "tap UICamera/UICanvas/GamePlayPanel/GamePlay/Cells/CellItem(Clone)[" + n + "]/Render", "wait 0.5" });
             lines.AddRange(new[] { "wait 2", "tap UICamera/UICanvas/GamePlayPanel/UILayer/SkipPanel", "wait 8", "show UICamera/UICanvas/WinClearPanel" });
             string output = GameRun.Play(dir, server, lines.ToArray());
