@@ -204,7 +204,7 @@ namespace IxroLia
         GiveLifeTime, // 最近一次赠送体力的刷新时间
         GiveStepCount, // 每日赠送次数(暂时不用了, 一次性体力)
         BeforePlayThreeStep, //暂时没啥用，赠送免费的、3步的起始可用道具数
-        FiveStep, //赠送免费的、5步的道具数
+        FiveStep, //赠送免费的、5步的起始可用道具数
         BeforePlayOneStep, //暂时没啥用，赠送免费的、1步的起始可用道具数
         BeforePlayTwoStep, //暂时没啥用，赠送免费的、2步的起始可用道具数
         UnionId, //公会id

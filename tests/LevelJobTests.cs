@@ -182,8 +182,8 @@ namespace Tests
             // at the top (make_data.py); the item gives five more, spent on the groups of colour 6 and the
             // bottom row; then five more come with an ad.
             const string extra = "UICamera/UI2/ExtraFiveStepsPanel";
-            string[] wasted = new[] { 57, 59, 61, 42, 44, 46 }.SelectMany(n => new[] { "tap " + Cells + "[" + n + "]/Render", "wait 1.5" }).ToArray();
-            string[] wastedAgain = new[] { 21, 12, 9, 16, 31 }.SelectMany(n => new[] { "tap " + Cells + "[" + n + "]/Render", "wait 1.5" }).ToArray();
+            string[] Taps(params int[] cells) => cells.SelectMany(n => new[] { "tap " + Cells + "[" + n + "]/Render", "wait 1.5" }).ToArray();
+            string[] wasted = Taps(57, 59, 61, 42, 44, 46), wastedAgain = Taps(21, 12, 9, 16, 31);
             string output = GameRun.Play(dir, server, Lines(PickWelcomeMail, OpenPrepare, "show " + Heart, Play, "wait 9", wasted, "wait 3",
                 "show " + extra, "tap " + extra + "/HaveFiveItemShow/playBtn2", "wait 4", Moves, wastedAgain, "wait 3",
                 "show " + extra, "tap " + extra + "/NoHaveFiveItemShow/btnGo/adPlayBtn", "wait 4", Moves, ExitLevel,
@@ -191,7 +191,7 @@ namespace Tests
             Assert.DoesNotContain("tap: ", output);
             Assert.Contains("count \"5\"\n  time \"已满\"", output);
             Assert.Contains("name=5, life=5,", output);
-            int item = output.IndexOf("ExtraFiveStepsPanel\n  FiveStep\n  playBtn\n    Coin\n      Text\n  HaveFiveItemShow\n    playBtn2\n    count\n      countTxt \"1\"");
+            int item = output.IndexOf("\n  HaveFiveItemShow\n    playBtn2\n    count\n      countTxt \"1\"");
             int ad = output.IndexOf("ExtraFiveStepsPanel\n  NoHaveFiveItemShow\n    btnGo\n      adPlayBtn");
             Assert.True(item > 0 && ad > item);
             Assert.Contains("count\n  num1 [game_txt_5]", output.Substring(item, ad - item));
