@@ -352,10 +352,12 @@ namespace IxroLia
             ChuXuHongBaoPanel = 706,
             // The win logo, whose end starts the moves-left stage (LevelWinManager).
             AddMovesEffect = WinLogoPanel,
-            //以下界面没有界面类
-            TopSelectLayer = 708,
-            ResourceNotEnougth = 709,
-            TeamGiftBoxRankPanel = 710,
+            // The selected booster's description in a level (PropManager).
+            TopSelectLayer = EffectInfoPanel,
+            // Buying the in-level booster the bag has none of (PropManager).
+            ResourceNotEnougth = BuyGoodPanel,
+            // The team gift box's ranked member list (TeamGiftBoxActData).
+            TeamGiftBoxRankPanel = TeamGiftBoxPanel,
 
         }
     }
