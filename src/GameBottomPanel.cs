@@ -271,8 +271,8 @@ namespace IxroLia
 
         private void PurchasePropsInGame(int index)
         {
-            // Index is 1-based for purchase, refresh-count, show and hide events. UnLockProp,
-            // PropRefreshCount and GetPropTrans take a 0-based index.
+            // Index is 1-based for purchase, refresh-count, show and hide events. UnLockProp
+            // and GetPropTrans take a 0-based index.
             var item = props[index - 1];
             item.RefreshCount();
             PropManager.Instance.OnProClick(index);
@@ -460,12 +460,12 @@ namespace IxroLia
         {
             propTip.SetActive(true);
             propTip.transform.localScale = Vector3.one * 0.1f;
-            m_Sequence.Insert(0, propTip.transform.DOScale(1, 0.2f).SetEase(Ease.OutSine));
             if (m_Sequence != null)
             {
                 m_Sequence.Kill(false);
             }
             m_Sequence = DOTween.Sequence();
+            m_Sequence.Insert(0, propTip.transform.DOScale(1, 0.2f).SetEase(Ease.OutSine));
             // The tip shrinks away after 3 s, so the whole tip lasts about 3.2 s, and OnComplete
             // then deactivates it.
             m_Sequence.Insert(3f, propTip.transform.DOScale(0f, 0.2f).SetEase(Ease.OutSine));
@@ -748,7 +748,7 @@ namespace IxroLia
 
         private void PropRefreshCount(int index)
         {
-            props[index].RefreshCount();
+            props[index - 1].RefreshCount();
         }
 		//不同的关卡，按钮排列会有影响，为了兼容已有的代码，把之前的容器和道具都分开时候一层Parent，现在有的关卡宽度改了，以前的都没动
         private void OnADRewardShowOrHide(int param)

@@ -16,15 +16,15 @@ namespace IxroLia
         GAME_BgShow, GAME_RETRYPLAY, GAME_SKIPLEVEL, GAME_USINGARTICLEINGAME,
         GAME_WINPUZZLE, GE_UsingPropEnd, GameEvent_DisableTutorialCanUseProp, GameEvent_EnableUsePropCount, GameEvent_TryUnlockProp,
         Game_Add_Score, Game_SetCharacterAnim, Game_Show_JiangLi, Guidance_DecriseGoalLayer, Guidance_RaiseGoalLayer,
-        GuideNext, HIED_PROP_TIP, HideButton, ITEM_PROP_COUNT_CHANGED, ItemStepYellowInit, LevelShakeCamera,
-        MAINPANEL_SYNCDATA, MODIFY_HAT_VIEW, MatchMade, NewStepPurpleInit, ON_CELL_TOUCHED, ON_COLLECT_ITEM,
+        GuideNext, HideButton, ITEM_PROP_COUNT_CHANGED, ItemStepYellowInit, LevelShakeCamera,
+        MAINPANEL_SYNCDATA, MatchMade, NewStepPurpleInit, ON_CELL_TOUCHED, ON_COLLECT_ITEM,
         ON_DIS_FOOT_MOVING, ON_FIVE_LEFT_STEP, ON_LEVEL_REPLAY, ON_SCENE_CHANGE, ON_SCORE_CHANGED,
         ON_SPECIAL_HIT_START, ON_STEPS_NORMAL_SKILL, ON_SUB_STEP, ON_SUCCESSFULLY_CREATE_PROP, ON_UPDATE_GOAL, ON_UPDATE_SCORE,
         PLAY_AREA_CLICK, PLAY_EscPress, PLAY_StartShake, PROP_HAMMER_USE, PROP_NOTIFY,
         PROP_REFRESH_STATE, PROP_SELECT_PROP, PROP_TIP, PROP_TIP_END, PROP_UNSELECT_PROP, PROP_USE_END,
         PURCHASE_PROPS_SUCCESSS_IN_GAME, RECV_PACK_MAIL_REFRESH, SET_PROP_SHAKE, SHOW_CAKE_STEP_ANIM,
-        SHOW_PROP_TIP, STARTSHAKE, STORY_TIMING_NET_CHANGE, Scene_WinMatch, ShowButton,
-        ShowGoalNew, TMP_ITEM_UPDATE, TimeOut, Tutorial_HideLayer,
+        STARTSHAKE, STORY_TIMING_NET_CHANGE, Scene_WinMatch, ShowButton,
+        TimeOut, Tutorial_HideLayer,
         UI_BLOCKCHANING_GUIDE_STATE, UI_BLOCKMERGE, UI_EnableIndicator, UI_Goal_HideLightImage,
         UI_Goal_ShowLightImage, UI_USINGPROPSINGAME, UNLOCK_PROP, UPDATE_LEVEL_INFO,
         UserInteraction,
@@ -34,6 +34,8 @@ namespace IxroLia
         REFRESH_PROPS_COUNT = ITEM_PROP_COUNT_CHANGED, SHOW_FIVE_STEP_ANIM = ON_STEPS_NORMAL_SKILL, Statistics_StartTutorial = MatchMade,
         ON_LEVEL_RESET = AD_REWARD_STATE_CHANGED, UPDATE_ADBUBBLE_STATUS = AD_REWARD_STATE_CHANGED,
         UI_Add_Steps = ON_STEPS_NORMAL_SKILL, REFRESH_COUNT = ON_SUB_STEP, Game_DoMoveLeft = ON_FIVE_LEFT_STEP,
+        MODIFY_HAT_VIEW = GuideNext, TMP_ITEM_UPDATE = PROP_REFRESH_STATE, SHOW_PROP_TIP = PROP_TIP, HIED_PROP_TIP = PROP_TIP_END,
+        ShowGoalNew = CAR_COIN_ANIM_START,
     }
 
     /// <summary>Other names used for GameEvent values.</summary>

@@ -8,7 +8,7 @@ import os, re, struct
 
 HERE = os.path.dirname(os.path.abspath(__file__))
 SRC = os.path.join(HERE, '..')
-LEVELS = 6
+LEVELS = 21
 
 def s(v):
     b = v.encode('utf-8')
@@ -108,7 +108,7 @@ rows = {
     'ConfStageStarWorth': [[1, 1, 9999, 10, 0]],  # g: coins per level win
     'ConfTutorials': [[1, [2, 6, 3, 6], [], 'Tutorial_1_01', [3, 6], [3, 6]]],  # level 1: the top colour-1 pair
     'Conflose': [[1, 10, 90, [0], [0], 1, 1], [2, 10, 150, [8, 5], [1, 1], 1, 1], [3, 10, 200, [8, 6], [1, 1], 0, 0]],  # g
-    'ConfStageFullStarAward': [[1, 1, LEVELS, 1, 100, 5, 1, 0, 0, 0, 0, 0, 0]],  # g
+    'ConfStageFullStarAward': [[1, 1, 6, 1, 100, 5, 1, 0, 0, 0, 0, 0, 0]],  # g
     # g: yellow boxes (a star a level cleared, 6 at most) at 1, 3, 6; purple (the other stars, 12 at most) at 2, 6, 12
     'ConfStageStarAward': [[1, 1, 1, 1, 50, 5, 1, 0, 0], [2, 1, 3, 1, 100, 6, 1, 0, 0], [3, 1, 6, 1, 200, 7, 1, 0, 0],
                            [4, 2, 2, 1, 50, 6, 1, 0, 0], [5, 2, 6, 1, 100, 7, 1, 0, 0], [6, 2, 12, 1, 200, 5, 2, 0, 0]],
@@ -169,8 +169,9 @@ def level(n, rows, colours, moves, goals, stars):
 
 # Level 1: one colour-1 pair a row, none touching another, so taps on the pairs from the top row down
 # (cells y*7+x: 44, 35, 33, 24, 14) win it whatever the refill brings.
-level(1, ['2 3 1 1 4 2 3', '1 1 2 3 2 4 4', '3 4 4 2 3 1 1', '2 2 3 1 1 4 3',
-          '1 1 4 2 3 2 4', '4 3 2 4 1 1 2', '3 4 1 1 2 3 3'], [1, 2, 3, 4], 20, [(12, 10)], [500, 1000, 1500])
+PAIRS = ['2 3 1 1 4 2 3', '1 1 2 3 2 4 4', '3 4 4 2 3 1 1', '2 2 3 1 1 4 3',
+         '1 1 4 2 3 2 4', '4 3 2 4 1 1 2', '3 4 1 1 2 3 3']
+level(1, PAIRS, [1, 2, 3, 4], 20, [(12, 10)], [500, 1000, 1500])
 # Level 2: its refill brings no red or blue, so the board's red and blue groups stay as they are; the
 # envelope tutorial's blue triple is (3..5, 3).
 level(2, ['2 2 3 3 2 2 3', '3 3 2 2 3 3 2', '2 2 3 2 2 1 3', '1 2 4 3 3 3 5',
@@ -187,3 +188,10 @@ level(5, ['0 5 1 5 2 5 1 0', '3 5 2 5 3 5 4 3', '4 1 5 2 5 4 5 6', '6 3 5 4 5 1 
 # Level 6: its refill brings no yellow; its five yellow triples take its five moves.
 level(6, ['1 1 1 2 3 4 5', '2 3 4 1 1 1 6', '5 6 2 3 4 5 2', '1 1 1 4 5 6 3',
           '3 4 5 1 1 1 2', '6 2 3 5 6 4 5', '1 1 1 2 3 4 6'], [2, 3, 4, 5, 6], 5, [(12, 15)], [500, 1000, 1500])
+# Levels 7-21, and 22 past MAX_ENTER_LEVEL (the hall's level button loads it): level 1's board with
+# colour 1 swapped for the level's goal colour, which is refilled, so its pairs tapped from the top row
+# down win it as level 1's do, whatever the refill and the pre-level boosters bring.
+for n in range(7, LEVELS + 2):
+    g = (n - 1) % 4 + 1
+    swap = {'1': str(g), str(g): '1'}
+    level(n, [' '.join(swap.get(c, c) for c in r.split()) for r in PAIRS], [1, 2, 3, 4], 20, [(11 + g, 10)], [500, 1000, 1500])
