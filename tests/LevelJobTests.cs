@@ -140,11 +140,13 @@ namespace Tests
         {
             using var server = new GameServer();
             string dir = GameRun.KnownUser(server);
-            string output = GameRun.Play(dir, server, Lines(OpenPrepare, Play, "wait 9", ExitLevel,
-                "show UICamera/UI2/LoseClearPanel/bg/levelBg",
+            string output = GameRun.Play(dir, server, Lines(OpenPrepare, Play, "wait 9", "show UICamera/UICanvas/GamePlayPanel/UILayer/TopPanel/goalBg",
+                ExitLevel, "show UICamera/UI2/LoseClearPanel/bg/levelBg",
                 // The one-time retry tutorial lifts the retry button onto the tutorial layer.
                 "tap " + Force + "/chestParent/sureBtn", "wait 4", "show UICamera/UI2"));
             Assert.DoesNotContain("tap: ", output);
+            // The goals fly into the top bar after the car's coins.
+            Assert.Contains("icon1\n    goal [T_S_red]\n    count \"15\"", output);
             Assert.Contains("leftGoal=SolidColor2:15;SolidColor3:15;, allLeftGoal=30, name=2, statu=Failed", output);
             Assert.Contains("num4 [lever_txt_02]", output);
             Assert.Contains("name=2, statu=Retry", output);
@@ -217,6 +219,32 @@ namespace Tests
             Assert.DoesNotContain("tap: ", output);
             Assert.Contains("\nFiveStep_Bird\n", output);
             Assert.Contains("count\n  num1 [game_txt_1]\n  num2 [game_txt_0]", output.Substring(output.LastIndexOf("\ncount\n")));
+        }
+
+        [Fact]
+        public void J4_AHammerIsUsedOnTheBoardOfLevelNineAndAnotherBought()
+        {
+            using var server = new GameServer();
+            string dir = GameRun.KnownUser(server);
+            HallJobTests.SetLevel(dir, 9);
+            // The ad hub's two ads give diamonds and a hammer. In the level the hammer's slot (unlocked at 9)
+            // selects it, a tap on a yellow uses it; with none left the slot's tap opens the buy panel.
+            const string bar = "UICamera/UICanvas/GamePlayPanel/UILayer/BottomPanel/Container", hammer = "tap " + bar + "/button1";
+            string ad = "tap UICamera/MainUI/ADHubPanel/bg/play/playBtn/playBtn", close = "tap UICamera/MainUITop/OpenRewardPanel/closeBtn";
+            string output = GameRun.Play(dir, server, Lines("wait 6", "tap UICamera/MainUI/BulletinPanel/closedBtn", "wait 1",
+                "tap UICamera/UICanvas/MainPanel/HomePanel/activityBtns/adHubBtn", "wait 1", ad, "wait 2", close, "wait 1", ad, "wait 2", close,
+                "wait 1", "tap UICamera/MainUI/ADHubPanel/closedBtn", OpenPrepare, Play, "wait 10", "show " + bar, hammer, "wait 1",
+                "show UICamera/UI2", "tap " + Cells + "[3]/Render", "wait 3", "show UICamera/UICanvas/GamePlayPanel/UILayer/TopPanel/goalBg",
+                "show " + bar + "/button1", hammer, "wait 1", "show UICamera/UI2", "tap UICamera/UI2/BuyGoodPanel/buyBtn", "wait 1",
+                "show " + bar + "/button1"));
+            Assert.DoesNotContain("tap: ", output);
+            Assert.Contains("button1\n    prop\n    count\n      txt \"1\"", output);
+            Assert.Contains("unlockLevel \"13关\"", output);
+            Assert.Contains("EffectInfoPanel\n    icon [item_2]", output);
+            // The yellow under the hammer counts to the goal.
+            Assert.Matches("goal \\[T_S_yellow\\]\\s+count \"[0-9]\"\\s+Daojushouji_Star\\s+button1\\s+prop\\s+count\\s+plus", output);
+            Assert.Contains("BuyGoodPanel\n    bg\n      closedBtn\n    bgMiddle\n      icon [item_2]", output);
+            Assert.Contains("count\n    txt \"1\"", output.Substring(output.LastIndexOf("\nbutton1\n")));
         }
 
         [Fact]

@@ -190,8 +190,10 @@ level(6, ['1 1 1 2 3 4 5', '2 3 4 1 1 1 6', '5 6 2 3 4 5 2', '1 1 1 4 5 6 3',
           '3 4 5 1 1 1 2', '6 2 3 5 6 4 5', '1 1 1 2 3 4 6'], [2, 3, 4, 5, 6], 5, [(12, 15)], [500, 1000, 1500])
 # Levels 7-21, and 22 past MAX_ENTER_LEVEL (the hall's level button loads it): level 1's board with
 # colour 1 swapped for the level's goal colour, which is refilled, so its pairs tapped from the top row
-# down win it as level 1's do, whatever the refill and the pre-level boosters bring.
+# down win it as level 1's do, whatever the refill and the pre-level boosters bring. Level 21's eight
+# moves reach its booster-tip limit (moves / ITEM_IN_TIPS) after six, with five of its pairs still winning it.
 for n in range(7, LEVELS + 2):
     g = (n - 1) % 4 + 1
     swap = {'1': str(g), str(g): '1'}
-    level(n, [' '.join(swap.get(c, c) for c in r.split()) for r in PAIRS], [1, 2, 3, 4], 20, [(11 + g, 10)], [500, 1000, 1500])
+    level(n, [' '.join(swap.get(c, c) for c in r.split()) for r in PAIRS], [1, 2, 3, 4], 8 if n == LEVELS else 20,
+          [(11 + g, 10)], [500, 1000, 1500])
