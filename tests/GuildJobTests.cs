@@ -111,15 +111,25 @@ namespace Tests
         }
 
         // J14: the daily team gift box button opens the union's box: its name, the stars collected of the target, the time left.
+        // With stars won today the member has a rank, and the box opens on its ranked members (TeamGiftBoxRankPanel).
         [Fact]
         public void TeamGiftBoxButtonShowsTheUnionsBox()
         {
-            var output = LeaderPlays("Bees", "tap UICamera/MainUI/TeamPanel/TeamPanel_Open(Clone)/closeBtn", "wait 1",
-                "tap " + Acts + "/teamGiftBoxBtn", "wait 1", "show UICamera/MainUI/TeamGiftBoxPanel/hasTeam/TeamPart/bg");
+            using var server = new GameServer();
+            string dir = GameRun.KnownUser(server);
+            var output = GameRun.Play(dir, server, Create("Bees").Concat(new[] { "tap UICamera/MainUI/TeamPanel/TeamPanel_Open(Clone)/closeBtn", "wait 1",
+                "tap " + Acts + "/teamGiftBoxBtn", "wait 1", "show UICamera/MainUI/TeamGiftBoxPanel/hasTeam/TeamPart/bg" }).ToArray());
             Assert.Contains("CtsUnionBoxOpenUi", output);
             Assert.Contains("teamName \"Bees\"", output);
             Assert.Contains("Text \"0/10\"", output);
             Assert.Matches("timeDes\\s+value \"\\d+:\\d\\d:\\d\\d\"", output);
+            // Level 2 won with 3 stars in the guild: the next start sends the win, and the box ranks the player first.
+            GameRun.WonLevelsBelow(dir, 3);
+            var ranked = GameRun.Play(dir, server, "wait 8", "tap UICamera/MainUI/BulletinPanel/closedBtn", "wait 1",
+                "tap " + Acts + "/teamGiftBoxBtn", "wait 1", "show UICamera/MainUI/TeamGiftBoxPanel/hasTeam/TeamPart");
+            Assert.DoesNotContain("tap: ", ranked);
+            Assert.Contains("Text \"3/10\"", ranked);
+            Assert.Matches("GuildMemberRecord\\(Clone\\)\\s+bg \\[base_item_02\\]\\s+rank\\s+rankImage1 \\[guide_icon_1\\]\\s+name \"Player\\d+\"\\s+star\\s+Number\\s+value \"3\"", ranked);
         }
     }
 }
