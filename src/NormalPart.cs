@@ -288,6 +288,7 @@ namespace IxroLia
 
             PlaySound();
 
+            isMoneyDouble = BuffManager.Instance.GetBuffFinishTime(PFeatures.ActivityBuffId.GoldDouble, arg.Level) > 0;
             UpdateMoney(arg.Level, arg.StarCount);
 
             UpdateGuildCurrency(arg.Level, arg.StarCount);
@@ -329,7 +330,7 @@ namespace IxroLia
             {
                 baseMoney = 0;
             }
-            int finalMoneyNum = baseMoney * starCount;
+            int finalMoneyNum = baseMoney * starCount * (isMoneyDouble ? 2 : 1);
             finalMoney = finalMoneyNum; 
             // Written straight into the bag; ShowEarnCoin only displays finalMoney afterwards.
             Bag.Inst.AddItemCount(EItemType.FakeDiamond, finalMoneyNum, "", true);
@@ -626,8 +627,6 @@ namespace IxroLia
             {
                 return;
             }
-            // isMoneyDouble is never set in this class, so the double flag logged here is always
-            // 0.
             DBGameLogManager.Instance.AddLevelLog(level, starCount, isMoneyDouble ? 1 : 0);
             DBStageStar.Inst.UpdateData(level, starCount);
         }

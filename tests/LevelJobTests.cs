@@ -154,7 +154,9 @@ namespace Tests
         [Fact]
         public void J3_LevelFourOpensItsBoardWithTheDiscoBallGuideAndIsWonByTaps()
         {
-            using var server = new GameServer();
+            // The operator's double coins (ActivityBuffId.GoldDouble) run at every level; level 1 is won before the hall loads them.
+            var now = System.DateTimeOffset.UtcNow;
+            using var server = new GameServer(("GAME_SERVER_BUFFS", "1," + now.AddHours(-1).ToString("o") + "," + now.AddDays(1).ToString("o") + ",1,9999"));
             string dir = GameRun.KnownUser(server);
             HallJobTests.SetLevel(dir, 4);
             // The hall at level 4 opens the bulletin and the welfare gift first. On the board, cell taps stay
@@ -164,12 +166,15 @@ namespace Tests
                 "tap UICamera/MainUITop/WelfareGiftPanel/closeBlackBg", OpenPrepare, Play, "wait 10", "show " + Force + "/fingureGo",
                 "tap " + Cells + "[26]/Render", "wait 1.5", "tap " + Cells + "[15]/Render", "wait 1.5", "tap " + Cells + "[4]/Render",
                 "wait 1.5", "tap " + Cells + "[21]/Render", "wait 1.5", "tap " + Cells + "[0]/Render", "wait 3",
-                "tap UICamera/UICanvas/GamePlayPanel/UILayer/SkipPanel", "wait 3"));
+                "tap UICamera/UICanvas/GamePlayPanel/UILayer/SkipPanel", "wait 8", "show UICamera/UICanvas/WinClearPanel"));
             Assert.DoesNotContain("tap: ", output);
             Assert.Contains("fingureGo\n  hand", output);
             Assert.Contains("level=4, step=3, tutorialType=Level", output);
             Assert.Contains("name=4, statu=Completed", output);
             Assert.Contains("goal=Balloon:7;SolidColor1:10;, realMove=5,", output);
+            // Three stars pay 2 x 30 coins under the double marker; the server pays the same (30 + 60 at the next start).
+            Assert.Contains("Coin\n            Text \"60\"\n            MoneyBuff\n            double", output);
+            Assert.Contains("count \"90\"", GameRun.Play(dir, server, "wait 6", "show UICamera/UICanvas/MainPanel/TopBasicPanel/diamond"));
         }
 
         [Fact]

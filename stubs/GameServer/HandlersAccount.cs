@@ -98,7 +98,7 @@ namespace GameServer
                         a.LevelStars.TryGetValue(v1, out int old);
                         if (v2 > old)
                         {
-                            a.Diamond += (v2 - old) * Conf.StarWorth;
+                            a.Diamond += (v2 - old) * Conf.StarWorth * (v3 == 1 ? 2 : 1); // Value3: the win was under double coins
                             a.LevelStars[v1] = v2;
                             Guild.StarsEarned(a, v2 - old);
                         }
