@@ -191,10 +191,7 @@ namespace IxroLia
 			int nextValue = int.MaxValue;
 			int nextId = 0;
 			RewardStarType itemType = RewardStarType.Yellow;
-			// With amount fixed at 0, this shows the first threshold above zero and compares it
-			// with the raw star count, not with the count since the last claim that the meter
-			// uses.
-			int amount = 0;
+			int amount = Bag.Inst.GetItemCount(EItemType.YellowStarReward);
 			GetNextId(itemType, amount, out nextValue, out nextId);
 			
 			int cur = DBStageStar.Inst.GetYellowStar() - amount;
@@ -240,7 +237,7 @@ namespace IxroLia
 			int nextValue = int.MaxValue;
 			int nextId = 0;
 			RewardStarType itemType = RewardStarType.Purple;
-			int amount = 0;
+			int amount = Bag.Inst.GetItemCount(EItemType.PurpleStarReward);
 			GetNextId(itemType, amount, out nextValue, out nextId);
 			
 			int cur = DBStageStar.Inst.GetPurpleStar() - amount;

@@ -164,8 +164,8 @@ namespace Tests
             Assert.Contains("icon [item_5]\n    countBg\n      count \"1\"", paid);
             string after = output.Substring(output.LastIndexOf("\nStarBoxesPanel\n"));
             Assert.Contains("canNotGet\n        Slider\n          Text \"0/2\"", after);
-            // The first box's preview shows the same items.
-            Assert.Contains("Item1\n          icon [item_1]\n          count \"50\"\n        Item2\n          icon [item_5]\n          count \"1\"", after);
+            // The star's preview shows the next box (3 yellow stars): 2 stars to go, and its items.
+            Assert.Contains("Text \"StarBoxesYellowRewardText 2\"\n      content\n        Item1\n          icon [item_1]\n          count \"100\"\n        Item2\n          icon [item_6]\n          count \"1\"", after);
         }
 
         [Fact]
