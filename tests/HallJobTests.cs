@@ -116,7 +116,8 @@ namespace Tests
                 "show UICamera/MainUITop", "tap UICamera/MainUITop/WelfareGiftPanel/closeBlackBg", "wait 3",
                 "show " + Hall + "/TopBasicPanel/heart");
             Assert.Contains("WelfareGiftPanel", output);
-            Assert.Contains("InfiniteIcon", output.Substring(output.LastIndexOf("heart\n")));
+            // 30 minutes of them (Tutorial_First_Send_inifiniteLife), as the panel's own line says.
+            Assert.Matches("InfiniteIcon\n  time \"29:\\d\\d\"", output.Substring(output.LastIndexOf("heart\n")));
         }
     }
 }
