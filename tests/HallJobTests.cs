@@ -39,10 +39,14 @@ namespace Tests
         {
             using var server = new GameServer();
             string dir = GameRun.KnownUser(server);
-            string hall = GameRun.Play(dir, server, "wait 6", "show " + Hall);
+            // Past the last level (MAX_ENTER_LEVEL) the hall's level button says there is none.
+            SetLevel(dir, 22);
+            string hall = GameRun.Play(dir, server, "wait 6", "tap UICamera/MainUI/BulletinPanel/closedBtn", "wait 1", "show " + Hall,
+                "tap " + Hall + "/HomePanel/LevelButton/levelBtn/levelBtn", "wait 0.5", "show UICamera/UICanvas/SimpleTipPanel");
             Assert.Contains("HomePanel", hall);
             Assert.Contains("TopBasicPanel", hall);
             Assert.Contains("buttomPanel", hall);
+            Assert.Contains("Text \"NO_HAVE_LEVEL\"", hall);
 
             // Back is ignored up to level 4; from level 5 it closes the top dialog (the bulletin), then asks to quit.
             SetLevel(dir, 5);
