@@ -4,10 +4,12 @@ namespace GameServer
     static class Conf
     {
         public const int Diamond = 10; // EItemType.FakeDiamond, the balance STC_*.Diamond carries
-        public const int Coins = 1; // EItemType.Coins, kept by the client; the first guild join adds some
+        public const int Coins = 1; // EItemType.Coins; a new player has 200 (Bag.InsertItemNew), the first guild join adds some
+        public const int StartCoins = 200, Life = 12; // EItemType.Life, its Data the time its recovery started
         public const int FiveStep = 53; // EItemType.FiveStep, five extra moves when a level's moves run out
         public const int StarWorth = 10; // coins per newly earned star (ConfStageStarWorth)
         public const int ItemCost = 100; // diamonds a bought item costs (ConfItem.cost, costWay 10)
+        public static readonly int[] ExtraMovesCost = { 90, 150, 200 }; // diamonds for a level's n-th five extra moves, the last for every later one (Conflose.num, costWay 10)
         // star boxes (ConfStageStarAward: id, star type 1 yellow / 2 purple, stars, items) and full-star phases (ConfStageFullStarAward: id, levels, items), as make_data.py
         public static readonly (int id, int type, int stars, (int pid, int num)[] items)[] StarAwards =
         {
@@ -18,7 +20,7 @@ namespace GameServer
         public const int Sign7Level = 3, TurntableLevel = 4; // NOVICESIGN_LEVEL, TURNTABLE_LEVEL
         public const int TurnsPerDay = 5, TurnCoolSeconds = 60, TurnFragments = 10;
         public const int GoldAdsPerDay = 5, GoldPerAd = 100, TiliAdsPerDay = 3, ItemAdsPerDay = 3;
-        public const int UnionFirstJoinCoins = 100, AskLiveCd = 4 * 3600;
+        public const int UnionFirstJoinCoins = 100, UnionCreateCoins = 100, AskLiveCd = 4 * 3600, HelpCoins = 10; // UNION_CREATE_COINS; a help is paid in coins (GuildChatPart.OnHelpUnion)
 
         public static readonly (int pid, int num)[] Sign7 = { (Diamond, 100), (2, 1), (Diamond, 200), (5, 1), (Diamond, 300), (6, 1), (7, 2) };
         public static readonly (int pid, int num)[] WeekSign = { (Coins, 50), (Coins, 100), (Coins, 150), (Coins, 200), (Coins, 250), (Coins, 300), (Coins, 350) }; // ConfWeekLeiJiSign, day 1 first

@@ -175,6 +175,7 @@ namespace GameServer
                 else if (Of(a) != null) r.ErrorCode = 1032;
                 else
                 {
+                    Store.Take(a, Conf.Coins, Conf.UnionCreateCoins);
                     var u = Store.NewUnion(name);
                     u.Icon = m.Icon; u.Province = m.Province; u.City = m.City; u.LeaderId = a.UserId;
                     if (m.Info != null) { u.Desc = m.Info.Desc; u.LvMin = m.Info.LvMin; u.Open = m.Info.Open; }
@@ -350,7 +351,7 @@ namespace GameServer
                 }
                 a.Add("helped");
                 u.WeeklyHelp++;
-                return new STC_HelpUnion_MSG { Reward = Store.Credit(a, (Conf.Diamond, 10))[0] };
+                return new STC_HelpUnion_MSG { Reward = Store.Credit(a, (Conf.Coins, Conf.HelpCoins))[0] };
             });
             On<CTS_UnionSkillInfo_MSG>(P.Id.CtsUnionSkillInfo, (c, m) =>
             {

@@ -15,7 +15,7 @@ namespace GameServer
             On<CTS_AccountSuperLogin_MSG>(P.Id.CtsAccountSuperLogin, (c, m) => SuperLogin(c, m));
             On<CTS_Ping_MSG>(P.Id.CtsPing, (c, m) => Ping(c.Acc));
             On<PAction.CTS_Action_MSG>(P.Id.CtsAction, (c, m) => Actions(c, m));
-            On<CTS_Get_All_Bag_MSG>(P.Id.CtsGetAllBag, (c, m) => new STC_Get_All_Bag_MSG { Diamond = c.Acc.Diamond });
+            On<CTS_Get_All_Bag_MSG>(P.Id.CtsGetAllBag, (c, m) => { var r = new STC_Get_All_Bag_MSG { Diamond = c.Acc.Diamond }; r.BagItems.AddRange(BagItems(c.Acc)); return r; });
             On<CTS_Get_All_Data_MSG>(P.Id.CtsGetAllData, (c, m) => AllData(c.Acc));
             On<CTS_GM_MSG>(P.Id.CtsGm, (c, m) => Gm(c.Acc, m.Cmd));
             On<CTS_ChangeName_Cost_MSG>(P.Id.CtsChangeNameCost, (c, m) => new STC_ChangeName_Cost_MSG { NameChangeTimes = c.Acc.NameChangeTimes, DiamondCost = NameCost(c.Acc) });
@@ -93,7 +93,8 @@ namespace GameServer
                 {
                     case 0: Store.Credit(a, (v1, v2)); Store.Take(a, Conf.Diamond, Conf.ItemCost * v2); break;
                     case 1: Store.Take(a, v1, 1); break;
-                    case 4: a.Bag[12] = v1; break;
+                    case 3: Store.Take(a, Conf.Diamond, Conf.ExtraMovesCost[Math.Clamp(v1, 1, Conf.ExtraMovesCost.Length) - 1]); break;
+                    case 4: a.Bag[Conf.Life] = v1; a.LifeTime = act.Value2; break;
                     case 5:
                         a.LevelStars.TryGetValue(v1, out int old);
                         if (v2 > old)
@@ -127,10 +128,14 @@ namespace GameServer
         static STC_Get_All_Data_MSG AllData(Account a)
         {
             var r = new STC_Get_All_Data_MSG { Diamond = a.Diamond, MaxActionSeq = a.MaxActionSeq, StageInfo = Stage(a) };
-            r.BagItems.AddRange(a.Bag.Where(p => p.Value > 0).Select(p => new PDef.DItem { Pid = p.Key, ItemNum = p.Value }));
+            r.BagItems.AddRange(BagItems(a));
             r.YinDao.AddRange(a.YinDao);
             return r;
         }
+
+        // The bag the client takes in place of its own (Support.SynServerItems); the life's Data is its recovery start.
+        static System.Collections.Generic.IEnumerable<PDef.DItem> BagItems(Account a) =>
+            a.Bag.Where(p => p.Value > 0).Select(p => new PDef.DItem { Pid = p.Key, ItemNum = p.Value, Data = p.Key == Conf.Life ? a.LifeTime.ToString() : "" }).ToList();
 
         static STC_GM_MSG Gm(Account a, string cmd)
         {

@@ -27,7 +27,8 @@ namespace GameServer
             On<PActivity.CTS_StarTourRank_MSG>(P.Id.CtsStarTourRank, (c, m) =>
             {
                 var r = new PActivity.STC_StarTourRank_MSG();
-                r.InfoList.AddRange(StarRanked().Select((a, i) => new PActivity.StarTourInfo { UserId = a.UserId.ToString(), Name = a.Name, Rank = i + 1, Star = a.TotalHuangStar, UnionName = Store.Unions.TryGetValue(a.UnionId, out var u) ? u.Name : "" }));
+                r.InfoList.AddRange(StarRanked().Select((a, i) => new PActivity.StarTourInfo { UserId = a.UserId.ToString(), Name = a.Name, Rank = i + 1, Star = a.TotalHuangStar,
+                    UnionName = Store.Unions.TryGetValue(a.UnionId, out var u) ? u.Name : "", UnionIcon = u?.Icon ?? "" }));
                 return r;
             });
             On<CTS_BuffActivity_MSG>(P.Id.CtsBuffActivity, (c, m) => { var r = new STC_BuffActivity_MSG(); r.Info.AddRange(Store.Buffs); return r; });
@@ -351,7 +352,8 @@ namespace GameServer
             else if (a.CurrentLevel < Conf.Sign7Level) r.Result = 1131;
             for (int d = 1; d <= 7; d++)
             {
-                var info = new NoviceSignInfo { Day = d, Signed = a.Signed7.Contains(d), CanSign = CanSign7(a, d) };
+                // CanSign: the day is reached (signed, or claimable now); the client takes the highest such day as the one reached.
+                var info = new NoviceSignInfo { Day = d, Signed = a.Signed7.Contains(d), CanSign = a.Signed7.Contains(d) || CanSign7(a, d) };
                 info.Reward.Add(new RewardInfo { RewardId = Conf.Sign7[d - 1].pid, RewardNum = Conf.Sign7[d - 1].num });
                 r.NoviceSignInfo.Add(info);
             }

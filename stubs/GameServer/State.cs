@@ -22,7 +22,8 @@ namespace GameServer
         public long CreatedAt;
         // ledger
         public int Diamond;
-        public Dictionary<int, int> Bag = new Dictionary<int, int>();
+        public Dictionary<int, int> Bag = new Dictionary<int, int> { [Conf.Coins] = Conf.StartCoins };
+        public long LifeTime; // the life's Data, as the last action batch reported it (op 4)
         public List<int> YinDao = new List<int>();
         public Dictionary<int, int> LevelStars = new Dictionary<int, int>();
         public int CurrentLevel = 1, CostHuang, CostZi;

@@ -79,9 +79,13 @@ namespace UnityEngine
         }
 
         // Simulated finger: pointer down, up and click, each to the first object up the parent chain with a handler.
+        // As Unity's raycaster, it reaches an object only where it or an active child has a Graphic with raycastTarget on
+        // (an object with no Graphic is reached as it is).
         public static bool Tap(GameObject target)
         {
             if (target == null || !target.activeInHierarchy) return false;
+            var graphics = target.GetComponentsInChildren<UI.Graphic>();
+            if (graphics.Length > 0 && !Array.Exists(graphics, g => g.raycastTarget)) return false;
             var data = new PointerEventData(EventSystem.current)
             {
                 position = Camera.main != null ? (Vector2)Camera.main.WorldToScreenPoint(target.transform.position) : (Vector2)target.transform.position,

@@ -93,7 +93,7 @@ namespace NativeSdk
                     Console.WriteLine("[analytics] " + string.Join(" ", args.Select(Format)));
                     break;
                 case "IsWeiXinInstalled":
-                    return false;
+                    return true;
                 default:
                     throw new MissingMethodException("NativePlugin", method);
             }
