@@ -491,6 +491,9 @@ namespace IxroLia
             SetItemData(itemType, data.ToString(), synchNow, saveNow);
         }
 
+        // An int with both flags (the server sync in Support) is a count, set as by SetItemData(itemType, data, saveNow); a long is the Data.
+        public void SetItemData(EItemType itemType, int data, bool synchNow, bool saveNow) => SetItemData(itemType, data, saveNow);
+
         public void SetItemDataBridge(int itemType, int data, bool synchNow, bool saveNow = true)
         {
             SetItemData((EItemType)itemType, data, synchNow, saveNow);

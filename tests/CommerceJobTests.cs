@@ -37,22 +37,22 @@ namespace Tests
         public void PiggyBankFilledInLevelTwoIsWithdrawnAndItsCashOutRefused()
         {
             const string pig = "UICamera/UICanvas/ChuXuHongBaoPanel/root/";
-            // Level 2's item envelope (its tutorial cell) goes into the piggy bank; the level is left from its settings.
-            string output = GameRun.InHall("tap " + Hall + "HomePanel/LevelButton/levelBtn/levelBtn", "wait 2",
+            using var server = new GameServer();
+            string dir = GameRun.KnownUser(server);
+            // Level 2's item envelope (its tutorial cell) goes into the piggy bank; the game is closed in the level, whose
+            // settings keep their exit off below level 5 (SettingItem), and started again in the hall.
+            string level = GameRun.Play(dir, server, "wait 8", "tap " + Hall + "HomePanel/LevelButton/levelBtn/levelBtn", "wait 2",
                 "tap UICamera/MainUITop/PreparePlayPanel/playBtnEffect/playBtn", "wait 9",
                 "tap UICamera/UICanvas/GamePlayPanel/GamePlay/Cells/CellItem(Clone)[25]/Render", "wait 2",
-                "tap " + pig + "GameContainer/GetContainer/GetBtn", "wait 2", "tap " + pig + "GameContainer/BackContainer/BackBtn", "wait 1",
-                "tap UICamera/UICanvas/GamePlayPanel/UILayer/BottomPanel/settingPanel/setting", "wait 1",
-                "tap UICamera/UICanvas/GamePlayPanel/UI2/settingPanel/items/Setting3", "wait 1",
-                "tap UICamera/UICanvas/GamePlayPanel/UI2/settingPanel/exit/bgMiddle/sureBtn", "wait 3",
-                "tap UICamera/UI2/LoseClearPanel/bg/normalClosedBtn", "wait 6", "show " + Hall + "TopBasicPanel/PiggyBank",
+                "tap " + pig + "GameContainer/GetContainer/GetBtn", "wait 2", "tap " + pig + "GameContainer/BackContainer/BackBtn", "wait 1");
+            string output = GameRun.Play(dir, server, "wait 8", "show " + Hall + "TopBasicPanel/PiggyBank",
                 "tap " + Hall + "TopBasicPanel/PiggyBank/Img", "wait 1", "show " + pig + "MainContainer",
                 "tap " + pig + "MainContainer/GetBtn", "wait 1.5", "show UICamera/UICanvas/SimpleTipPanel", "tap " + pig + "Close", "wait 1",
                 "tap " + Hall + "buttomPanel/hbBtn", "wait 1", "show UICamera/MainUI/CashOutPanel/cash/balance",
                 "tap UICamera/MainUI/CashOutPanel/task/taskInfo", "tap UICamera/MainUI/CashOutPanel/cash/cashBtn", "wait 1",
                 "show UICamera/UICanvas/SimpleTipPanel");
-            Assert.DoesNotContain("tap: ", output);
-            Assert.Contains("OnHongBaoGet() 0 Money:100", output);
+            Assert.DoesNotContain("tap: ", level + output);
+            Assert.Contains("OnHongBaoGet() 0 Money:100", level);
             Assert.Contains("PiggyBank\n  Img\n    Text \"1元\"\n  RedPoint", output);
             Assert.Contains("GetBtn [base_btn_lv01]", output);
             Assert.Contains("Text \"Cash_Get_Success\"", output);

@@ -136,18 +136,18 @@ namespace Tests
         }
 
         [Fact]
-        public void J3_LevelTwoLeftFromTheSettingsIsLostAndRetried()
+        public void J3_LevelFiveLeftFromTheSettingsIsLostAndRetried()
         {
             using var server = new GameServer();
             string dir = GameRun.KnownUser(server);
-            string output = GameRun.Play(dir, server, Lines(OpenPrepare, Play, "wait 9", ExitLevel,
-                "show UICamera/UI2/LoseClearPanel/bg/levelBg",
-                // The one-time retry tutorial lifts the retry button onto the tutorial layer.
-                "tap " + Force + "/chestParent/sureBtn", "wait 4", "show UICamera/UI2"));
+            // Below level 5 the settings keep their exit off (SettingItem); at level 5 the hall opens the bulletin first.
+            HallJobTests.SetLevel(dir, 5);
+            string output = GameRun.Play(dir, server, Lines("wait 6", "tap UICamera/MainUI/BulletinPanel/closedBtn", "wait 1", OpenPrepare, Play, "wait 9", ExitLevel,
+                "show UICamera/UI2/LoseClearPanel/bg/levelBg", "tap UICamera/UI2/LoseClearPanel/bg/sureBtn", "wait 4", "show UICamera/UI2"));
             Assert.DoesNotContain("tap: ", output);
-            Assert.Contains("leftGoal=SolidColor2:15;SolidColor3:15;, allLeftGoal=30, name=2, statu=Failed", output);
-            Assert.Contains("num4 [lever_txt_02]", output);
-            Assert.Contains("name=2, statu=Retry", output);
+            Assert.Contains("leftGoal=Crate:6;SolidColor6:12;, allLeftGoal=18, name=5, statu=Failed", output);
+            Assert.Contains("num4 [lever_txt_05]", output);
+            Assert.Contains("name=5, statu=Retry", output);
             Assert.DoesNotContain("LoseClearPanel", output.Substring(output.LastIndexOf("\nUI2\n")));
         }
 
