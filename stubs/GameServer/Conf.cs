@@ -4,8 +4,8 @@ namespace GameServer
     static class Conf
     {
         public const int Diamond = 10; // EItemType.FakeDiamond, the balance STC_*.Diamond carries
-        public const int Coins = 1; // EItemType.Coins; a new player has 200 (Bag.InsertItemNew), the first guild join adds some
-        public const int StartCoins = 200, Life = 12; // EItemType.Life, its Data the time its recovery started
+        public const int Coins = 1, StartCoins = 200; // EItemType.Coins, 200 for a new player (Bag.InsertItemNew); the first guild join adds some
+        public const int Life = 12; // EItemType.Life, its Data the time its recovery started
         public const int FiveStep = 53; // EItemType.FiveStep, five extra moves when a level's moves run out
         public const int StarWorth = 10; // coins per newly earned star (ConfStageStarWorth)
         public const int ItemCost = 100; // diamonds a bought item costs (ConfItem.cost, costWay 10)
