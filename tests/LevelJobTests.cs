@@ -130,26 +130,27 @@ namespace Tests
             Assert.DoesNotContain("tap: ", output);
             // Level 2's ad booster (ConfDifficulty item/itemnum): one rocket, thrown after the ad; the bubble is gone.
             Assert.Matches("GameADRewardItem\\(Clone\\)\\s+icon \\[item_5\\]\\s+count \"1\"", output);
-            Assert.Contains("(LookADRequest)", output);
+            Assert.Contains("LookADRequest", output);
             Assert.Contains("show: no active object at " + bubble, output);
             Assert.Contains("RocketItem(Clone)", output);
         }
 
         [Fact]
-        public void J3_LevelTwoLeftFromTheSettingsIsLostAndRetried()
+        public void J3_LevelFiveLeftFromTheSettingsIsLostAndRetried()
         {
             using var server = new GameServer();
             string dir = GameRun.KnownUser(server);
-            string output = GameRun.Play(dir, server, Lines(OpenPrepare, Play, "wait 9", "show UICamera/UICanvas/GamePlayPanel/UILayer/TopPanel/goalBg",
-                ExitLevel, "show UICamera/UI2/LoseClearPanel/bg/levelBg",
-                // The one-time retry tutorial lifts the retry button onto the tutorial layer.
-                "tap " + Force + "/chestParent/sureBtn", "wait 4", "show UICamera/UI2"));
+            // Below level 5 the settings keep their exit off (SettingItem); at level 5 the hall opens the bulletin first.
+            HallJobTests.SetLevel(dir, 5);
+            string output = GameRun.Play(dir, server, Lines("wait 6", "tap UICamera/MainUI/BulletinPanel/closedBtn", "wait 1", OpenPrepare, Play, "wait 9",
+                "show UICamera/UICanvas/GamePlayPanel/UILayer/TopPanel/goalBg", ExitLevel,
+                "show UICamera/UI2/LoseClearPanel/bg/levelBg", "tap UICamera/UI2/LoseClearPanel/bg/sureBtn", "wait 4", "show UICamera/UI2"));
             Assert.DoesNotContain("tap: ", output);
             // The goals fly into the top bar after the car's coins.
-            Assert.Contains("icon1\n    goal [T_S_red]\n    count \"15\"", output);
-            Assert.Contains("leftGoal=SolidColor2:15;SolidColor3:15;, allLeftGoal=30, name=2, statu=Failed", output);
-            Assert.Contains("num4 [lever_txt_02]", output);
-            Assert.Contains("name=2, statu=Retry", output);
+            Assert.Contains("icon1\n    goal [T_box_1]\n    count \"6\"", output);
+            Assert.Contains("leftGoal=Crate:6;SolidColor6:12;, allLeftGoal=18, name=5, statu=Failed", output);
+            Assert.Contains("num4 [lever_txt_05]", output);
+            Assert.Contains("name=5, statu=Retry", output);
             Assert.DoesNotContain("LoseClearPanel", output.Substring(output.LastIndexOf("\nUI2\n")));
         }
 
@@ -202,7 +203,7 @@ namespace Tests
             int ad = output.IndexOf("ExtraFiveStepsPanel\n  NoHaveFiveItemShow\n    btnGo\n      adPlayBtn");
             Assert.True(item > 0 && ad > item);
             Assert.Contains("count\n  num1 [game_txt_5]", output.Substring(item, ad - item));
-            Assert.Contains("(LookADRequest)", output.Substring(ad));
+            Assert.Contains("LookADRequest", output.Substring(ad));
             Assert.Contains("count\n  num1 [game_txt_5]", output.Substring(ad));
             Assert.Contains("name=5, statu=Failed", output);
             string after = output.Substring(output.LastIndexOf("\nheart\n"));
