@@ -97,13 +97,17 @@ namespace Tests
             string dir = GameRun.KnownUser(server);
             GameRun.WonLevelsBelow(dir, 4);
             string output = GameRun.Play(dir, server, "wait 8", CloseBulletin, "wait 1", "tap UICamera/MainUITop/WelfareGiftPanel/closeBlackBg", "wait 1", "tap " + Acts + "turntableBtn", "wait 1", "show UICamera/MainUI/TurntablePanel/bg0/turnTable",
-                "tap UICamera/MainUI/TurntablePanel/lotteryBtn/btn", "wait 8", "show UICamera/MainUI/TurntablePanel", "show UICamera/MainUITop");
+                "tap UICamera/MainUI/TurntablePanel/lotteryBtn/btn", "wait 8", "show UICamera/MainUI/TurntablePanel", "show UICamera/MainUITop",
+                "tap UICamera/MainUITop/OpenRewardPanel/closeBtn", "wait 1", "tap UICamera/MainUI/TurntablePanel/adLotteryBtn", "wait 3");
             int wheel = output.IndexOf("turnTable\n"), spin = output.IndexOf("(TurnTableLotteryRequest)");
             Assert.True(wheel >= 0 && spin > wheel, output);
             Assert.Equal(8, System.Text.RegularExpressions.Regex.Matches(output.Substring(wheel, spin - wheel), "icon \\[item_").Count);
             Assert.Contains("value \"1/10\"", output);
             Assert.Matches("cdDes \"剩余 00:[0-5]\\d\"", output);
             Assert.Contains("OpenRewardPanel", output);
+            // In the cooldown the ad button takes no tap, and no second spin is asked.
+            Assert.Contains("tap: nothing handles a tap on UICamera/MainUI/TurntablePanel/adLotteryBtn", output);
+            Assert.Single(System.Text.RegularExpressions.Regex.Matches(output, "\\(TurnTableLotteryRequest\\)"));
         }
 
         [Fact]

@@ -241,7 +241,8 @@ namespace UnityEngine
         }
 
         // A .prefab file is a view skeleton: one line per child path under the root, then the engine
-        // (or game) component types on it, e.g. "root/title Text". The object stays lenient like a placeholder.
+        // (or game) component types on it, e.g. "root/title Text"; a word "member=value" sets a property of the
+        // component before it, e.g. "root/icon Image raycastTarget=false". The object stays lenient like a placeholder.
         static GameObject Skeleton(string name, string file)
         {
             var root = new GameObject(name, true, true) { lenient = true };
@@ -252,14 +253,22 @@ namespace UnityEngine
                 // A path may hold a space ("Scroll View/Viewport"): a word with a '/' goes on with the path.
                 while (parts.Count > 1 && parts[1].Contains('/')) { parts[0] += " " + parts[1]; parts.RemoveAt(1); }
                 GameObject go = parts[0] == "." ? root : root.transform.Find(parts[0]).gameObject;
+                Component last = null;
                 for (int i = 1; i < parts.Count; i++)
                 {
+                    int eq = parts[i].IndexOf('=');
+                    if (eq > 0 && last != null)
+                    {
+                        var p = last.GetType().GetProperty(parts[i].Substring(0, eq));
+                        p.SetValue(last, Convert.ChangeType(parts[i].Substring(eq + 1), p.PropertyType, System.Globalization.CultureInfo.InvariantCulture));
+                        continue;
+                    }
                     Type t = null;
                     foreach (var asm in AppDomain.CurrentDomain.GetAssemblies())
                         foreach (string ns in new[] { "UnityEngine.", "UnityEngine.UI.", "Spine.Unity.", "IxroLia." })
                             t = t ?? asm.GetType(ns + parts[i]);
                     if (t == null) throw new InvalidDataException(file + ": no engine component " + parts[i]);
-                    if (go.Find(t) == null) go.AddComponent(t);
+                    last = go.Find(t) ?? go.AddComponent(t);
                 }
             }
             return root;
