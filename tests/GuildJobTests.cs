@@ -122,7 +122,8 @@ namespace Tests
             Assert.Contains("CtsUnionBoxOpenUi", output);
             Assert.Contains("teamName \"Bees\"", output);
             Assert.Contains("Text \"0/10\"", output);
-            Assert.Matches("timeDes\\s+value \"\\d+:\\d\\d:\\d\\d\"", output);
+            // The box ends at midnight; its last hour drops the hours (UITool.FormatTimeLeft).
+            Assert.Matches("timeDes\\s+value \"(\\d\\d:)?\\d\\d:\\d\\d\"", output);
             // Level 2 won with 3 stars in the guild: the next start sends the win, and the box ranks the player first.
             GameRun.WonLevelsBelow(dir, 3);
             var ranked = GameRun.Play(dir, server, "wait 8", "tap UICamera/MainUI/BulletinPanel/closedBtn", "wait 1",
