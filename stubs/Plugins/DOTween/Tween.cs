@@ -210,7 +210,8 @@ namespace DG.Tweening
                     var (time, t, cb) = items[i];
                     if (cb != null) { if (isUpdate && time > from && time <= to) Fire(cb); continue; }
                     if (to < time || from > time + t.FullDuration) continue;
-                    t.DoGoto(to - time, isUpdate);
+                    // An end reached is the tween's full duration: to - time can fall a hair short of it in floats.
+                    t.DoGoto(to >= time + t.FullDuration ? t.FullDuration : to - time, isUpdate);
                 }
             }
             else
