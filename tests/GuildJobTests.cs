@@ -62,8 +62,11 @@ namespace Tests
             System.Threading.Thread.Sleep(6000);
             var joined = GameRun.Play(b, server, "wait 5", TeamBtn, "wait 1",
                 "tap " + Panel + "/noJoin/TeamPart/ScrollView/Viewport/Content/GuildInfoRecord(Clone)/joinBtn", "wait 1",
-                "tap UICamera/MainUI/GuildDetailInfoPanel/bg1/bgMiddle/joinBtn", "wait 2", "show UICamera/MainUI");
+                "tap UICamera/MainUI/GuildDetailInfoPanel/bg1/bgMiddle/joinBtn", "wait 2", "show UICamera/MainUI", "wait 3",
+                "show UICamera/UICanvas/MainPanel/TopBasicPanel/coin");
             Assert.Contains("GuildSkillTipPanel", joined);
+            // The first join's 100 coins fly into the top bar, all of them (200 + 100).
+            Assert.Contains("\"300\"", joined.Substring(joined.LastIndexOf("\ncoin\n")));
             Assert.Matches("Player\\d+加入了公会", leader.Result);
             // The rank tab lists the guilds the server ranks (HTTP 1266).
             Assert.Matches("row0\\s+bg\\s+rank\\s+name \"Bees\"", leader.Result);
