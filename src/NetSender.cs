@@ -499,7 +499,7 @@ namespace IxroLia
                 Support.SynServerItems(msg.BagItems);
                 //货币同步
                 Bag.Inst.SetItemData(EItemType.FakeDiamond, (int)msg.Diamond, true);
-                
+                Bag.Inst.SaveWaitListNow();
             }
         }
         

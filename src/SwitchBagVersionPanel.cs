@@ -60,6 +60,7 @@ namespace IxroLia
                 Support.SynServerTutorial(replyMsg.YinDao);
                 Support.SysnServerLevelData(replyMsg.StageInfo);
                 Bag.Inst.SetItemData(EItemType.FakeDiamond, (int)(replyMsg.Diamond), true);
+                Bag.Inst.SaveWaitListNow();
                 DBGameLogManager.Instance.OnServerSeq(replyMsg.MaxActionSeq);
                 mUIManager.HideUI((short)UIConst.StagePanelId.SwitchBagVersionPanel);
                 // Fired after the bag is replaced so the stamina display reads the new values.

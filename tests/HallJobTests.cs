@@ -21,6 +21,10 @@ namespace Tests
         {
             using var server = new GameServer();
             string dir = GameRun.KnownUser(server);
+            // A rocket bought offline (DBGameLogManager operation 0, unsent): the online start sends it, then takes the server's bag.
+            foreach (string db in Directory.GetFiles(dir, "privenia_tap_db_*.db"))
+                using (var c = new SQLite.SQLiteConnection(db))
+                    c.Execute("insert into tb_gameLog (Id, OpType, Param1, Param2, Param3, Param4) values (100000, 0, 5, 1, 0, 0)");
             string online = GameRun.Play(dir, server, "wait 6", "show " + Hall + "/TopBasicPanel/coin");
             Assert.Contains("OnSDKLoginSuccess", online);
             Assert.Contains("LoginResponse handlesuccess", online);
@@ -28,8 +32,12 @@ namespace Tests
             Assert.Contains("Get_All_Bag_Response success", online);
             Assert.DoesNotContain("no active object", online);
 
-            string offline = GameRun.Play(dir, null, "wait 6", "show " + Hall + "/TopBasicPanel/coin");
+            string offline = GameRun.Play(dir, null, "wait 6", "show " + Hall + "/TopBasicPanel/coin",
+                "tap " + Hall + "/HomePanel/LevelButton/levelBtn/levelBtn", "wait 2", "show UICamera/MainUITop/PreparePlayPanel/bg0/bgMiddle/Item1");
             Assert.Contains("LoginResponse HandleFailure", offline);
+            // The synced bag was written: the rocket and the coins are still there.
+            Assert.Contains("Item1\n  imgItem [item_5]\n  Count\n    Num \"1\"", offline);
+            Assert.Contains("count \"200\"", offline);
             Assert.Contains("Level2Stage OnEnterStage", offline);
             Assert.DoesNotContain("no active object", offline);
         }
