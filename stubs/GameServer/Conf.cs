@@ -20,7 +20,7 @@ namespace GameServer
         public const int Sign7Level = 3, TurntableLevel = 4; // NOVICESIGN_LEVEL, TURNTABLE_LEVEL
         public const int TurnsPerDay = 5, TurnCoolSeconds = 60, TurnFragments = 10;
         public const int GoldAdsPerDay = 5, GoldPerAd = 100, TiliAdsPerDay = 3, ItemAdsPerDay = 3;
-        public const int UnionFirstJoinCoins = 100, UnionCreateCoins = 100, AskLiveCd = 4 * 3600, HelpCoins = 10; // UNION_CREATE_COINS; a help is paid in coins (GuildChatPart.OnHelpUnion)
+        public const int UnionFirstJoinCoins = 100, UnionCreateCoins = 100, AskLiveCd = 3600, HelpCoins = 10; // UNION_CREATE_COINS; the ask-lives cooldown is ConfParam LifeGuildAskHelpCD; a help is paid in coins (GuildChatPart.OnHelpUnion)
 
         public static readonly (int pid, int num)[] Sign7 = { (Diamond, 100), (2, 1), (Diamond, 200), (5, 1), (Diamond, 300), (6, 1), (7, 2) };
         public static readonly (int pid, int num)[] WeekSign = { (Coins, 50), (Coins, 100), (Coins, 150), (Coins, 200), (Coins, 250), (Coins, 300), (Coins, 350) }; // ConfWeekLeiJiSign, day 1 first
