@@ -134,14 +134,19 @@ namespace Tests
         [Fact]
         public void StarTournamentButtonOpensItsPanelAndItsHelpWithTheRankRewards()
         {
-            string output = GameRun.InHall("tap " + Acts + "starTournament", "wait 2", "show UICamera/MainUI", "tap UICamera/MainUI/StarTournamentPanel/bg2/help",
-                "wait 1", "show UICamera/MainUI/StarChangllgeInfoPanel", "tap UICamera/MainUI/StarChangllgeInfoPanel/bg/closeBtn", "wait 1", "show UICamera/MainUI");
+            // Two players win level 1 before this one: with the same stars it ranks third (the server ranks ties by account).
+            using var server = new GameServer();
+            System.Threading.Tasks.Parallel.For(0, 2, i => GameRun.KnownUser(server));
+            string output = GameRun.Play(GameRun.KnownUser(server), server, "wait 8", "tap " + Acts + "starTournament", "wait 2", "show UICamera/MainUI",
+                "tap UICamera/MainUI/StarTournamentPanel/bg2/help", "wait 1", "show UICamera/MainUI/StarChangllgeInfoPanel",
+                "tap UICamera/MainUI/StarChangllgeInfoPanel/bg/closeBtn", "wait 1", "show UICamera/MainUI");
             Assert.Contains("Activity_List_Request", output);
             Assert.DoesNotContain("tap: ", output);
-            // The known user is first with level 1's stars; the help lists the rewards by rank (ConfActReward).
+            // The list shows the player's own row, third; the help lists the rewards by rank (ConfActReward).
             Assert.Contains("rankImage1 [guide_icon_1]\n              name \"Player", output);
+            Assert.Matches("rankImage1 \\[guide_icon_3\\]\\s+name \"Player\\d+\"[^\\[]+\\[p_diamod\\][^\\[]+\\[base_item_02\\]", output);
             Assert.Contains("Rank \"第 1 名\"\n                Reward\n                  Image [p_diamod]\n                  Bg\n                    value \"300\"", output);
-            Assert.Contains("Rank \"第 3 名\"", output);
+            Assert.Contains("Rank \"第 4 - 10 名\"", output);
             Assert.DoesNotContain("StarChangllgeInfoPanel", output.Substring(output.LastIndexOf("\nMainUI\n")));
         }
 
