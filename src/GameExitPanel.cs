@@ -63,6 +63,8 @@ public class GameExitPanel : GameUIComponent
     {
         exitTrans.gameObject.SetActive(true);
         isShow = true;
+        ShowCakeTowerPart();
+        ShowFruitPartyPart();
 
         // Stopping the previous countdown first keeps a second Show from running two loops that
         // write the same labels.

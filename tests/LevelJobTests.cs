@@ -142,13 +142,19 @@ namespace Tests
             string dir = GameRun.KnownUser(server);
             // Below level 5 the settings keep their exit off (SettingItem); at level 5 the hall opens the bulletin first.
             HallJobTests.SetLevel(dir, 5);
+            // A streak of 1 in the cake tower and the fruit party: the exit warns that it is lost.
+            foreach (string db in System.IO.Directory.GetFiles(dir, "privenia_tap_db_*.db"))
+                using (var c = new SQLite.SQLiteConnection(db))
+                    c.Execute("update tb_bag set Amount = 1 where Id in (?, ?)", (int)EItemType.Streak, (int)EItemType.FruitPartyStreak);
             string output = GameRun.Play(dir, server, Lines("wait 6", "tap UICamera/MainUI/BulletinPanel/closedBtn", "wait 1", OpenPrepare, Play, "wait 9",
-                "show UICamera/UICanvas/GamePlayPanel/UILayer/TopPanel/goalBg", ExitLevel,
+                "show UICamera/UICanvas/GamePlayPanel/UILayer/TopPanel/goalBg", ExitLevel[..4], "show UICamera/UICanvas/GamePlayPanel/UI2/settingPanel/exit", ExitLevel[4..],
                 "show UICamera/UI2/LoseClearPanel/bg/levelBg", "tap UICamera/UI2/LoseClearPanel/bg/sureBtn", "wait 4", "show UICamera/UI2"));
             Assert.DoesNotContain("tap: ", output);
             // The goals fly into the top bar after the car's coins.
             Assert.Contains("icon1\n    goal [T_box_1]\n    count \"6\"", output);
             Assert.Contains("leftGoal=Crate:6;SolidColor6:12;, allLeftGoal=18, name=5, statu=Failed", output);
+            Assert.Matches("CakeTowerCommonPart\\s+CakeTowerItem\\s+icon \\[caketower_cake1\\]\\s+warning\\s+des \"WarningLoseCake\"\\s+time\\s+leftTime \"\\S+\"", output);
+            Assert.Matches("FruitPartyCommonPart\\s+CakeTowerItem\\s+icon \\[fruit_cake1\\]\\s+warning\\s+des \"WarmingLoseFruitParty\"\\s+time\\s+leftTime \"\\S+\"", output);
             Assert.Contains("num4 [lever_txt_05]", output);
             Assert.Contains("name=5, statu=Retry", output);
             Assert.DoesNotContain("LoseClearPanel", output.Substring(output.LastIndexOf("\nUI2\n")));
@@ -242,7 +248,7 @@ namespace Tests
                 "wait 1", "tap UICamera/MainUI/ADHubPanel/closedBtn", OpenPrepare, Play, "wait 10", "show " + bar, hammer, "wait 1",
                 "show UICamera/UI2", "tap " + Cells + "[3]/Render", "wait 3", "show UICamera/UICanvas/GamePlayPanel/UILayer/TopPanel/goalBg",
                 "show " + bar + "/button1", hammer, "wait 1", "show UICamera/UI2", "tap UICamera/UI2/BuyGoodPanel/buyBtn", "wait 1",
-                "show " + bar + "/button1"));
+                "show " + bar + "/button1", "show UICamera/UI2"));
             Assert.DoesNotContain("tap: ", output);
             Assert.Contains("button1\n    prop\n    count\n      txt \"1\"", output);
             Assert.Contains("unlockLevel \"13关\"", output);
@@ -251,6 +257,8 @@ namespace Tests
             Assert.Matches("goal \\[T_S_yellow\\]\\s+count \"[0-9]\"\\s+Daojushouji_Star\\s+button1\\s+prop\\s+count\\s+plus", output);
             Assert.Contains("BuyGoodPanel\n    bg\n      closedBtn\n    bgMiddle\n      icon [item_2]", output);
             Assert.Contains("count\n    txt \"1\"", output.Substring(output.LastIndexOf("\nbutton1\n")));
+            // The hammer bought is selected at once.
+            Assert.Contains("EffectInfoPanel\n    icon [item_2]", output.Substring(output.LastIndexOf("\nUI2\n")));
         }
 
         [Fact]
