@@ -75,13 +75,26 @@ namespace IxroLia
             }
 
             var animations = new List<BaseMainPanelAnim>();
-            // Fixed order: bulletin, welfare gift, limited task, cash-out, guild skill, and then the
-            // next-level prompt only when the level was entered normally.
+            // Fixed order: bulletin, welfare gift, limited task, cash-out, guild skill, gift box,
+            // 7-day sign-in, weekly sign-in, cake tower, collect stars, level unlock, guild battle,
+            // guild button, X function, star tournament, social, and then the next-level prompt
+            // only when the level was entered normally.
             animations.Add(new OpenBulletinAnimation(ProcessNext));
             animations.Add(new WelfareGiftAnimation(ProcessNext));
             animations.Add(new OpenLimitedTaskAnimation(ProcessNext));
             animations.Add(new OpenCashOutAnimation(ProcessNext));
             animations.Add(new GuildSkillAnimation(ProcessNext));
+            animations.Add(new TeamGiftBoxAnimation(ProcessNext));
+            animations.Add(new OpenSign7Animation(ProcessNext));
+            animations.Add(new WeekSignAnimation(ProcessNext));
+            animations.Add(new CakeTowerAnimation(ProcessNext));
+            animations.Add(new CollectStarsAnimation(ProcessNext));
+            animations.Add(new LevelUnlockedAnimation(ProcessNext));
+            animations.Add(new GuildBattleAnimation(ProcessNext));
+            animations.Add(new GuildBtnTutorialAnimation(ProcessNext));
+            animations.Add(new XFuncTutorialAnimation(ProcessNext));
+            animations.Add(new StarTournamentAnimation(ProcessNext));
+            animations.Add(new SocialTutorialAnimation((MainPanel)StageManager.getInstance().CurrentStage.UIManager.GetUIPanel((int)UIConst.StagePanelId.MainPanel, UICollection.EUIParentType.UICanvas), ProcessNext));
 			switch (LevelManager.Instance.LevelEnterType)
             {
                 case LevelEnterType.Normal:

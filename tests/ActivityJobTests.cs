@@ -10,6 +10,7 @@ namespace Tests
         const string Acts = Home + "activityBtns2/";
 
         const string CloseBulletin = "tap UICamera/MainUI/BulletinPanel/closedBtn"; // from level 3, once a day
+        const string CloseSign7 = "tap UICamera/MainUI/Sign7Panel/Comp/Mask/Continter/Bg/btnClose"; // from level 3 while it has a reward, once a day
 
         [Fact]
         public void Sign7OpensAtLevel3AndItsFirstDayIsSignedAndPaidAndItsTutorialEntersLevel3()
@@ -25,12 +26,13 @@ namespace Tests
             Assert.Contains("cakeTowerBtn", buttons);
             Assert.DoesNotContain("sign7", buttons);
             Assert.DoesNotContain("turntableBtn", buttons);
-            // At level 3 the sign-in's one-time tutorial takes the player into the level once the reward is closed.
+            // At level 3 the sign-in opens by itself on the day's first hall entry, and its one-time tutorial takes the player into the level once the reward is closed.
             GameRun.WonLevelsBelow(dir, 3);
             string output = GameRun.Play(dir, server, "wait 8", CloseBulletin, "wait 1", diamond,
-                "tap " + Acts + "sign7", "wait 1", "show " + rows.TrimEnd('/'), "tap " + rows + "row0/btnSign", "wait 2",
+                "wait 2", "show " + rows.TrimEnd('/'), "tap " + rows + "row0/btnSign", "wait 2",
                 "show " + rows.TrimEnd('/'), "tap UICamera/MainUITop/OpenRewardPanel/closeBtn", "wait 12");
-            output += GameRun.Play(dir, server, "wait 6", diamond);
+            output += GameRun.Play(dir, server, "wait 6", diamond, "show UICamera/MainUI");
+            Assert.DoesNotContain("Sign7Panel", output.Substring(output.LastIndexOf("\nMainUI\n")));
             Assert.DoesNotContain("tap: ", output);
             Assert.Contains("(DoSign7Request)", output);
             // Each day's row shows its reward: day 2 a booster (item 2), day 7 two of item 7.
@@ -96,7 +98,7 @@ namespace Tests
             using var server = new GameServer();
             string dir = GameRun.KnownUser(server);
             GameRun.WonLevelsBelow(dir, 4);
-            string output = GameRun.Play(dir, server, "wait 8", CloseBulletin, "wait 1", "tap UICamera/MainUITop/WelfareGiftPanel/closeBlackBg", "wait 1", "tap " + Acts + "turntableBtn", "wait 1", "show UICamera/MainUI/TurntablePanel/bg0/turnTable",
+            string output = GameRun.Play(dir, server, "wait 8", CloseBulletin, "wait 1", "tap UICamera/MainUITop/WelfareGiftPanel/closeBlackBg", "wait 3", CloseSign7, "wait 1", "tap " + Acts + "turntableBtn", "wait 1", "show UICamera/MainUI/TurntablePanel/bg0/turnTable",
                 "tap UICamera/MainUI/TurntablePanel/lotteryBtn/btn", "wait 8", "show UICamera/MainUI/TurntablePanel", "show UICamera/MainUITop",
                 "tap UICamera/MainUITop/OpenRewardPanel/closeBtn", "wait 1", "tap UICamera/MainUI/TurntablePanel/adLotteryBtn", "wait 3");
             int wheel = output.IndexOf("turnTable\n"), spin = output.IndexOf("(TurnTableLotteryRequest)");

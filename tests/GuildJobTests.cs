@@ -124,10 +124,16 @@ namespace Tests
             Assert.Contains("Text \"0/10\"", output);
             // The box ends at midnight; its last hour drops the hours (UITool.FormatTimeLeft).
             Assert.Matches("timeDes\\s+value \"(\\d\\d:)?\\d\\d:\\d\\d\"", output);
-            // Level 2 won with 3 stars in the guild: the next start sends the win, and the box ranks the player first.
-            GameRun.WonLevelsBelow(dir, 3);
-            var ranked = GameRun.Play(dir, server, "wait 8", "tap UICamera/MainUI/BulletinPanel/closedBtn", "wait 1",
-                "tap " + Acts + "/teamGiftBoxBtn", "wait 1", "show UICamera/MainUI/TeamGiftBoxPanel/hasTeam/TeamPart");
+            // Level 2 won by taps with 3 stars in the guild: back in the hall (its bulletin closed) the button shows the rank, and the box ranks the player first.
+            const string cells = "UICamera/UICanvas/GamePlayPanel/GamePlay/Cells/CellItem(Clone)";
+            var won = GameRun.Play(dir, server, new[] { "wait 6", "tap UICamera/UICanvas/MainPanel/HomePanel/LevelButton/levelBtn/levelBtn", "wait 2",
+                "tap UICamera/MainUITop/PreparePlayPanel/playBtnEffect/playBtn", "wait 9", "tap " + cells + "[25]/Render", "wait 2", "tap UICamera/UICanvas/ChuXuHongBaoPanel/root/Close", "wait 1" }
+                .Concat(new[] { 3, 0, 35, 0, 30, 0, 1, 19, 33, 26, 12 }.SelectMany(n => new[] { "tap " + cells + "[" + n + "]/Render", "wait 1" }))
+                .Concat(new[] { "wait 2", "tap UICamera/UICanvas/GamePlayPanel/UILayer/SkipPanel", "wait 8", "tap UICamera/UICanvas/WinClearPanel/normalPart/bg/GameOver/sureBtn",
+                "wait 8", "tap UICamera/MainUI/BulletinPanel/closedBtn", "wait 3", "show " + Acts + "/teamGiftBoxBtn" }).ToArray());
+            Assert.DoesNotContain("tap: ", won);
+            Assert.Contains("icon [icon_gift03]\n        nums\n          GameObject [txt_icon_01]", won);
+            var ranked = GameRun.Play(dir, server, "wait 8", "tap " + Acts + "/teamGiftBoxBtn", "wait 1", "show UICamera/MainUI/TeamGiftBoxPanel/hasTeam/TeamPart");
             Assert.DoesNotContain("tap: ", ranked);
             Assert.Contains("Text \"3/10\"", ranked);
             Assert.Matches("GuildMemberRecord\\(Clone\\)\\s+bg \\[base_item_02\\]\\s+rank\\s+rankImage1 \\[guide_icon_1\\]\\s+name \"Player\\d+\"\\s+star\\s+Number\\s+value \"3\"", ranked);
