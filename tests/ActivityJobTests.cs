@@ -55,8 +55,9 @@ namespace Tests
             string dir = GameRun.KnownUser(server);
             GameRun.WonLevelsBelow(dir, 4);
             string[] open = { "tap " + Acts + "signWeek", "wait 1", "show " + week + "/Bg" };
-            string output = GameRun.Play(dir, server, new[] { "wait 8", CloseBulletin, "wait 1", "tap UICamera/MainUITop/WelfareGiftPanel/closeBlackBg", "wait 1" }
-                .Concat(open).Concat(new[] { "tap " + week + "/Bg/btnState/canGet", "wait 2", "show UICamera/MainUITop" }).ToArray());
+            // It opens by itself on the day's first hall entry, after the welfare gift.
+            string output = GameRun.Play(dir, server, "wait 8", CloseBulletin, "wait 1", "tap UICamera/MainUITop/WelfareGiftPanel/closeBlackBg", "wait 3", "show " + week + "/Bg",
+                "tap " + week + "/Bg/btnState/canGet", "wait 2", "show UICamera/MainUITop");
             Assert.DoesNotContain("tap: ", output);
             // Day 1 of ConfWeekLeiJiSign (50 coins) is the one to claim, and is paid.
             Assert.Contains("SignItem1\n      MainAwardItem\n        icon [item_1]\n        count \"50\"\n      CanGet", output);
@@ -119,7 +120,9 @@ namespace Tests
             using var server = new GameServer();
             string dir = GameRun.KnownUser(server);
             GameRun.WonLevelsBelow(dir, 3);
-            string output = GameRun.Play(dir, server, "wait 8", CloseBulletin, "wait 1", "tap UICamera/UICanvas/MainPanel/buttomPanel/taskBtn", "wait 2",
+            // The day's first hall entry opens the 7-day sign-in, whose tutorial takes the player into level 3; the next is the hall's.
+            GameRun.Play(dir, server, "wait 8", CloseBulletin, "wait 3", CloseSign7, "wait 8");
+            string output = GameRun.Play(dir, server, "wait 8", "tap UICamera/UICanvas/MainPanel/buttomPanel/taskBtn", "wait 2",
                 "show UICamera/MainUI", "tap UICamera/MainUI/LimitedGameTaskPanel/bg/frame/gameBtn", "wait 1", "show " + game,
                 "tap " + game + "/ScrollView/ViewPort/Content/GameTaskOneRecord(Clone)[0]/claimBtn", "wait 2", "show UICamera/MainUITop", "show " + game);
             Assert.DoesNotContain("tap: ", output);
