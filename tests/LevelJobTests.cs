@@ -11,6 +11,7 @@ namespace Tests
         const string Force = "UICamera/Tutorial/TutorialPanel/TutorialForcePart(Clone)";
         const string Prepare = "UICamera/MainUITop/PreparePlayPanel";
         const string Heart = "UICamera/UICanvas/MainPanel/TopBasicPanel/heart";
+        const string CloseWeekSign = "tap UICamera/MainUI/WeekSignPanel/Bg/btnClose"; // from level 4 once a day, while the server keeps the 7-day sign-in shut (SetLevel)
 
         /// <summary>From the hall, the level button opens the prepare panel of the bag's level; Play starts it.</summary>
         static readonly string[] OpenPrepare = { "wait 6", "tap UICamera/UICanvas/MainPanel/HomePanel/LevelButton/levelBtn/levelBtn", "wait 2" };
@@ -27,7 +28,7 @@ namespace Tests
         /// <summary>At level 5 the hall opens the bulletin first; then the welcome mail's gift, a five-step item among it, is picked.</summary>
         static readonly string[] PickWelcomeMail =
         {
-            "wait 6", "tap UICamera/MainUI/BulletinPanel/closedBtn", "wait 1", "tap UICamera/UICanvas/MainPanel/buttomPanel/emailBtn", "wait 2",
+            "wait 6", "tap UICamera/MainUI/BulletinPanel/closedBtn", "wait 2", CloseWeekSign, "wait 1", "tap UICamera/UICanvas/MainPanel/buttomPanel/emailBtn", "wait 2",
             "tap UICamera/MainUI/EmailPanel/mailPart/have/Scroll View/Viewport/Content/EmailRecord1(Clone)/bg", "wait 1",
             "tap UICamera/MainUITop/EmailOpenPanel/getBtn", "wait 2", "tap UICamera/MainUITop/OpenRewardPanel/closeBtn",
             "tap UICamera/MainUITop/EmailOpenPanel/Mail/Email/mask/page/closeBtn", "wait 1", "tap UICamera/MainUI/EmailPanel/closeBtn",
@@ -142,7 +143,7 @@ namespace Tests
             string dir = GameRun.KnownUser(server);
             // Below level 5 the settings keep their exit off (SettingItem); at level 5 the hall opens the bulletin first.
             HallJobTests.SetLevel(dir, 5);
-            string output = GameRun.Play(dir, server, Lines("wait 6", "tap UICamera/MainUI/BulletinPanel/closedBtn", "wait 1", OpenPrepare, Play, "wait 9",
+            string output = GameRun.Play(dir, server, Lines("wait 6", "tap UICamera/MainUI/BulletinPanel/closedBtn", "wait 2", CloseWeekSign, OpenPrepare, Play, "wait 9",
                 "show UICamera/UICanvas/GamePlayPanel/UILayer/TopPanel/goalBg", ExitLevel,
                 "show UICamera/UI2/LoseClearPanel/bg/levelBg", "tap UICamera/UI2/LoseClearPanel/bg/sureBtn", "wait 4", "show UICamera/UI2"));
             Assert.DoesNotContain("tap: ", output);
@@ -166,7 +167,7 @@ namespace Tests
             // off until the guide points at the nine yellows in the middle (make_data.py); their disco ball
             // is made by the first tap, then pairs by the balloons and a yellow pair win it.
             string output = GameRun.Play(dir, server, Lines("wait 6", "tap UICamera/MainUI/BulletinPanel/closedBtn", "wait 1",
-                "tap UICamera/MainUITop/WelfareGiftPanel/closeBlackBg", OpenPrepare, Play, "wait 10", "show " + Force + "/fingureGo",
+                "tap UICamera/MainUITop/WelfareGiftPanel/closeBlackBg", "wait 4", CloseWeekSign, OpenPrepare, Play, "wait 10", "show " + Force + "/fingureGo",
                 "tap " + Cells + "[26]/Render", "wait 1.5", "tap " + Cells + "[15]/Render", "wait 1.5", "tap " + Cells + "[4]/Render",
                 "wait 1.5", "tap " + Cells + "[21]/Render", "wait 1.5", "tap " + Cells + "[0]/Render", "wait 3",
                 "tap UICamera/UICanvas/GamePlayPanel/UILayer/SkipPanel", "wait 8", "show UICamera/UICanvas/WinClearPanel"));
@@ -237,7 +238,7 @@ namespace Tests
             // selects it, a tap on a yellow uses it; with none left the slot's tap opens the buy panel.
             const string bar = "UICamera/UICanvas/GamePlayPanel/UILayer/BottomPanel/Container", hammer = "tap " + bar + "/button1";
             string ad = "tap UICamera/MainUI/ADHubPanel/bg/play/playBtn/playBtn", close = "tap UICamera/MainUITop/OpenRewardPanel/closeBtn";
-            string output = GameRun.Play(dir, server, Lines("wait 6", "tap UICamera/MainUI/BulletinPanel/closedBtn", "wait 1",
+            string output = GameRun.Play(dir, server, Lines("wait 6", "tap UICamera/MainUI/BulletinPanel/closedBtn", "wait 2", CloseWeekSign, "wait 1",
                 "tap UICamera/UICanvas/MainPanel/HomePanel/activityBtns/adHubBtn", "wait 1", ad, "wait 2", close, "wait 1", ad, "wait 2", close,
                 "wait 1", "tap UICamera/MainUI/ADHubPanel/closedBtn", OpenPrepare, Play, "wait 10", "show " + bar, hammer, "wait 1",
                 "show UICamera/UI2", "tap " + Cells + "[3]/Render", "wait 3", "show UICamera/UICanvas/GamePlayPanel/UILayer/TopPanel/goalBg",
@@ -261,7 +262,7 @@ namespace Tests
             using var server = new GameServer(("GAME_SERVER_BUFFS", "2," + now.AddHours(-1).ToString("o") + "," + now.AddDays(1).ToString("o") + ",1,9999"));
             string dir = GameRun.KnownUser(server);
             GameRun.WonLevelsBelow(dir, 5);
-            string output = GameRun.Play(dir, server, Lines(OpenPrepare, "show UICamera/UICanvas/MainPanel/HomePanel/activityBtns3", Play, "wait 9", ExitLevel,
+            string output = GameRun.Play(dir, server, Lines("wait 6", "tap UICamera/MainUI/BulletinPanel/closedBtn", "wait 3", "tap UICamera/MainUI/Sign7Panel/Comp/Mask/Continter/Bg/btnClose", OpenPrepare, "show UICamera/UICanvas/MainPanel/HomePanel/activityBtns3", Play, "wait 9", ExitLevel,
                 "tap UICamera/UI2/LoseClearPanel/bg/normalClosedBtn", "wait 6", "show " + Heart));
             Assert.DoesNotContain("tap: ", output);
             Assert.Contains("activityBtns3\n  LifeBuffBtn", output);
