@@ -10,6 +10,7 @@ namespace Tests
         const string Acts = Home + "activityBtns2/";
 
         const string CloseBulletin = "tap UICamera/MainUI/BulletinPanel/closedBtn"; // from level 3, once a day
+        const string CloseSign7 = "tap UICamera/MainUI/Sign7Panel/Comp/Mask/Continter/Bg/btnClose"; // from level 3 while it has a reward, once a day
 
         [Fact]
         public void Sign7OpensAtLevel3AndItsFirstDayIsSignedAndPaidAndItsTutorialEntersLevel3()
@@ -25,12 +26,13 @@ namespace Tests
             Assert.Contains("cakeTowerBtn", buttons);
             Assert.DoesNotContain("sign7", buttons);
             Assert.DoesNotContain("turntableBtn", buttons);
-            // At level 3 the sign-in's one-time tutorial takes the player into the level once the reward is closed.
+            // At level 3 the sign-in opens by itself on the day's first hall entry, and its one-time tutorial takes the player into the level once the reward is closed.
             GameRun.WonLevelsBelow(dir, 3);
             string output = GameRun.Play(dir, server, "wait 8", CloseBulletin, "wait 1", diamond,
-                "tap " + Acts + "sign7", "wait 1", "show " + rows.TrimEnd('/'), "tap " + rows + "row0/btnSign", "wait 2",
+                "wait 2", "show " + rows.TrimEnd('/'), "tap " + rows + "row0/btnSign", "wait 2",
                 "show " + rows.TrimEnd('/'), "tap UICamera/MainUITop/OpenRewardPanel/closeBtn", "wait 12");
-            output += GameRun.Play(dir, server, "wait 6", diamond);
+            output += GameRun.Play(dir, server, "wait 6", diamond, "show UICamera/MainUI");
+            Assert.DoesNotContain("Sign7Panel", output.Substring(output.LastIndexOf("\nMainUI\n")));
             Assert.DoesNotContain("tap: ", output);
             Assert.Contains("(DoSign7Request)", output);
             // Each day's row shows its reward: day 2 a booster (item 2), day 7 two of item 7.
@@ -53,8 +55,9 @@ namespace Tests
             string dir = GameRun.KnownUser(server);
             GameRun.WonLevelsBelow(dir, 4);
             string[] open = { "tap " + Acts + "signWeek", "wait 1", "show " + week + "/Bg" };
-            string output = GameRun.Play(dir, server, new[] { "wait 8", CloseBulletin, "wait 1", "tap UICamera/MainUITop/WelfareGiftPanel/closeBlackBg", "wait 1" }
-                .Concat(open).Concat(new[] { "tap " + week + "/Bg/btnState/canGet", "wait 2", "show UICamera/MainUITop" }).ToArray());
+            // It opens by itself on the day's first hall entry, after the welfare gift.
+            string output = GameRun.Play(dir, server, "wait 8", CloseBulletin, "wait 1", "tap UICamera/MainUITop/WelfareGiftPanel/closeBlackBg", "wait 3", "show " + week + "/Bg",
+                "tap " + week + "/Bg/btnState/canGet", "wait 2", "show UICamera/MainUITop");
             Assert.DoesNotContain("tap: ", output);
             // Day 1 of ConfWeekLeiJiSign (50 coins) is the one to claim, and is paid.
             Assert.Contains("SignItem1\n      MainAwardItem\n        icon [item_1]\n        count \"50\"\n      CanGet", output);
@@ -96,7 +99,7 @@ namespace Tests
             using var server = new GameServer();
             string dir = GameRun.KnownUser(server);
             GameRun.WonLevelsBelow(dir, 4);
-            string output = GameRun.Play(dir, server, "wait 8", CloseBulletin, "wait 1", "tap UICamera/MainUITop/WelfareGiftPanel/closeBlackBg", "wait 1", "tap " + Acts + "turntableBtn", "wait 1", "show UICamera/MainUI/TurntablePanel/bg0/turnTable",
+            string output = GameRun.Play(dir, server, "wait 8", CloseBulletin, "wait 1", "tap UICamera/MainUITop/WelfareGiftPanel/closeBlackBg", "wait 3", CloseSign7, "wait 1", "tap " + Acts + "turntableBtn", "wait 1", "show UICamera/MainUI/TurntablePanel/bg0/turnTable",
                 "tap UICamera/MainUI/TurntablePanel/lotteryBtn/btn", "wait 8", "show UICamera/MainUI/TurntablePanel", "show UICamera/MainUITop",
                 "tap UICamera/MainUITop/OpenRewardPanel/closeBtn", "wait 1", "tap UICamera/MainUI/TurntablePanel/adLotteryBtn", "wait 3");
             int wheel = output.IndexOf("turnTable\n"), spin = output.IndexOf("(TurnTableLotteryRequest)");
@@ -117,7 +120,9 @@ namespace Tests
             using var server = new GameServer();
             string dir = GameRun.KnownUser(server);
             GameRun.WonLevelsBelow(dir, 3);
-            string output = GameRun.Play(dir, server, "wait 8", CloseBulletin, "wait 1", "tap UICamera/UICanvas/MainPanel/buttomPanel/taskBtn", "wait 2",
+            // The day's first hall entry opens the 7-day sign-in, whose tutorial takes the player into level 3; the next is the hall's.
+            GameRun.Play(dir, server, "wait 8", CloseBulletin, "wait 3", CloseSign7, "wait 8");
+            string output = GameRun.Play(dir, server, "wait 8", "tap UICamera/UICanvas/MainPanel/buttomPanel/taskBtn", "wait 2",
                 "show UICamera/MainUI", "tap UICamera/MainUI/LimitedGameTaskPanel/bg/frame/gameBtn", "wait 1", "show " + game,
                 "tap " + game + "/ScrollView/ViewPort/Content/GameTaskOneRecord(Clone)[0]/claimBtn", "wait 2", "show UICamera/MainUITop", "show " + game);
             Assert.DoesNotContain("tap: ", output);
