@@ -242,7 +242,7 @@ namespace UnityEngine
 
         // A .prefab file is a view skeleton: one line per child path under the root, then the engine
         // (or game) component types on it, e.g. "root/title Text"; a word "member=value" sets a property of the
-        // component before it, e.g. "root/icon Image raycastTarget=false" (a Vector2 as "x,y"). The object stays lenient like a placeholder.
+        // component before it, e.g. "root/icon Image raycastTarget=false" (a Vector2 as "x,y", an asset as a blank placeholder of that name). The object stays lenient like a placeholder.
         static GameObject Skeleton(string name, string file)
         {
             var root = new GameObject(name, true, true) { lenient = true };
@@ -262,7 +262,8 @@ namespace UnityEngine
                         var p = last.GetType().GetProperty(parts[i].Substring(0, eq));
                         string[] v = parts[i].Substring(eq + 1).Split(',');
                         var inv = System.Globalization.CultureInfo.InvariantCulture;
-                        p.SetValue(last, p.PropertyType == typeof(Vector2) ? new Vector2(float.Parse(v[0], inv), float.Parse(v[1], inv)) : Convert.ChangeType(v[0], p.PropertyType, inv));
+                        p.SetValue(last, p.PropertyType == typeof(Vector2) ? new Vector2(float.Parse(v[0], inv), float.Parse(v[1], inv))
+                            : typeof(Object).IsAssignableFrom(p.PropertyType) ? Placeholder(v[0], p.PropertyType) : Convert.ChangeType(v[0], p.PropertyType, inv));
                         continue;
                     }
                     Type t = null;
