@@ -49,7 +49,9 @@ namespace Tests
             string dir = GameRun.KnownUser(server);
             // Past the last level (MAX_ENTER_LEVEL) the hall's level button says there is none.
             SetLevel(dir, 22);
-            string hall = GameRun.Play(dir, server, "wait 6", "tap UICamera/MainUI/BulletinPanel/closedBtn", "wait 1", "show " + Hall,
+            // The hall opens the bulletin, then the weekly sign-in (the server keeps the 7-day one shut): both are closed.
+            string hall = GameRun.Play(dir, server, "wait 6", "tap UICamera/MainUI/BulletinPanel/closedBtn", "wait 3",
+                "tap UICamera/MainUI/WeekSignPanel/Bg/btnClose", "wait 1", "show " + Hall,
                 "tap " + Hall + "/HomePanel/LevelButton/levelBtn/levelBtn", "wait 0.5", "show UICamera/UICanvas/SimpleTipPanel");
             Assert.Contains("HomePanel", hall);
             Assert.Contains("TopBasicPanel", hall);
