@@ -10,7 +10,7 @@ namespace Tests
         const string Acts = Home + "activityBtns2/";
 
         const string CloseBulletin = "tap UICamera/MainUI/BulletinPanel/closedBtn"; // from level 3, once a day
-        const string CloseSign7 = "tap UICamera/MainUI/Sign7Panel/Comp/Mask/Continter/Bg/btnClose"; // from level 3 while it has a reward, once a day
+        internal const string CloseSign7 = "tap UICamera/MainUI/Sign7Panel/Comp/Mask/Continter/Bg/btnClose"; // from level 3 while it has a reward, once a day
 
         [Fact]
         public void Sign7OpensAtLevel3AndItsFirstDayIsSignedAndPaidAndItsTutorialEntersLevel3()

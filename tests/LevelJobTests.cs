@@ -270,7 +270,7 @@ namespace Tests
             using var server = new GameServer(("GAME_SERVER_BUFFS", "2," + now.AddHours(-1).ToString("o") + "," + now.AddDays(1).ToString("o") + ",1,9999"));
             string dir = GameRun.KnownUser(server);
             GameRun.WonLevelsBelow(dir, 5);
-            string output = GameRun.Play(dir, server, Lines("wait 6", "tap UICamera/MainUI/BulletinPanel/closedBtn", "wait 3", "tap UICamera/MainUI/Sign7Panel/Comp/Mask/Continter/Bg/btnClose", OpenPrepare, "show UICamera/UICanvas/MainPanel/HomePanel/activityBtns3", Play, "wait 9", ExitLevel,
+            string output = GameRun.Play(dir, server, Lines("wait 6", "tap UICamera/MainUI/BulletinPanel/closedBtn", "wait 3", ActivityJobTests.CloseSign7, OpenPrepare, "show UICamera/UICanvas/MainPanel/HomePanel/activityBtns3", Play, "wait 9", ExitLevel,
                 "tap UICamera/UI2/LoseClearPanel/bg/normalClosedBtn", "wait 6", "show " + Heart));
             Assert.DoesNotContain("tap: ", output);
             Assert.Contains("activityBtns3\n  LifeBuffBtn", output);
