@@ -189,22 +189,26 @@ namespace Tests
             string dir = GameRun.KnownUser(server);
             // A first win at level 2 (the events run from there) left a streak of 1 in both; level 3 is next.
             HallJobTests.SetLevel(dir, 3);
-            foreach (string db in System.IO.Directory.GetFiles(dir, "privenia_tap_db_*.db"))
-                using (var c = new SQLite.SQLiteConnection(db))
-                    c.Execute("update tb_bag set Amount = 1 where Id in (?, ?)", (int)IxroLia.EItemType.Streak, (int)IxroLia.EItemType.FruitPartyStreak);
             const string prepare = "UICamera/MainUITop/PreparePlayPanel";
             var lines = new System.Collections.Generic.List<string> { "wait 6", "tap UICamera/MainUI/BulletinPanel/closedBtn", "wait 1",
                 "tap " + Home + "LevelButton/levelBtn/levelBtn", "wait 2", "show " + prepare, "tap " + prepare + "/playBtnEffect/playBtn", "wait 6" };
             for (int i = 0; i < 10; i++)
                 lines.AddRange(new[] { "show UICamera/UICanvas/GamePlayPanel/GamePlay/Items2", "show UICamera/UICanvas/GamePlayPanel/UILayer/BottomPanel/stepParent", "wait 0.4" });
-            // Level 3's crates fill the two bottom rows: taps on the three lower rows from the bottom up (a group there
-            // touches a crate while one is left below it), then on all, win it.
-            var cells = System.Linq.Enumerable.Range(0, 21);
-            var all = System.Linq.Enumerable.Range(0, 49);
-            foreach (int n in System.Linq.Enumerable.Repeat(cells, 6).SelectMany(c => c).Concat(all).Concat(all))
+            // Level 3 starts with two rows of crates under rows of colour pairs: the three pairs over the crates first, then
+            // the two crate rows from the bottom up (a group there touches a crate while one is left beside or below it).
+            var crateRows = System.Linq.Enumerable.Range(0, 14);
+            foreach (int n in new[] { 14, 16, 18 }.Concat(System.Linq.Enumerable.Repeat(crateRows, 8).SelectMany(c => c)))
                 lines.AddRange(new[] { "tap UICamera/UICanvas/GamePlayPanel/GamePlay/Cells/CellItem(Clone)[" + n + "]/Render", "wait 0.5" });
             lines.AddRange(new[] { "wait 2", "tap UICamera/UICanvas/GamePlayPanel/UILayer/SkipPanel", "wait 8", "show UICamera/UICanvas/WinClearPanel" });
-            string output = GameRun.Play(dir, server, lines.ToArray());
+            // The refills and the fruit party's rocket fall on random cells, so a try can be lost: it is played again with the streaks set again.
+            string output = "";
+            for (int i = 0; i < 3 && !output.Contains("statu=Completed"); i++)
+            {
+                foreach (string db in System.IO.Directory.GetFiles(dir, "privenia_tap_db_*.db"))
+                    using (var c = new SQLite.SQLiteConnection(db))
+                        c.Execute("update tb_bag set Amount = 1 where Id in (?, ?)", (int)IxroLia.EItemType.Streak, (int)IxroLia.EItemType.FruitPartyStreak);
+                output = GameRun.Play(dir, server, lines.ToArray());
+            }
             string hall = GameRun.Play(dir, server, "wait 6", "tap " + Acts + "cakeTowerBtn", "wait 1", "show UICamera/MainUI", "tap UICamera/MainUI/CakeTowerPanel/btnClose", "wait 1", "tap " + Acts + "fruitPartyBtn", "wait 1", "show UICamera/MainUI");
             Assert.DoesNotContain("tap: ", hall);
             // The prepare panel shows the streak; the level starts with its reward: one extra move (cake tower) and a rocket (fruit party).
