@@ -37,14 +37,29 @@ namespace Tests
             return GameRun.Play(dir, server, Create(name).Concat(lines).ToArray());
         }
 
+        // Below its open level the team button shows the locked guild; at level 20 a one-time tip points at it.
         [Fact]
         public void TeamButtonShowsTheLockedGuildBelowItsOpenLevel()
         {
             using var server = new GameServer();
-            var output = GameRun.Play(GameRun.NewDataDir(), server, QuitFirstLevel.Concat(new[] { TeamBtn, "wait 1", "show UICamera/MainUI/TeamPanel" }).ToArray());
+            string dir = GameRun.NewDataDir();
+            var output = GameRun.Play(dir, server, QuitFirstLevel.Concat(new[] { TeamBtn, "wait 1", "show UICamera/MainUI/TeamPanel" }).ToArray());
             Assert.Contains("Level2Stage OnEnterStage", output);
             Assert.Contains("TeamPanel_NoOpen(Clone)", output);
             Assert.DoesNotContain("OpenUnionRequest", output);
+            // At level 20 the hall, once its bulletin and weekly sign-in are closed, points at the team button; a tap closes
+            // the tip, the button opens the guild, and the tip does not come again.
+            HallJobTests.SetLevel(dir, 20);
+            const string layer = "UICamera/UICanvas/MainPanel/TutorialLayer";
+            var tutorial = GameRun.Play(dir, server, "wait 6", "tap UICamera/MainUI/BulletinPanel/closedBtn", "wait 3",
+                "tap UICamera/MainUI/WeekSignPanel/Bg/btnClose", "wait 2", "show " + layer, "tap " + layer + "/TutorialPanel/TutorialForcePart(Clone)/receiveImage",
+                "wait 1", "show " + layer, TeamBtn, "wait 1", "show UICamera/MainUI/TeamPanel");
+            Assert.DoesNotContain("tap: ", tutorial);
+            Assert.Contains("TutorialBlackMaskGoal(Clone) [icon_team]", tutorial);
+            Assert.Contains("Tutorial_Unlock_Guild", tutorial);
+            Assert.Contains("TeamPanel_Open(Clone)", tutorial);
+            Assert.DoesNotContain("TutorialForcePart", tutorial.Substring(tutorial.LastIndexOf("\nTutorialLayer\n")));
+            Assert.DoesNotContain("Tutorial_Unlock_Guild", GameRun.Play(dir, server, "wait 6", "show " + layer));
         }
 
         // A player who has just won level 1 creates a guild; a second joins it from the list while the
