@@ -182,6 +182,14 @@ namespace Tests
             Assert.Contains("Text \"StarBoxesYellowRewardText 2\"\n      content\n        Item1\n          icon [item_1]\n          count \"100\"\n        Item2\n          icon [item_6]\n          count \"1\"", after);
         }
 
+        /// <summary>Sets a streak of 1 in the cake tower and the fruit party in the local database.</summary>
+        internal static void SetStreaks(string dir)
+        {
+            foreach (string db in System.IO.Directory.GetFiles(dir, "privenia_tap_db_*.db"))
+                using (var c = new SQLite.SQLiteConnection(db))
+                    c.Execute("update tb_bag set Amount = 1 where Id in (?, ?)", (int)IxroLia.EItemType.Streak, (int)IxroLia.EItemType.FruitPartyStreak);
+        }
+
         [Fact]
         public void CakeTowerAndFruitPartyStreaksGrowWithAWinAndPayAtTheNextStart()
         {
@@ -204,9 +212,7 @@ namespace Tests
             string output = "";
             for (int i = 0; i < 3 && !output.Contains("statu=Completed"); i++)
             {
-                foreach (string db in System.IO.Directory.GetFiles(dir, "privenia_tap_db_*.db"))
-                    using (var c = new SQLite.SQLiteConnection(db))
-                        c.Execute("update tb_bag set Amount = 1 where Id in (?, ?)", (int)IxroLia.EItemType.Streak, (int)IxroLia.EItemType.FruitPartyStreak);
+                SetStreaks(dir);
                 output = GameRun.Play(dir, server, lines.ToArray());
             }
             string hall = GameRun.Play(dir, server, "wait 6", "tap " + Acts + "cakeTowerBtn", "wait 1", "show UICamera/MainUI", "tap UICamera/MainUI/CakeTowerPanel/btnClose", "wait 1", "tap " + Acts + "fruitPartyBtn", "wait 1", "show UICamera/MainUI");

@@ -144,9 +144,7 @@ namespace Tests
             // Below level 5 the settings keep their exit off (SettingItem); at level 5 the hall opens the bulletin first.
             HallJobTests.SetLevel(dir, 5);
             // A streak of 1 in the cake tower and the fruit party: the exit warns that it is lost.
-            foreach (string db in System.IO.Directory.GetFiles(dir, "privenia_tap_db_*.db"))
-                using (var c = new SQLite.SQLiteConnection(db))
-                    c.Execute("update tb_bag set Amount = 1 where Id in (?, ?)", (int)EItemType.Streak, (int)EItemType.FruitPartyStreak);
+            ActivityJobTests.SetStreaks(dir);
             string output = GameRun.Play(dir, server, Lines("wait 6", "tap UICamera/MainUI/BulletinPanel/closedBtn", "wait 2", CloseWeekSign, OpenPrepare, Play, "wait 9",
                 "show UICamera/UICanvas/GamePlayPanel/UILayer/TopPanel/goalBg", ExitLevel[..4], "show UICamera/UICanvas/GamePlayPanel/UI2/settingPanel/exit", ExitLevel[4..],
                 "show UICamera/UI2/LoseClearPanel/bg/levelBg", "tap UICamera/UI2/LoseClearPanel/bg/sureBtn", "wait 4", "show UICamera/UI2"));
