@@ -54,12 +54,12 @@ namespace IxroLia
             // object, and OnUpdateItem rebinds it to the live at the given index.
             loopScrollTool.OnLoadInit(prefab, 1, null, OnUpdateItem, null, InitItem, new Vector2(600, 140), new Vector2(0, -8), Vector2.zero);
 
-            // The ask button's visibility is only set here when a cooldown timestamp exists. With
-            // no stored value it stays as the prefab left it.
+            // The ask button's visibility is only set here when a cooldown timestamp exists: it shows
+            // once the cooldown has ended. With no stored value it stays as the prefab left it.
             long ts = Bag.Inst.GetLongItemData(EItemType.CD_AskLive);
             if (ts > 0)
             {
-                UITool.SetGoActive(ts > TimeUtil.GetServerTime(), askBtn);
+                UITool.SetGoActive(ts <= TimeUtil.GetServerTime(), askBtn);
             }
             
             EventTriggerListener.BindClicked(joinBtn, OnJoinBtnClicked);

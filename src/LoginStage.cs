@@ -51,6 +51,7 @@ namespace IxroLia
             Support.RegMsg<PHongBao.CTS_HongBao_Get_MSG, PHongBao.STC_HongBao_Get_MSG>(P.Id.CtsHongBaoGet, P.Id.StcHongBaoGet);
             Support.RegMsg<PHongBao.CTS_HongBao_Get_YuE_MSG, PHongBao.STC_HongBao_Get_YuE_MSG>(P.Id.CtsHongBaoGetYuE, P.Id.StcHongBaoGetYuE);
             Support.RegMsg<POthers.CTS_LOOK_AD_MSG, POthers.STC_LOOK_AD_MSG>(P.Id.CtsLookAd, P.Id.StcLookAd);
+            Support.RegMsg<PItem.CTS_Get_All_Bag_MSG, PItem.STC_Get_All_Bag_MSG>(P.Id.CtsGetAllBag, P.Id.StcGetAllBag);
         }
 
         public override void OnLeaveStage()

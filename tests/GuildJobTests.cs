@@ -79,12 +79,44 @@ namespace Tests
                 "tap " + Panel + "/noJoin/TeamPart/ScrollView/Viewport/Content/GuildInfoRecord(Clone)/joinBtn", "wait 1",
                 "tap UICamera/MainUI/GuildDetailInfoPanel/bg1/bgMiddle/joinBtn", "wait 2", "show UICamera/MainUI", "wait 3",
                 "show UICamera/UICanvas/MainPanel/TopBasicPanel/coin");
-            Assert.Contains("GuildSkillTipPanel", joined);
+            // A plain join asks for no skill, so none is said to be received.
+            Assert.DoesNotContain("GuildSkillTipPanel", joined);
             // The first join's 100 coins fly into the top bar, all of them (200 + 100).
             Assert.Contains("\"300\"", joined.Substring(joined.LastIndexOf("\ncoin\n")));
             Assert.Matches("Player\\d+加入了公会", leader.Result);
             // The rank tab lists the guilds the server ranks (HTTP 1266).
             Assert.Matches("row0\\s+bg\\s+rank\\s+name \"Bees\"", leader.Result);
+        }
+
+        // Guild lives (WS 1220, 1214): the leader asks in the chat, which then counts down the cooldown, and the mail
+        // panel's lives tab offers no ask meanwhile; a member helps once for 10 coins, a second help is refused; the
+        // asker's lives tab lists the helper, and a collect at full lives is refused.
+        [Fact]
+        public void AMemberAsksTheGuildForLivesAndAnotherHelps()
+        {
+            using var server = new GameServer();
+            string a = GameRun.NewDataDir(), b = GameRun.NewDataDir();
+            Task.WaitAll(Task.Run(() => GameRun.Play(a, server, LevelJobTests.WinFirstLevel)), Task.Run(() => GameRun.Play(b, server, LevelJobTests.WinFirstLevel)));
+            string chat = Panel + "/join/ChatPart", lives = "UICamera/MainUI/EmailPanel/lifePart";
+            string[] livesTab = { "wait 1", "tap UICamera/UICanvas/MainPanel/buttomPanel/emailBtn", "wait 2", "tap UICamera/MainUI/EmailPanel/frame/lifeBtn", "wait 1", "show " + lives };
+            var asked = GameRun.Play(a, server, Create("Bees").Concat(new[] { "tap " + chat + "/askLives", "wait 2", "show " + chat + "/askLives",
+                "tap UICamera/MainUI/TeamPanel/TeamPanel_Open(Clone)/closeBtn" }).Concat(livesTab).ToArray());
+            Assert.Contains("time \"59分钟 \"", asked);
+            Assert.Contains("lifePart\n  noHave", asked);
+            Assert.DoesNotContain("askBtn", asked);
+            string help = "tap " + chat + "/ScrollView/Viewport/Content/ChatMemberRecord(Clone)[0]/helpGo/helpBtn";
+            var helped = GameRun.Play(b, server, "wait 5", TeamBtn, "wait 1",
+                "tap " + Panel + "/noJoin/TeamPart/ScrollView/Viewport/Content/GuildInfoRecord(Clone)/joinBtn", "wait 1",
+                "tap UICamera/MainUI/GuildDetailInfoPanel/bg1/bgMiddle/joinBtn", "wait 4", help, "wait 3", "show " + chat,
+                "show UICamera/UICanvas/MainPanel/TopBasicPanel/coin", help, "wait 0.5", "show UICamera/UICanvas/SimpleTipPanel");
+            Assert.DoesNotContain("tap: ", helped);
+            Assert.Matches("name \"Player\\d+\"\\s+helpBtn\\s+progressBg\\s+progress\\s+value \"1/5\"", helped);
+            // 200 + the first join's 100 + the help's 10.
+            Assert.Contains("count \"310\"", helped);
+            Assert.Contains("Text \"UNION_HELP_MAX\"", helped);
+            var collected = GameRun.Play(a, server, livesTab.Concat(new[] { "tap " + lives + "/have/getAllBtn", "wait 0.5", "show UICamera/UICanvas/SimpleTipPanel" }).Prepend("wait 5").ToArray());
+            Assert.Matches("CoinRecord1\\(Clone\\)\\s+nameTxt \"Player\\d+\"", collected);
+            Assert.Contains("Text \"LIVE_FULL\"", collected);
         }
 
         // J12: the skill tab shows the server's skill (duration, cooldown); receiving it starts the cooldown the

@@ -18,10 +18,15 @@ namespace Tests
         public void NewUserSignsInAndTheLoginBatchIsAnswered()
         {
             using var server = new GameServer();
-            string output = GameRun.Play(GameRun.NewDataDir(), server, "wait 6");
+            string dir = GameRun.NewDataDir();
+            string output = GameRun.Play(dir, server, "wait 6");
             Assert.Contains("OnSDKLoginSuccess", output);
             Assert.Contains("(LoginRequest)", output);
             Assert.Contains("LoginResponse handlesuccess", output);
+            // Started again before level 1 is won, the login's bag sync is answered on the way into the level.
+            string again = GameRun.Play(dir, server, "wait 6");
+            Assert.Contains("Get_All_Bag_Response handlesuccess", again);
+            Assert.DoesNotContain("请求异常", again);
         }
     }
 }

@@ -276,7 +276,7 @@ namespace GameServer
                 var r = new STC_JoinUnion_MSG { Union = ToUnion(u) };
                 if (a.QuestsTaken.Add("union-first-join")) { r.Updates.AddRange(Store.Credit(a, (Conf.Coins, Conf.UnionFirstJoinCoins))); }
                 r.Members.AddRange(Members(u));
-                r.Skills.AddRange(Skills(u, a));
+                if (m.ReceiveSkill) r.Skills.AddRange(Skills(u, a));
                 Broadcast(u, P.Id.StcUnionBroMemberAdd, new STC_Union_Bro_Member_Add_MSG { Mb = ToMember(a.UserId) }, a.UserId);
                 Say(u, a, "jn:");
                 return r;
