@@ -152,7 +152,7 @@ namespace IxroLia{
 			}
 
 			//没有的话创建新的
-			SoundClip sClip = new SoundClip(clip.name, clip, Time.realtimeSinceStartup);
+			SoundClip sClip = new SoundClip(clipName, clip, Time.realtimeSinceStartup);
 			m_SoundClipMap.Add(clipName, sClip);
 				
 		}
