@@ -97,7 +97,7 @@ namespace IxroLia
                 case ETutorialOnceType.FinishLevelHongBao:
                 case ETutorialOnceType.ElementHongBao:
                 case ETutorialOnceType.MainPanelCashOut:
-                    ChangeFlagBit(EItemType.TutorialOnceLevel, (int)type, synchNow);
+                    SetFlagBit(EItemType.TutorialOnceLevel, (int)type, synchNow);
                     break;
             }
         }
@@ -705,8 +705,9 @@ namespace IxroLia
         /// <returns></returns>
         public void resetHandler()
         {
-            // Only the table is dropped. The in-memory itemAll dictionary keeps its entries.
+            // The table is dropped and the in-memory itemAll dictionary is cleared.
             DBHelper.Inst.DropTable<DBItem>();
+            itemAll.Clear();
         }
     }
 }
