@@ -150,7 +150,7 @@ namespace IxroLia
                 // Each segment's duration is scaled by 0.015 and by the game time scale. The
                 // segments are then placed back to back in the sequence.
                 float totalTime = stepTime[i] * 0.015f * GameSpeedManager.Instance.TimeScale;
-                _sequence.Insert(time * GameSpeedManager.Instance.TimeScale,
+                _sequence.Insert(time,
                     ballonTrans.DOLocalMove(path[i], totalTime).SetEase(Ease.Linear));
                 time += totalTime;
             }
