@@ -103,7 +103,9 @@ namespace IxroLia
 			}
 
 			cliped = false;
+			Material clipMat = render.material;
 			render.material = baseMaterial;
+			Object.Destroy(clipMat);
 		}
 	}
 }

@@ -298,7 +298,9 @@ namespace IxroLia {
                 return;
             }
             cliped = false;
+            Material clipMat = render.material;
             render.material = baseMaterial;
+            UnityEngine.Object.Destroy(clipMat);
         }
 	}
 }
