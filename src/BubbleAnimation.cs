@@ -105,11 +105,12 @@ namespace IxroLia
             Vector3 tempUn = temp.normalized;
             Vector3 cp = Vector3.zero;
 
-            // The control point is the midpoint expressed in cell units. It is not multiplied back
-            // by 80, so the curve is pulled toward small coordinates.
+            // The control point is the midpoint expressed in cell units. It is multiplied back
+            // by 80 so it shares the pixel space of the endpoints.
             cp.x = ownLocalPos.x / 80 + un.x;
             cp.y = ownLocalPos.y / 80 + un.y;
             cp += tempUn * norm * fix;
+            cp *= 80;
 
             // Kills any earlier flight without completing it, so its OnComplete callback never
             // runs.
