@@ -21,6 +21,7 @@ namespace IxroLia
         private int cashOutMoneyId; //兑换ID
 
         private int cashOutMoney;   //玩家兑换钱
+        private int requestedCashOutMoney;  //已提交请求的兑换钱
         private int cashBalance;    //玩家现余额
 
         private List<CashOutStepData> cashOutStepList;   //每个档位兑换钱
@@ -306,6 +307,7 @@ namespace IxroLia
             Active_CashOutJudge_Request request = new Active_CashOutJudge_Request(ReceiveJudgeCashOutData);
             CTS_HongBao_Ti_Xian_MSG MessageData = (CTS_HongBao_Ti_Xian_MSG)request.baseMessage.MessageData;
             MessageData.DangWeiId = cashOutMoneyId;
+            requestedCashOutMoney = cashOutMoney;
             MsgSender.Instance.Send(request,false);
             TutorialUtil.TryNext<TutorialOnceMainPanelCashOut>(4);
         }
@@ -330,7 +332,7 @@ namespace IxroLia
             {
                 // The server has approved the request. The payout itself goes through the SDK,
                 // which answers with the cashSuccess, cashFailure or cashCancel events.
-                PluginUser.getInstance().Cash(cashOutMoney);
+                PluginUser.getInstance().Cash(requestedCashOutMoney);
             }
             else
             {
