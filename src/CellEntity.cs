@@ -36,7 +36,7 @@ namespace IxroLia
 				bubble = transform.Find("Bubble");
 				animator = bubble.Find("Bubble").GetComponent<Animator>();
 				bubble2 = transform.Find("Bubble2");
-				animator2 = bubble.Find("Bubble").GetComponent<Animator>();
+				animator2 = bubble2.Find("Bubble").GetComponent<Animator>();
 
 				EventTriggerListener.BindClicked(render.gameObject, OnCellClicked);
 			}
