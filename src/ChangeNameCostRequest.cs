@@ -23,7 +23,7 @@ namespace IxroLia
         }
         protected override P.Id STC_Protocol_Id()
         {
-            return P.Id.CtsChangeNameCost;
+            return P.Id.StcChangeNameCost;
         }
 
         protected override System.Type STC_Protocol_Type()
