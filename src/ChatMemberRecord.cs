@@ -22,6 +22,7 @@ namespace IxroLia
         private Image progressImage;
         private Text progressValue;
         private RectTransform progressRect;
+        private Vector2 progressRectPos;
         private ChatTypeRecord selfChat;
         private ChatTypeRecord otherChat;
         private GameObject tipGo;
@@ -41,6 +42,7 @@ namespace IxroLia
             progressImage.rectTransform.sizeDelta=new Vector2(0,38);
             progressValue = this.GetUIComponentByPath<Text>("helpGo/progressBg/value");
             progressRect = this.GetUIComponentByPath<RectTransform>("helpGo/progressBg");
+            progressRectPos = progressRect.anchoredPosition;
             
             selfChat = new ChatTypeRecord(this.GetGameObjectByPath("selfChatGo"));
             otherChat = new ChatTypeRecord(this.GetGameObjectByPath("otherChatGo"));
@@ -138,11 +140,13 @@ namespace IxroLia
             else if (data.helped)
             {
                 UITool.SetGoActive(true, helpBtn.gameObject);
+                progressRect.anchoredPosition = progressRectPos;
                 helpBtn.interactable = false;
             }
             else
             {
                 UITool.SetGoActive(true, helpBtn.gameObject);
+                progressRect.anchoredPosition = progressRectPos;
                 helpBtn.interactable = true;
             }
             
