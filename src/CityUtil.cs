@@ -163,9 +163,13 @@ namespace IxroLia
             //找到所需键之后的值
             string key = "\"" + target + "\"";
             // Skips the quoted key plus two characters (colon and opening quote) to reach the
-            // value. A missing key gives IndexOf -1, so the start lands just past the key's
-            // length.
-            int begin = value.IndexOf(key) + key.Length + 2;
+            // value. A missing key gives an empty result.
+            int found = value.IndexOf(key);
+            if (found < 0)
+            {
+                return string.Empty;
+            }
+            int begin = found + key.Length + 2;
             string result = string.Empty;
             for (int i = begin; i < value.Length; i++)
             {
