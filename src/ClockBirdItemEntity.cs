@@ -46,7 +46,7 @@ namespace IxroLia
             // The bird appears only when one layer is left. Other counts change nothing.
             if (count == 1)
             {
-                TaskManager.Instance.CreateTask(this.ShowBird());
+                m_Task = TaskManager.Instance.StartNormalCoroutine(this.ShowBird());
             }
         }
 
