@@ -104,8 +104,8 @@ namespace IxroLia
             }
             else
             {
-                // The count is raised here as well, but the no-goal path ends through DelayDie
-                // without calling TryEnd, so nothing in this class lowers it again.
+                // The count is raised here as well; the no-goal path ends through DelayDie
+                // without calling TryEnd, so OnPlayNoGoalAnimation lowers it again.
                 FallManager.Instance.IncreaseStatAnimtion();
                 TaskManager.Instance.CreateTask(OnPlayDelayNoGoalAnimation());
             }
@@ -167,6 +167,7 @@ namespace IxroLia
 
         public virtual void OnPlayNoGoalAnimation()
         {
+            FallManager.Instance.DecreaseStatAnimtion();
             TaskManager.Instance.CreateTask(DelayDie());
         }
 
