@@ -241,7 +241,7 @@ namespace IxroLia
 					break;
             }
 
-            // Any count other than 1, 2 or 3 leaves m_RunTimePos null and the loop below fails.
+            // More than three rewards use the three-slot layout; the extra rewards are saved but not shown.
             switch (list.m_DataList.Count)
             {
                 case 1:
@@ -252,6 +252,12 @@ namespace IxroLia
                     break;
                 case 3:
                     m_RunTimePos = m_Pos3;
+                    break;
+                default:
+                    if (list.m_DataList.Count > 3)
+                    {
+                        m_RunTimePos = m_Pos3;
+                    }
                     break;
             }
 
@@ -268,7 +274,7 @@ namespace IxroLia
                 showBox.SetActive(true);
             });
 
-            for (int i = 0; i < m_RunTimePos.Count; i++)
+            for (int i = 0; i < list.m_DataList.Count; i++)
             {
                 int index = i;
 
@@ -289,6 +295,11 @@ namespace IxroLia
                 if (!list.hasAddToBag)
                 {
                     RealBagUtil.SaveItem(type, list.m_DataList[index].m_Id, list.m_DataList[index].m_Pid, list.m_DataList[index].m_Amount, list.m_Reason);
+                }
+
+                if (index >= m_RunTimePos.Count)
+                {
+                    continue;
                 }
 
                 // 奖品出现
