@@ -82,7 +82,7 @@ namespace IxroLia
             lastAnchoredPosY = Mathf.Abs(moveOffset);
             // Recomputed from the clamped offset so the first pooled item matches where the
             // content really sits: 1800 / 140 gives row 12.
-            defaultPart = (int)(lastAnchoredPosY / prefabHeight);
+            defaultPart = (int)(lastAnchoredPosY / (prefabHeight + spacing));
             float startPosY = (prefabHeight + spacing) * (defaultPart) * forward;
             LinkedListNode<ICollectStarScrollItem> linkedNode = records.First;
             for (int i = 0; i < records.Count; i++)
@@ -288,12 +288,12 @@ namespace IxroLia
                 }
                 if (item != records.First.Value)
                 {
-                    item.RectTransform.localPosition = nextItem.RectTransform.localPosition - nextItem.RealHeight * Vector3.up;
+                    item.RectTransform.localPosition = nextItem.RectTransform.localPosition - (nextItem.RealHeight + spacing) * Vector3.up;
                     nextItem = item;
                 }
                 else
                 {
-                    item.RectTransform.localPosition = new Vector3(item.RectTransform.localPosition.x, -nextItem.Index * prefabHeight, item.RectTransform.localPosition.z);
+                    item.RectTransform.localPosition = new Vector3(item.RectTransform.localPosition.x, -nextItem.Index * (prefabHeight + spacing), item.RectTransform.localPosition.z);
                 }
             }
 
