@@ -154,6 +154,8 @@ namespace IxroLia
             var shadow = container.Find(name + "/shadow");
             // The sequences are kept alive and paused so that ShowOrHide can restart them again
             // and again.
+            if (m_HideShadow != null) m_HideShadow.Kill();
+            if (m_ShowShadow != null) m_ShowShadow.Kill();
             m_HideShadow = DOTween.Sequence().SetAutoKill(false).Pause();
             m_ShowShadow = DOTween.Sequence().SetAutoKill(false).Pause();
             // The shadow shrinks only after a 0.33s delay, while showing it starts at once.
