@@ -150,6 +150,8 @@ namespace IxroLia
 		{
 			dic .Clear();
 			array .Clear();
+			data_name_list.Clear();
+			data_type_list.Clear();
 			resLoaded = false;
 		}
 		private static void Add_AntiCheating(ReadStream rs)
@@ -172,6 +174,7 @@ namespace IxroLia
 			int maxValue = rs.ReadInt();
 			i ++ ;
 			i = checkInvalid(rs, i , "flag");
+			bool flag = rs.ReadBool();
 			i ++ ;
 			i = checkInvalid(rs, i , "");
 			
