@@ -95,6 +95,8 @@ namespace IxroLia
 			}
 
 			int count = rs.ReadShort();
+			data_name_list.Clear();
+			data_type_list.Clear();
 			for (int i = 0; i < count; i++)
 			{
 				data_name_list.Add(rs.ReadString(true));
