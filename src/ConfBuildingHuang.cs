@@ -85,6 +85,8 @@ namespace IxroLia{
 				return;
 			}
 			int headerSize = rs.ReadShort ();
+			data_name_list.Clear ();
+			data_type_list.Clear ();
 			// The header gives the column order in the file, so columns this class does not know
 			// can be skipped by their type.
 			for (int i = 0; i < headerSize; i++) {
