@@ -76,6 +76,8 @@ namespace IxroLia{
 				return;
 			}
 			int headerSize = rs.ReadShort ();
+			data_name_list.Clear ();
+			data_type_list.Clear ();
 			for (int i = 0; i < headerSize; i++) {
 				data_name_list.Add (rs.ReadString (true));
 				data_type_list.Add (rs.ReadString (true));
