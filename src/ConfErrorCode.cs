@@ -159,13 +159,15 @@ public class ConfErrorCode
 		return null;
 	}
 	/// <summary>
-	/// Clear leaves the column name and type lists as they are, and Parse only appends to them. A
-	/// second load after Clear therefore sees each column twice.
+	/// Clear also empties the column name and type lists, since Parse only appends to them. A
+	/// second load after Clear therefore sees each column once.
 	/// </summary>
 	public static void Clear()
 	{
 		dic.Clear();
 		array.Clear();
+		data_name_list.Clear();
+		data_type_list.Clear();
 		resLoaded = false;
 	}
     private static void Add_ErrorCode(ReadStream rs)
