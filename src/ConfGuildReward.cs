@@ -152,13 +152,15 @@ public class ConfGuildReward
 		return null;
 	}
 	/// <summary>
-	/// The column lists are not cleared, so parsing again after Clear appends the header a second
-	/// time.
+	/// The column lists are cleared too, so parsing again after Clear reads the header afresh
+	/// without keeping the old one.
 	/// </summary>
 	public static void Clear()
 	{
 		dic.Clear();
 		array.Clear();
+		data_name_list.Clear();
+		data_type_list.Clear();
 		resLoaded = false;
 	}
     /// <summary>
