@@ -170,12 +170,14 @@ public class ConfItem
 		return null;
 	}
 	/// <summary>
-	/// The header lists are kept across Clear, so a reload duplicates them.
+	/// The header lists are emptied by Clear along with the rows.
 	/// </summary>
 	public static void Clear()
 	{
 		dic.Clear();
 		array.Clear();
+		data_name_list.Clear();
+		data_type_list.Clear();
 		resLoaded = false;
 	}
     /// <summary>
