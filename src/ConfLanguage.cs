@@ -153,12 +153,14 @@ public class ConfLanguage
 		return null;
 	}
 	/// <summary>
-	/// Leaves data_name_list and data_type_list as they are, and the next Parse appends to them.
+	/// Also empties data_name_list and data_type_list, so the next Parse reads a fresh header.
 	/// </summary>
 	public static void Clear()
 	{
 		dic.Clear();
 		array.Clear();
+		data_name_list.Clear();
+		data_type_list.Clear();
 		resLoaded = false;
 	}
     /// <summary>
