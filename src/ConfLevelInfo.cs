@@ -171,12 +171,14 @@ public class ConfLevelInfo
 		return null;
 	}
 	/// <summary>
-	/// The column header lists are not reset here.
+	/// The column header lists are reset here too.
 	/// </summary>
 	public static void Clear()
 	{
 		dic.Clear();
 		array.Clear();
+		data_name_list.Clear();
+		data_type_list.Clear();
 		resLoaded = false;
 	}
     /// <summary>
