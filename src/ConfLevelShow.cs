@@ -161,12 +161,14 @@ public class ConfLevelShow
 		return null;
 	}
 	/// <summary>
-	/// The header lists survive Clear, so reparsing adds them again.
+	/// The header lists are cleared too, so reparsing starts from an empty header.
 	/// </summary>
 	public static void Clear()
 	{
 		dic.Clear();
 		array.Clear();
+		data_name_list.Clear();
+		data_type_list.Clear();
 		resLoaded = false;
 	}
     /// <summary>
