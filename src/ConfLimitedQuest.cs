@@ -93,7 +93,9 @@ namespace IxroLia
 			
 			int nameCnt = rs.ReadShort();
 			// The header lists each column as a name string followed by a type string. These lists
-			// are never cleared, even by Clear.
+			// are emptied before each header is read.
+			data_name_list.Clear();
+			data_type_list.Clear();
 			for(int i = 0 ; i < nameCnt ; i++)
 			{
 				data_name_list.Add(rs.ReadString());
