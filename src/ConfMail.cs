@@ -86,7 +86,9 @@ namespace IxroLia
 			}
 			
 			int nameCnt = rs.ReadShort();
-			// The column name and type lists grow with every Parse; Clear does not empty them.
+			// The column name and type lists are emptied before each Parse fills them.
+			data_name_list.Clear();
+			data_type_list.Clear();
 			for(int i = 0 ; i < nameCnt ; i++)
 			{
 				data_name_list.Add(rs.ReadString());
