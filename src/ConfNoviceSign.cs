@@ -68,7 +68,9 @@ namespace IxroLia
 			}
 			
 			int nameCnt = rs.ReadShort();
-			// Names and types are appended on every Parse; Clear does not reset them.
+			// Names and types are rebuilt on every Parse.
+			data_name_list.Clear();
+			data_type_list.Clear();
 			for(int i = 0 ; i < nameCnt ; i++)
 			{
 				data_name_list.Add(rs.ReadString());
