@@ -75,8 +75,9 @@ namespace IxroLia
 			}
 			
 			int nameCnt = rs.ReadShort();
-			// The header lists are never cleared, so reloading without a fresh process stacks old
-			// headers ahead of new ones.
+			// The header lists are emptied first, so each load keeps only its own headers.
+			data_name_list.Clear();
+			data_type_list.Clear();
 			for(int i = 0 ; i < nameCnt ; i++)
 			{
 				data_name_list.Add(rs.ReadString());
