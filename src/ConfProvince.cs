@@ -62,7 +62,9 @@ namespace IxroLia
 			}
 			
 			int nameCnt = rs.ReadShort();
-			// Column headers are appended and stay in place across Clear.
+			// Column headers are replaced on each parse.
+			data_name_list.Clear();
+			data_type_list.Clear();
 			for(int i = 0 ; i < nameCnt ; i++)
 			{
 				data_name_list.Add(rs.ReadString());
