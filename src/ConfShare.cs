@@ -86,7 +86,7 @@ namespace IxroLia
 			}
 			
 			int nameCnt = rs.ReadShort();
-			// The name and type lists accumulate across loads; Clear leaves them as they are.
+			// The name and type lists accumulate across loads until Clear empties them.
 			for(int i = 0 ; i < nameCnt ; i++)
 			{
 				data_name_list.Add(rs.ReadString());
@@ -205,6 +205,8 @@ namespace IxroLia
 		{
 			dic.Clear();
 			array.Clear();
+			data_name_list.Clear();
+			data_type_list.Clear();
 			resLoaded = false;
 		}
 		
