@@ -234,6 +234,8 @@ namespace IxroLia
         {
             dic.Clear();
             array.Clear();
+            data_name_list.Clear();
+            data_type_list.Clear();
             resLoaded = false;
         }
 
