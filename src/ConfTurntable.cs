@@ -58,11 +58,13 @@ namespace IxroLia
 			
 			// The header lists every column as a name and type pair, in file order, and each row
 			// stores its values in that same order.
+			data_name_list.Clear();
+			data_type_list.Clear();
 			short name_count = rs.ReadShort();
 			for(int i=0;i<name_count;i++)
 			{
-				// These lists are only added to, never cleared, not even by Clear, so a second
-				// Parse appends a second header after the first.
+				// These lists are emptied at the start of each header, so a second
+				// Parse replaces the first header rather than appending to it.
 				data_name_list.Add(rs.ReadString(true));
 				data_type_list.Add(rs.ReadString(true));
 			}
