@@ -55,8 +55,10 @@ namespace IxroLia
 				return;
 			}
 			
-			// Column names and types as pairs, in row order. The lists are never cleared, so
-			// parsing again adds duplicates.
+			// Column names and types as pairs, in row order. The lists are cleared first, so
+			// parsing again does not add duplicates.
+			data_name_list.Clear();
+			data_type_list.Clear();
 			short name_count = rs.ReadShort();
 			for(int i=0;i<name_count;i++)
 			{
