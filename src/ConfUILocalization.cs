@@ -58,8 +58,9 @@ namespace IxroLia
 				return;
 			}
 			
-			// These pairs drive all skipping below. Clear does not reset them, so a reload adds
-			// them again.
+			// These pairs drive all skipping below. They are rebuilt on each load.
+			data_name_list.Clear();
+			data_type_list.Clear();
 			short name_count = rs.ReadShort();
 			for(int i=0;i<name_count;i++)
 			{
