@@ -73,8 +73,10 @@ namespace IxroLia
 				return;
 			}
 			
-			// Column name and type pairs that give the layout of each row. They build up across
-			// reloads because Clear leaves them untouched.
+			// Column name and type pairs that give the layout of each row. They are read afresh
+			// on every load.
+			data_name_list.Clear();
+			data_type_list.Clear();
 			short name_count = rs.ReadShort();
 			for(int i=0;i<name_count;i++)
 			{
