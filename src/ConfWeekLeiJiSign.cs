@@ -48,8 +48,10 @@ namespace IxroLia
 				return;
 			}
 			
-			// The header fixes the column order. The name and type lists are never emptied, so a
-			// reload adds to them.
+			// The header fixes the column order. The name and type lists are emptied first, so a
+			// reload replaces them.
+			data_name_list.Clear();
+			data_type_list.Clear();
 			short name_count = rs.ReadShort();
 			for(int i=0;i<name_count;i++)
 			{
