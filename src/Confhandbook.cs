@@ -53,8 +53,10 @@ namespace IxroLia
 				return;
 			}
 			
-			// The name and type pairs decide how unread columns are skipped. They are kept across
-			// Clear and added to again on every parse.
+			// The name and type pairs decide how unread columns are skipped. They are replaced on
+			// every parse.
+			data_name_list.Clear();
+			data_type_list.Clear();
 			short name_count = rs.ReadShort();
 			for(int i=0;i<name_count;i++)
 			{
