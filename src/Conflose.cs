@@ -157,6 +157,8 @@ namespace IxroLia
 		{
 			dic.Clear ();
 			array.Clear ();
+			data_name_list.Clear ();
+			data_type_list.Clear ();
 			resLoaded = false;
 		}
 		private static void Add_lose(Utils.ReadStream rs)
