@@ -62,7 +62,7 @@ namespace IxroLia
 		}
 
 		/// <summary>
-		/// Clears the flag so the next Inst access reopens. The disposed connection is still
+		/// Clears the flag so the next Inst access reopens. The disposed connection is no longer
 		/// referenced.
 		/// </summary>
 		public void CloseDB()
@@ -71,6 +71,7 @@ namespace IxroLia
 			if (this._connection != null)
 			{
 				this._connection.Dispose();
+				this._connection = null;
 			}
 			Logger.Log("DataBase Closed");
 		}
