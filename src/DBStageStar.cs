@@ -76,8 +76,8 @@ namespace IxroLia
                 {
                     levelInfoDic.Add(db.Level, db);
                 }
-                // Never overwritten after the first load, so SumStarCount does not see later
-                // upgrades or inserts.
+                // Never overwritten after the first load; SumStarCount reads levelInfoDic,
+                // which follows later upgrades and inserts.
                 if (!level2StarCountDict.ContainsKey(db.Level))
                 {
                     level2StarCountDict.Add(db.Level, db.Amount);
@@ -212,9 +212,9 @@ namespace IxroLia
 		public int SumStarCount(int minLevel, int maxLevel) {
 			int sum = 0;
 			for (int id = minLevel; id <= maxLevel; id++) {
-				int star = 0;
-				if (level2StarCountDict.TryGetValue (id, out star)) {
-					sum += star;
+				ClientLevelInfo info;
+				if (levelInfoDic.TryGetValue (id, out info)) {
+					sum += info.Amount;
 				}
 			}
 			return sum;
