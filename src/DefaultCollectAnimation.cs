@@ -45,8 +45,9 @@ namespace IxroLia
             // Allows 0.045 s per 80 units of path through MiddlePoint.
             var t1 = (0.045f * (Vector3.Distance(localPosition, MiddlePoint) + Vector3.Distance(target, MiddlePoint)) /
                 80f) * GameSpeedManager.Instance.TimeScale;
-            t = _owner.DOLocalMove(target, t0 * GameSpeedManager.Instance.TimeScale).SetEase(Ease.Linear);
-            task = TaskManager.Instance.CreateTask(GameTools.CurveToGlobal(_owner, MiddlePoint, target, t1, AutoEaseType.OutQuad), null, true, true);
+            t = _owner.DOLocalMove(middlePoint, t0 * GameSpeedManager.Instance.TimeScale).SetEase(Ease.Linear);
+            t.OnComplete(() =>
+                task = TaskManager.Instance.CreateTask(GameTools.CurveToGlobal(_owner, MiddlePoint, target, t1, AutoEaseType.OutQuad), null, true, true));
             sequence.Append(t);
             // t1 already includes TimeScale, so only t0 is scaled here.
             sequence.Join(_owner.DOScale(GoalImageScale, t0 * GameSpeedManager.Instance.TimeScale + t1)
