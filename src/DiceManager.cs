@@ -239,7 +239,7 @@ namespace IxroLia {
             // Stops an item from landing back on its own cell by swapping its target with a
             // neighbouring index: index 1 when i is 0, otherwise i - 1.
             for (int i = 0; i < list2.Count; i++) {
-                if (list2[i].OldReference == list[i]) {
+                if (list2.Count > 1 && list2[i].OldReference == list[i]) {
                     int newIndex = i <= 0 ? 1 : -1;
                     var nc = list[i];
                     list[i] = list[i + newIndex];
@@ -253,18 +253,20 @@ namespace IxroLia {
 
             //这个方法的求出的重新排布的数组中，可能物体的索引并移动到了其他的扩展区域
             int offset = 0;
+            bool firstOffset = true;
             // offset starts at 0, is replaced by the first targetIndex, and then by any smaller
             // one. Without scrolling it stays 0.
             if (lm.CanScroll())
                 foreach (var item in shuffItems) {
-                    if (item.targetIndex < offset || offset == 0) {
+                    if (firstOffset || item.targetIndex < offset) {
                         offset = item.targetIndex;
+                        firstOffset = false;
                     }
                 }
 
             int scount = shuffItems.Count;
             foreach (var item in shuffItems) {
-                if (item.targetIndex > scount + offset) scount = item.targetIndex + 1;
+                if (item.targetIndex >= scount + offset) scount = item.targetIndex + 1;
             }
 
             //重新计算好洗牌后的物体的位置，稍后设置物体的index数据
