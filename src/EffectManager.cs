@@ -551,7 +551,7 @@ namespace IxroLia
                 entity.transform.parent = cellEntity.transform;
                 GameTools.Init(entity.transform);
             }
-            runningEffects.Add(entity);
+            if (entity != null) runningEffects.Add(entity);
 
             return entity;
         }
@@ -568,7 +568,7 @@ namespace IxroLia
 
                 entity.Bind(item);
             }
-            runningEffects.Add(entity);
+            if (entity != null) runningEffects.Add(entity);
             return entity;
 
         }
@@ -584,7 +584,7 @@ namespace IxroLia
 
                 entity.BindTranfrom(transform);
             }
-            runningEffects.Add(entity);
+            if (entity != null) runningEffects.Add(entity);
 
             return entity;
 
@@ -600,7 +600,7 @@ namespace IxroLia
                 entity.Init();
                 entity.transform.position = transform.position;
             }
-            runningEffects.Add(entity);
+            if (entity != null) runningEffects.Add(entity);
 
             return entity;
 
