@@ -365,7 +365,7 @@ namespace IxroLia
         {
             for (var index = 0; index < activityCellCount; index++)
             {
-                var newIndex = newIdx + index;
+                var newIndex = curIdx + index;
                 if (activityCellsDic.ContainsKey(newIndex))
                 {
                     continue;
