@@ -318,6 +318,7 @@ namespace IxroLia
                 LevelManager.Instance.useFiveStep++;
                 ClosePanel(false);
             }else{
+                buyDone = false;
                 OnShowNoHaveFiveItemPanel();
             }
         }
