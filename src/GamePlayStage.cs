@@ -154,7 +154,7 @@ namespace IxroLia
             uiManager.RegisterUIPanel<CashOutPanel>("CashOutPanel", (int)UIConst.StagePanelId.CashOutPanel);
             Support.RegMsg<POthers.CTS_Shared_MSG, POthers.STC_Shared_MSG>(P.Id.CtsShared, P.Id.StcShared);
             Support.RegMsg<PHongBao.CTS_HongBao_Get_MSG, PHongBao.STC_HongBao_Get_MSG>(P.Id.CtsHongBaoGet, P.Id.StcHongBaoGet);
-            Support.RegMsg<PHongBao.CTS_HongBao_Get_YuE_MSG, PHongBao.STC_HongBao_Get_YuE_MSG>(P.Id.StcHongBaoGetYuE, P.Id.StcHongBaoGetYuE);
+            Support.RegMsg<PHongBao.CTS_HongBao_Get_YuE_MSG, PHongBao.STC_HongBao_Get_YuE_MSG>(P.Id.CtsHongBaoGetYuE, P.Id.StcHongBaoGetYuE);
             Support.RegMsg<POthers.CTS_LOOK_AD_MSG, POthers.STC_LOOK_AD_MSG>(P.Id.CtsLookAd, P.Id.StcLookAd);
             Support.RegMsg<PQuest.CTS_ZJQuestData_MSG, PQuest.STC_ZJQuestData_MSG>(P.Id.CtsZjquestData, P.Id.StcZjquestData);
             //--sdk
