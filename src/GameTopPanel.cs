@@ -323,6 +323,8 @@ namespace IxroLia
         /// </summary>
         private void OnUpdateScore(int param)
         {
+            if (_starFillSequence != null)
+                _starFillSequence.Kill(false);
             _starFillSequence = DOVirtual.Float(_currentStarScore, param, 0.4f * GameSpeedManager.Instance.TimeScale, OnScoreBarUpdate)
                 .SetEase(Ease.Linear)
                 .OnComplete(ResetStarFill);
