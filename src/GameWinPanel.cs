@@ -18,23 +18,28 @@ namespace IxroLia
         private ParticleSystem winFx2;
         private ParticleSystem winFx3;
         public bool  Finished;
+        private bool played;
 
         public override void OnHide()
         {
             base.OnHide();
+            played = false;
         }
 
         public override void OnUpdate(float delta)
         {
             base.OnUpdate(delta);
+            if (played)
+                return;
+            played = true;
             // Restarts track 0's "animation" without looping, while the text slides to y 360 over
             // 0.6s.
-            winBg.AnimationState.SetAnimation(0, "animation", false);
+            Spine.TrackEntry entry = winBg.AnimationState.SetAnimation(0, "animation", false);
             winText.transform.DOLocalMove(new Vector3(0,360,0),0.6f);
 
             // When the track ends, the text slides down to y -1300 and Finished is set, without
             // waiting for the slide. Callers can poll Finished.
-            winBg.AnimationState.End += (a) =>
+            entry.End += (a) =>
             {
                 winText.transform.DOLocalMove(new Vector3(0, -1300, 0), 0.6f);
                 Finished = true;
