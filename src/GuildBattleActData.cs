@@ -158,13 +158,13 @@ namespace IxroLia
 
         public override bool NeedReset { get { return false; } }
         /// <summary>
-        /// Sets the lists to null instead of clearing them. The mediator calls Clear on them, so
-        /// the data has to be rebuilt before the panel loads again.
+        /// Empties the lists in place. The mediator calls Clear on them, so they have to stay
+        /// non-null when the panel loads again.
         /// </summary>
         public override void ClearCacheData()
         {
-            worldRankList = null;
-            selfRankList = null;
+            worldRankList.Clear();
+            selfRankList.Clear();
         }
         /// <summary>
         /// Resets the rank state so that the next server reply counts as a first fetch and plays no

@@ -153,11 +153,19 @@ namespace Tests
         [Fact]
         public void GuildBattleButtonShowsTheUnionsRankAndReward()
         {
+            const string setting = "UICamera/MainUI/SettingPanel";
             var output = LeaderPlays("Bees", "tap UICamera/MainUI/TeamPanel/TeamPanel_Open(Clone)/closeBtn", "wait 1",
+                "tap " + Acts + "/guildBattleBtn", "wait 1", "show UICamera/MainUI/GuildBattlePanel/WScrollView",
+                // After a switch of account the ranking is loaded again into the emptied lists.
+                "tap UICamera/MainUI/GuildBattlePanel/btnClose", "wait 0.5", "tap UICamera/UICanvas/MainPanel/TopBasicPanel/setting", "wait 0.5",
+                "tap " + setting + "/swichAccountBg", "wait 0.3", "tap " + setting + "/remindTip/bgMiddle/confirmBtn", "wait 6",
                 "tap " + Acts + "/guildBattleBtn", "wait 1", "show UICamera/MainUI/GuildBattlePanel/WScrollView");
             Assert.Contains("UnionBattleWRankRequest", output);
             Assert.Matches("row0\\s+rank\\s+rankImage1 \\[txt_rank_01\\]\\s+name \"Bees\"", output);
             Assert.Matches("reward\\s+bg \\[item_10\\]\\s+Number\\s+value \"500\"", output);
+            string again = output.Substring(output.IndexOf("DataBase Closed"));
+            Assert.DoesNotContain("Exception", again);
+            Assert.Matches("row0\\s+rank\\s+rankImage1 \\[txt_rank_01\\]\\s+name \"Bees\"", again);
         }
 
         // J14: the daily team gift box button opens the union's box: its name, the stars collected of the target, the time left.
