@@ -11,6 +11,17 @@ namespace IxroLia
     {
         public GuildBattlePanel panel;
         public GuildBattleActData actData;
+        private bool wNeedRebuild;
+        private bool uNeedRebuild;
+        private int uBuiltCount;
+
+        private void TakeQuitGuild()
+        {
+            if (!actData.bQuitGuild) return;
+            wNeedRebuild = true;
+            uNeedRebuild = true;
+            actData.bQuitGuild = false;
+        }
 
         public GuildBattleMediator(GuildBattlePanel p, GuildBattleActData data)
         {
@@ -51,11 +62,12 @@ namespace IxroLia
 			// A full rebuild is needed the first time, or after leaving the guild, because the
 			// list length and the player's own row may have changed. Otherwise the existing rows
 			// are only rebound.
-			if (!panel.bWInited || actData.bQuitGuild)
+			TakeQuitGuild();
+			if (!panel.bWInited || wNeedRebuild)
             {
                 panel.InitWSR();
                 panel.bWInited = true;
-                actData.bQuitGuild = false;
+                wNeedRebuild = false;
             }
             else
             {
@@ -85,11 +97,13 @@ namespace IxroLia
             }
             actData.myData = new GuildBattleSelfData(msg.MyRank);
             actData.starCount = msg.MyRank.Star;
-            if (!panel.bUInited || actData.bQuitGuild)
+            TakeQuitGuild();
+            if (!panel.bUInited || uNeedRebuild || actData.selfRankList.Count != uBuiltCount)
             {
                 panel.InitUSR();
                 panel.bUInited = true;
-                actData.bQuitGuild = false;
+                uNeedRebuild = false;
+                uBuiltCount = actData.selfRankList.Count;
             }
             else
             {
