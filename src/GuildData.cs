@@ -57,7 +57,7 @@ namespace IxroLia
                 {
                     // Highest level first; level is a numeric string and long.Parse throws on
                     // anything else.
-                    return long.Parse(data1.level) > long.Parse(data2.level) ? -1 : 1;
+                    return long.Parse(data2.level).CompareTo(long.Parse(data1.level));
                 });
                 // A separate copy so sorting by stars does not reorder memberList.
                 teamMemberList = memberList.ToList();
@@ -172,7 +172,13 @@ namespace IxroLia
             memberData.help = member.Help;
             memberData.name = member.Name;
             //排序信息不刷新 保持原来顺序
-            teamMemberList = memberList.ToList();
+            var teamData = teamMemberList.Find((item) => item.userId.Equals(member.UserId));
+            if (teamData != null)
+            {
+                teamData.level = member.Level;
+                teamData.help = member.Help;
+                teamData.name = member.Name;
+            }
         }
 
         public void UpdateLeader(string leaderId)
@@ -187,6 +193,7 @@ namespace IxroLia
                 return;
             }
 
+            memberList.ForEach((item) => item.isLeader = false);
             memberData.isLeader = true;
             //排序信息不刷新 保持原来顺序
             teamMemberList = memberList.ToList();
