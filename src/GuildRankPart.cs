@@ -16,6 +16,7 @@ namespace IxroLia
 		float prefabHeight = 110f;
 		float spacing = 0f;
 		bool bInited = false;
+		int initedCount = 0;
 		LoopScrollTool wLoopTool;
 		LinkedList<IScrollRecord> wRecords;
 		#endregion
@@ -93,11 +94,12 @@ namespace IxroLia
             }
 			GuildManager.Instance.RankDataList = rankDataList;
 			if (rankDataList.Count > 0) {
-				// The loop tool is set up once with the first count; later results only refresh
-				// the rows.
-				if (!bInited) {
+				// The loop tool is set up again whenever the count changes; results with the same
+				// count only refresh the rows.
+				if (!bInited || initedCount != rankDataList.Count) {
 					InitWSR ();
 					bInited = true;
+					initedCount = rankDataList.Count;
 				} else {
 					RefreshWSR ();
 				}
