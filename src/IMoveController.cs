@@ -117,8 +117,11 @@ namespace IxroLia {
             // steps recorded.
             if (!hasCell)
             {
-                _moveForward = !_moveForward;
-                _curStep = _maxStep - initStep;
+                if (!moveEnded)
+                {
+                    _moveForward = !_moveForward;
+                    _curStep = _maxStep - initStep;
+                }
                 nextCell = GetNexSuitCell(sourceCell);
             }
 
