@@ -50,11 +50,12 @@ namespace IxroLia
 
         /// <summary>
         /// Resets all per-use flags, because items are reused from the pool.
-        /// _canRaiseGradeOnExplode is not reset here.
+        /// _canRaiseGradeOnExplode is reset here as well.
         /// </summary>
         protected virtual void Init(ItemData data)
         {
             Created = false;
+            _canRaiseGradeOnExplode = true;
             ExFrame = 0;
             Dropping = false;
             _destoryed = false;
@@ -474,8 +475,8 @@ namespace IxroLia
         }
 
         /// <summary>
-        /// Pairs with PreventRaiseScore; Init does not reset this flag, so a pooled item keeps its
-        /// last setting.
+        /// Pairs with PreventRaiseScore; Init also resets this flag, so a pooled item starts able
+        /// to raise the grade.
         /// </summary>
         internal void AllowRaiseGrade()
         {
