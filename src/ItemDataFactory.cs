@@ -42,6 +42,11 @@ namespace IxroLia
                         itemData.type = tmp.tileId.ToItemType();
                         if (tmp.detail != null)
                         {
+                            if (itemData.detail == null)
+                            {
+                                itemData.detail = GetItemDetail();
+                                itemData.detail.detailData = new System.Collections.Generic.List<int>();
+                            }
                             itemData.detail.MergeDetail(tmp.detail);
                         }
                     }
