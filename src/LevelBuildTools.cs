@@ -73,14 +73,14 @@ namespace IxroLia
             group._baseWeights = new int[count];
             int weights = 0;
             for (int i = 0; i < count; i++) {
-                ItemData itemData = group.items[i] = ItemDataFactory.GetItemData();
+                ItemData itemData = group.baseitems[i] = ItemDataFactory.GetItemData();
                 XData cell = cells[i];
                 cell.ToItemData(itemData);
                 group._baseRatios[i] = itemData.ratio;
                 // Because ToItemData turns a 0 ratio into 1, every item adds at least 1 to the
                 // running total.
                 weights += itemData.ratio;
-                group._weights[i] = weights;
+                group._baseWeights[i] = weights;
                 itemData.groupId = group.groupId;
                 int tileId = (int)itemData.tileId;
                 if (tileId >= 41 && tileId <= 45) {
