@@ -229,7 +229,7 @@ namespace IxroLia
 		{
 			if (this.isSuitItemType(itemType))
 			{
-				this.needCahceItem.Add(itemType);
+				this.needCahceItem.Add(this.GetResType(itemType));
 			}
 			if (itemType == ItemType.BalloonGenerator)
 			{
