@@ -91,12 +91,12 @@ namespace IxroLia
                     UITool.SetGoActive(true, node.Value.RectTransform.gameObject);
                     onRefresh(node.Value, defaultPart + i);
                     if (changeContentPos)
-                        node.Value.RectTransform.anchoredPosition = new Vector2(0, lastAnchoredPosY + (prefabHeight + spacing) * i * forward);
+                        node.Value.RectTransform.anchoredPosition = new Vector2(0, lastAnchoredPosY * forward + (prefabHeight + spacing) * i * forward);
                 }
                 else
                 {
                     if (changeContentPos)
-                        node.Value.RectTransform.anchoredPosition = new Vector2(0, lastAnchoredPosY + (prefabHeight + spacing) * i * forward);
+                        node.Value.RectTransform.anchoredPosition = new Vector2(0, lastAnchoredPosY * forward + (prefabHeight + spacing) * i * forward);
 
                     UITool.SetGoActive(false, node.Value.RectTransform.gameObject);
                 }
