@@ -13,6 +13,7 @@ namespace IxroLia
         public Animator animator;
         private Transform render;
         private Sequence sequence;
+        private bool isRemoved;
 
         /// <summary>
         /// The lookup runs only once. On later Init calls the cached animator and render are
@@ -32,6 +33,7 @@ namespace IxroLia
         public override void OnBind()
         {
             base.OnBind();
+            isRemoved = false;
             animator.enabled = false;
             PlayIdleAnim();
         }
@@ -39,6 +41,7 @@ namespace IxroLia
         public override void OnRemove()
         {
             base.OnRemove();
+            isRemoved = true;
             killSequence();
             render.localScale = Vector3.one;
         }
@@ -54,6 +57,7 @@ namespace IxroLia
 
         public void PlayIdleAnim()
         {
+            killSequence();
             this.render.localScale = Vector3.one;
             sequence = DOTween.Sequence();
             sequence.Append(render.DOScale(0.98f, 0.5F));
@@ -92,6 +96,10 @@ namespace IxroLia
         System.Collections.IEnumerator StartIdleAgain()
         {
             yield return TaskManager.Instance.GetWaitForSecond(0.3f);
+            if (isRemoved)
+            {
+                yield break;
+            }
             PlayIdleAnim();
         }
     }
