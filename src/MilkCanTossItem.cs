@@ -90,6 +90,7 @@ namespace IxroLia
             BottomRight.IsBottomRight = true;
             m_RunningAni = new HashSet<int>();
             inAnim = false;
+            _isExploded = false;
         }
 
         protected override void BeforeDestory()
