@@ -53,6 +53,8 @@ namespace IxroLia
         {
             // Clears the loaded flag, so IsLogicShow stays false until the next successful load.
             ActData.Get<MonthCardActData>().SetIsLoadData(false);
+            Singleton.Instance.RemoveClientHandler<int>(UIEventDefine.RefreshShopItem, BuyShopSuccess);
+            base.Dispose();
         }
 
 
