@@ -309,6 +309,8 @@ namespace IxroLia
 
         protected override void OnDestroy()
         {
+            Singleton.Instance.RemoveClientHandler(UIEventDefine.RefreshMonthCardBtn, RefreshData);
+            Singleton.Instance.RemoveClientHandler<int>(UIEventDefine.RefreshShopItem, BuyShopSuccess);
             base.OnDestroy();
         }
 
