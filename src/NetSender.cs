@@ -365,9 +365,9 @@ namespace IxroLia
                     List<ProtocolRequest> toFail = noNetQueue.Dequeue();
                     Logger.Log("删除协议 进行失败处理 名称 : " + NetHelper.GetName(toFail));
                     FailHandle(toFail, BackReason.OnTimeOutNoRetry);
-                    SetSendState(false);
-                    SendOnEnd();
                 }
+                SetSendState(false);
+                SendOnEnd();
             });
             return noNetTask;
         }
@@ -432,9 +432,10 @@ namespace IxroLia
 
             LoginRequest req = NetHelper.GetLoginRequest(OnLoginCallback);
             // Without an SDK login or a login request, the SDK token is refreshed and sending is
-            // released. The protocols are not cached on this path and are dropped.
+            // released. The protocols are cached so they can go out later.
             if ((!SDKData.Instance.sdkLogined) || (req == null))
             {
+                CacheProtocols(protocols);
                 SDKData.Instance.sdkLogining = true;
                 PluginUser.getInstance().refreshToken();
                 SetSendState(false);
