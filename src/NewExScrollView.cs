@@ -428,7 +428,7 @@ public class NewExScrollView : GameUIComponent {
         //给需要的索引补充
         for (var i = 0; i < activityCellCount; ++i)
         {
-            var keyIdx = newIdx + i;
+            var keyIdx = curIdx + i;
             if (activityCellsDic.ContainsKey(keyIdx))
             {
                 continue;
@@ -442,6 +442,16 @@ public class NewExScrollView : GameUIComponent {
             activityCellsDic.Add(keyIdx, objUsed);
 
             unuseKeyList.RemoveAt(0);
+
+            //设置对应的坐标
+            if (startAxis == GridLayoutGroup.Axis.Vertical)
+            {
+                objUsed.GetComponent<RectTransform>().anchoredPosition = new Vector3(keyIdx % perCount * (cellSize.x + space.x), Mathf.CeilToInt(-keyIdx / (float)perCount) * (cellSize.y + space.y) - dis);
+            }
+            else
+            {
+                objUsed.GetComponent<RectTransform>().anchoredPosition = new Vector3(Mathf.FloorToInt(keyIdx / (float)perCount) * (cellSize.x + space.x) + dis, -keyIdx % perCount * (cellSize.y + space.y));
+            }
             if (callBack != null)
             {
                 callBack(keyIdx, objUsed);
@@ -458,7 +468,7 @@ public class NewExScrollView : GameUIComponent {
         // Row of the target; from maxItemNum on, the content is pinned to its end so the view does
         // not go past the last row.
         int offX = Mathf.FloorToInt((float)pos / (float)perCount);
-        int maxItemNum = Mathf.FloorToInt((float)allCellCount / perCount);
+        int maxItemNum = Mathf.CeilToInt((float)allCellCount / perCount);
         
         if (startAxis == GridLayoutGroup.Axis.Vertical)
         {
