@@ -127,6 +127,7 @@ namespace IxroLia
             teamNameInput.text = string.Empty;
             teamDesInput.text = string.Empty;
             UITool.ChangeImage(badgeIcon,"guild_logo_1");
+            levelValue = 0;
             teamLevelValue.text = StrTools.GetNumStr(PackagedParam.UNION_OPEN_LEVEL());
             OnTeamTypeLeftBtnClicked(null);
         }
