@@ -308,6 +308,7 @@ namespace IxroLia
         /// </summary>
         private void UpdateMoney(int level, int starCount)
         {
+            finalMoney = 0;
             if (!LevelManager.Instance.NeedSaveStar())
             {
                 return;
@@ -342,11 +343,11 @@ namespace IxroLia
         /// </summary>
         private void UpdateGuildCurrency(int level, int starCount)
         {
+            finalGuildCurrency = 0;
             //没工会就没对应货币
             if (GuildManager.Instance.MyGuildData == null)
             {
-                // finalGuildCurrency is left as it was by any earlier Refresh on this instance
-                // rather than reset here.
+                // finalGuildCurrency has already been reset to 0 for this Refresh.
                 return;
             }
             
