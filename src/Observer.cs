@@ -38,7 +38,7 @@ namespace IxroLia
 
         private void Notify(List<ListenerBean<K, V>> listAll, KeyValues<K, V> kv)
         {
-            foreach (var item in listAll)
+            foreach (var item in listAll.ToArray())
             {
                 // An exception in one listener is logged and does not stop the listeners after it.
                 try
