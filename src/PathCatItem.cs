@@ -44,6 +44,13 @@ namespace IxroLia
         {
             base.Init(data);
             _statIncreased = false;
+            _inExplodeState = false;
+            _state = 0;
+            curPath = null;
+            curPathIndex = 0;
+            curPathCount = 0;
+            nextCell = null;
+            _moveToCell = null;
         }
 
         protected override void BeforeDestory()
