@@ -132,9 +132,8 @@ namespace IxroLia
             propSequence.Append(lockImageTransform.DOLocalRotate(new Vector3(0, 0, 0), 0.035f));
             propSequence.Join(lockImageTransform.DOScale(1f, 0.035f));
 
-            // Both callbacks are inserted at 0.6 s, so lockEffect is switched on and off at the
-            // same moment; PlayEffect is what keeps the effect visible after its object is
-            // deactivated.
+            // lockEffect is switched on and played at 0.6 s, and switched off again once the
+            // whole sequence has completed.
             propSequence.InsertCallback(0.6f, () =>
             {
                 //震动完成把镣铐道具隐藏
@@ -144,7 +143,7 @@ namespace IxroLia
                 GameTools.PlayEffect(lockEffect);
                 SoundManager.Instance.PlayAudioAccos(SoundType.Game_Botton_UnlockProp);
             });
-            propSequence.InsertCallback(0.6f, () => { lockEffect.SetActive(false); });
+            propSequence.OnComplete(() => { lockEffect.SetActive(false); });
 
             Image image = lockIcon.GetComponentInChildren<Image>();
             // These steps come after the 0.56 s of shaking: the lock swells for 0.2 s, then
