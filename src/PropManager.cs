@@ -394,9 +394,9 @@ namespace IxroLia
         }
         private IEnumerator UseFive(Cell cell)
         {
-            // Does not call IncreaseTurn or BackToGamePlay. The state stays START and the
-            // selection stays at 5 after use.
+            // Does not call IncreaseTurn, so there are no fall or jelly blocks to undo.
             LevelManager.Instance.moveLeft += 5;
+            BackToGamePlay(FiveStep);
             yield break;
         }
 
@@ -423,7 +423,7 @@ namespace IxroLia
             if (index == Hammer) return tmpHammer;
             if (index == Anvil) return tmpAvil;
             if (index == Glove) return tmpGlove;
-            if (index == Dice) return tmpFive;
+            if (index == FiveStep) return tmpFive;
             return 0;
         }
         /// <summary>
@@ -444,7 +444,7 @@ namespace IxroLia
             {
                 tmpGlove--;
             }
-            else if (index == Dice)
+            else if (index == FiveStep)
             {
                 tmpFive--;
             }
