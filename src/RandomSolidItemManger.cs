@@ -81,9 +81,9 @@ namespace IxroLia
                 return;
             }
 
-            // Wait while item animations run, unless something is still falling; recolouring then
-            // is allowed because the board is not yet settled.
-            if (FallManager.Instance.IsItemAnimationRun() && !FallManager.Instance.AreThereFallingItems())
+            // Wait while item animations run or something is still falling; recolouring is
+            // only allowed once the board is settled.
+            if (FallManager.Instance.IsItemAnimationRun() || FallManager.Instance.AreThereFallingItems())
             {
                 return;
             }
