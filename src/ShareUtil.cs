@@ -143,6 +143,10 @@ namespace IxroLia
             yield return TaskManager.Instance.CreateTask(CaptureScreenByRect());
 
             PluginUser.getInstance().Save2Album(androidPath);
+            if (saveCallback != null)
+            {
+                saveCallback();
+            }
             Singleton.Instance.TriggerHandler<string>(UIEventDefine.SaveImageToAlbumSuccess, "");
         }
 
