@@ -106,6 +106,7 @@ namespace IxroLia
         }
         public override void Dispose()
         {
+            Singleton.Instance.RemoveClientHandler(UIEventDefine.RefreshShopBottleBtn, Refresh);
         }
     }
 }
