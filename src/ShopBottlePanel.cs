@@ -119,7 +119,11 @@ namespace IxroLia
         void RefreshTime()
         {
             var data = SingletonBase<ShopService>.Instance.ShopBottleData();
-            // Unlike RefreshView, this has no null check on the bottle data.
+            // Like RefreshView, this returns early when there is no bottle data.
+            if (data == null)
+            {
+                return;
+            }
             int t = data.GetRemainingTime();
             float per = data.GetPercent();
             if (t > 0 && per >= 1)
