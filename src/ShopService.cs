@@ -46,7 +46,9 @@ namespace IxroLia
             bottleDic.Clear();
             // itemList is set to null so the next GetShopDataList call with server data rebuilds
             // it; Clear assumes the list was already built.
-            itemList.Clear();
+            if (itemList != null) {
+                itemList.Clear();
+            }
             itemList = null;
             yueKaData = null;
             yiYuanData = null;
@@ -386,9 +388,9 @@ namespace IxroLia
                     // The jar, when present, is always kept at index 0; ShopBottleData depends on
                     // this.
                     ShopItemData itemData = GetShopDataList(msg.ShopObj)[0];
-                    // A jar index above 0 that exists in config means the player has an active
-                    // jar, so it is inserted or updated at the head.
-                    if (msg.ChuXuGuanIndex > 0 && ConfStarJam.Get(msg.ChuXuGuanIndex) != null) {
+                    // A jar index above 0 that exists in config and in the shop jars means the
+                    // player has an active jar, so it is inserted or updated at the head.
+                    if (msg.ChuXuGuanIndex > 0 && ConfStarJam.Get(msg.ChuXuGuanIndex) != null && GetBottleTT(msg.ChuXuGuanIndex) != null) {
                         if (itemData.tt.Type != (int)ShopItemType.Bottle) {
                             // GetBottleTT returns null when no jar has these stars.
                             itemData = new ShopItemData(GetBottleTT(msg.ChuXuGuanIndex));
