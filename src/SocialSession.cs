@@ -81,6 +81,16 @@ namespace IxroLia
             // blocks retries for the next 2 seconds.
             lastValidTime = Time.realtimeSinceStartup;
             Logger.LogGreen(" 正在连接公会服务器 : " + host);
+            if (this.wsocket != null)
+            {
+                this.wsocket.OnOpen -= this.OnOpen;
+                this.wsocket.OnBinary -= this.OnBinary;
+                this.wsocket.OnMessage -= this.OnMessage;
+                this.wsocket.OnClosed -= this.OnClosed;
+                this.wsocket.OnError -= this.OnError;
+                this.wsocket.OnErrorDesc -= this.OnErrorDesc;
+                this.wsocket.Close();
+            }
             this.wsocket = new WebSocket(new System.Uri(host)) {StartPingThread = true};
             this.wsocket.OnOpen += this.OnOpen;
             this.wsocket.OnBinary += this.OnBinary;
@@ -185,10 +195,10 @@ namespace IxroLia
         /// </summary>
         public void Close()
         {
-            if (this.Connected)
+            if (this.wsocket != null)
             {
-                // The socket is only closed and released here when it is connected; a socket that
-                // is still connecting is kept.
+                // The socket is closed and released here whether it is connected or still
+                // connecting.
                 this.wsocket.Close();
                 this.wsocket = null;
             }
