@@ -48,6 +48,7 @@ namespace IxroLia
         private int cubeSoundNo;
 
         private CoroutineTask _afterAcco;
+        private float _songVolume = 1f;
         /// <summary>
         /// 音效剪辑缓存，包含当前关卡的音效文件
         /// </summary>
@@ -301,11 +302,14 @@ namespace IxroLia
 
            public IEnumerator reduceIsPlayCount()
         {
-            // Yielding here does not stop the method, so the counter can still be decremented
-            // below zero.
             if (isPlayCount == 0)
             {
                 yield return null;
+            }
+            // The loop ends once the counter is at zero; the next play restarts it.
+            if (isPlayCount <= 0)
+            {
+                yield break;
             }
             isPlayCount--;
 
@@ -668,6 +672,7 @@ namespace IxroLia
             yield return TaskManager.Instance.GetWaitForSecond(AccoClipLength);
             // Waits one more frame after the clip length before resuming.
             yield return null;
+            instance.CurrentMusicSource.volume = instance._songVolume;
             instance.CurrentMusicSource.Play();
             yield break;
         }
@@ -722,6 +727,7 @@ namespace IxroLia
                 instance.CurrentMusicSource.loop = true;
                 instance.CurrentMusicSource.enabled = true;
                 instance.CurrentMusicSource.volume = volumn;
+                instance._songVolume = volumn;
                 instance.CurrentMusicSource.Play();
             });
         }
