@@ -150,7 +150,7 @@ namespace IxroLia
                 return false;
             }
             // Explodes only once every layer is gone.
-            return _layercount == 0;
+            return _layercount <= 0;
         }
 
         public override void PlayExSound()
