@@ -1,3 +1,5 @@
+using System.Globalization;
+
 namespace IxroLia
 {
     public class StoryDramaOneData
@@ -27,9 +29,9 @@ namespace IxroLia
             afterLevlel  = record.afterLevel;	    
             skipFlag     = record.skip;	          
             resources    = record.resources;	      
-            roleYRot     = float.Parse(record.roleYRot);      
-            role0Scale   = float.Parse(record.role0Scale);	  
-            role1Scale   = float.Parse(record.role1Scale);	  
+            roleYRot     = float.Parse(record.roleYRot, CultureInfo.InvariantCulture);      
+            role0Scale   = float.Parse(record.role0Scale, CultureInfo.InvariantCulture);	  
+            role1Scale   = float.Parse(record.role1Scale, CultureInfo.InvariantCulture);	  
             roleName     = ConfLanguage.Get(record.StoryName).desStr;
             rolePos      = record.position;      
             roleDialog   = ConfLanguage.Get(record.StoryText).desStr;
