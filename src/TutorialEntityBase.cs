@@ -142,12 +142,12 @@ namespace IxroLia
         }
 
         /// <summary>
-        /// Never returns 0, even for equal values; List.Sort can throw when a comparer is
-        /// inconsistent like this.
+        /// Orders by X descending and returns 0 for equal values, so List.Sort sees a
+        /// consistent comparer.
         /// </summary>
         private int SortByXPos(Cell a,Cell b)
         {
-            return a.X > b.X ? -1 : 1;
+            return a.X > b.X ? -1 : (a.X < b.X ? 1 : 0);
         }
 
         private int SortByYPos(Cell a,Cell b)
