@@ -452,20 +452,22 @@ namespace IxroLia
         }
 
         /// <summary>
-        /// Slot 1 runs before slot 0. Each slot is cleared after its call, so each callback fires
+        /// Slot 1 runs before slot 0. Each slot is cleared before its call, so each callback fires
         /// at most once.
         /// </summary>
         public void ExcuteClosedCallBack()
         {
             if (tutorialClosedCallBack1 != null)
             {
-                tutorialClosedCallBack1();
+                System.Action callBack1 = tutorialClosedCallBack1;
                 tutorialClosedCallBack1 = null;
+                callBack1();
             }
             if (tutorialClosedCallBack0 != null)
             {
-                tutorialClosedCallBack0();
+                System.Action callBack0 = tutorialClosedCallBack0;
                 tutorialClosedCallBack0 = null;
+                callBack0();
             }
             
         }
