@@ -58,6 +58,7 @@ namespace IxroLia
         private Canvas mUILayer, mUI2Canvas;
         private Canvas mUITop, mUITop2;
         private Canvas mTutorials;
+        private Canvas mTutorialsTop;
         private Canvas mUIShareLayer;//分享層
         /// <summary>
         /// 當前主界面
@@ -214,8 +215,8 @@ namespace IxroLia
                 return;
             UIPanelPrefabConfig config = mPanelPrefabConfigTable[uiId];
             mPanelPrefabConfigTable.Remove(uiId);
-            GameObject obj = UIResourceManager.mUIPrefabs[config.RootName];
-            UIResourceManager.mUIPrefabs.Remove(config.RootName);
+            GameObject obj = UIResourceManager.mUIPrefabs[config.RootName.ToLower()];
+            UIResourceManager.mUIPrefabs.Remove(config.RootName.ToLower());
             AssetBundleManager.GetInstance().unloadAssetBundle(bundleName);
         }
 
@@ -420,20 +421,19 @@ namespace IxroLia
                     result = mTutorials;
                     break;
                 case EUIParentType.UITutorialTop:
-                    // Shares the mTutorials cache with UITutorial, so whichever of the two is
-                    // found first is returned for both.
-                    if (mTutorials == null)
+                    // Uses its own cache, separate from the UITutorial one.
+                    if (mTutorialsTop == null)
                     {
                         Canvas[] c6 = Resources.FindObjectsOfTypeAll(typeof(Canvas)) as Canvas[];
-                        for (int i = 0; mTutorials == null && i < c6.Length; i++)
+                        for (int i = 0; mTutorialsTop == null && i < c6.Length; i++)
                         {
                             if (c6[i].gameObject.name == "TutorialTop")
                             {
-                                mTutorials = c6[i];
+                                mTutorialsTop = c6[i];
                             }
                         }
                     }
-                    result = mTutorials;
+                    result = mTutorialsTop;
                     break;
                 case EUIParentType.UIShare:
                     if (mUIShareLayer == null)
