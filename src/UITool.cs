@@ -66,7 +66,8 @@ namespace IxroLia {
 		}
 
 		public static GameObject CreateAndSetParent (string childRes, Transform parent) {
-			var go = GameObject.Instantiate (AssetBundleManager.GetInstance ().LoadAsset (childRes, null, false) as GameObject);
+			var prefab = AssetBundleManager.GetInstance ().LoadAsset (childRes, null, false) as GameObject;
+			var go = prefab != null ? GameObject.Instantiate (prefab) : null;
 			if (go == null) {
 				Logger.LogError ("The childPrefab is null!");
 				return null;
@@ -405,9 +406,9 @@ namespace IxroLia {
 				var t = layout.transform.GetChild (i).GetComponent<Image> ();
 				t.gameObject.name = i.ToString ();
 				t.gameObject.SetActive (true);
-				t.SetNativeSize ();
 				string picName = string.Format (artNumPrefix + "{0}{1}", num [i], num [i]);
 				ChangeImage (t, picName);
+				t.SetNativeSize ();
 			}
 			layout.SetLayoutHorizontal ();
 			layout.SetLayoutVertical ();
