@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Tests
 {
-    // J8, J10, J15, J19-J23: activities, mail and tasks, reached from the main hall after level 1 is won.
+    // Activities, mail and tasks, reached from the main hall after level 1 is won.
     public class ActivityJobTests
     {
         const string Home = "UICamera/UICanvas/MainPanel/HomePanel/";

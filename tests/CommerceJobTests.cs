@@ -2,7 +2,7 @@ using Xunit;
 
 namespace Tests
 {
-    // J6 shop, J7 month card, J16 piggy bank, J17 cash out, J18 ad rewards: from the main hall.
+    // Shop, month card, piggy bank, cash out, ad rewards: from the main hall.
     public class CommerceJobTests
     {
         const string Hall = "UICamera/UICanvas/MainPanel/";

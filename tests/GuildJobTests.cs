@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests
 {
-    // J11-J14: guild (union) over HTTP and the guild WebSocket, guild skills, guild battle, team gift box.
+    // Guild (union) over HTTP and the guild WebSocket, guild skills, guild battle, team gift box.
     public class GuildJobTests
     {
         const string TeamBtn = "tap UICamera/UICanvas/MainPanel/buttomPanel/teamBtn/icon";
@@ -119,7 +119,7 @@ namespace Tests
             Assert.Contains("Text \"LIVE_FULL\"", collected);
         }
 
-        // J12: the skill tab shows the server's skill (duration, cooldown); receiving it starts the cooldown the
+        // The skill tab shows the server's skill (duration, cooldown); receiving it starts the cooldown the
         // claim button counts down, and a second claim is refused by the server (UNION_SKILL_CD_ERROR 1229).
         // Started again, the hall loads the player's skills (HTTP 1264): the countdown goes on and the skill's
         // rocket is thrown into level 2.
@@ -149,7 +149,7 @@ namespace Tests
             Assert.Contains("RocketItem(Clone)", again);
         }
 
-        // J13: the weekly guild battle button opens the ranking of unions with members, the own union with its rank reward.
+        // The weekly guild battle button opens the ranking of unions with members, the own union with its rank reward.
         [Fact]
         public void GuildBattleButtonShowsTheUnionsRankAndReward()
         {
@@ -168,7 +168,7 @@ namespace Tests
             Assert.Matches("row0\\s+rank\\s+rankImage1 \\[txt_rank_01\\]\\s+name \"Bees\"", again);
         }
 
-        // J14: the daily team gift box button opens the union's box: its name, the stars collected of the target, the time left.
+        // The daily team gift box button opens the union's box: its name, the stars collected of the target, the time left.
         // With stars won today the member has a rank, and the box opens on its ranked members (TeamGiftBoxRankPanel).
         [Fact]
         public void TeamGiftBoxButtonShowsTheUnionsBox()

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Tests
 {
-    // J1 second start, J2 main hall, J27 welfare gift, J28 settings, J29 profile, J30 bulletin and marquee.
+    // Second start, main hall, welfare gift, settings, profile, bulletin and marquee.
     public class HallJobTests
     {
         const string Hall = "UICamera/UICanvas/MainPanel";

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests
 {
-    // J3/J4/J5/J32: play a level, prepare and boosters, lives, tutorials.
+    // Play a level, prepare and boosters, lives, tutorials.
     public class LevelJobTests
     {
         const string Cells = "UICamera/UICanvas/GamePlayPanel/GamePlay/Cells/CellItem(Clone)";
@@ -68,7 +68,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J3_NewUserWinsLevelOneByTapsAndReturnsToTheHall()
+        public void NewUserWinsLevelOneByTapsAndReturnsToTheHall()
         {
             using var server = new GameServer();
             string dir = GameRun.NewDataDir();
@@ -85,7 +85,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J4_ABoosterBoughtWithDiamondsOnThePreparePanelIsThrownIntoLevelTwo()
+        public void ABoosterBoughtWithDiamondsOnThePreparePanelIsThrownIntoLevelTwo()
         {
             using var server = new GameServer();
             string dir = GameRun.KnownUser(server);
@@ -120,7 +120,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J18_TheAdBubbleOfLevelTwoThrowsItsBoosterAndHides()
+        public void TheAdBubbleOfLevelTwoThrowsItsBoosterAndHides()
         {
             using var server = new GameServer();
             string dir = GameRun.KnownUser(server);
@@ -137,7 +137,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J3_LevelFiveLeftFromTheSettingsIsLostAndRetried()
+        public void LevelFiveLeftFromTheSettingsIsLostAndRetried()
         {
             using var server = new GameServer();
             string dir = GameRun.KnownUser(server);
@@ -160,7 +160,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J3_LevelFourOpensItsBoardWithTheDiscoBallGuideAndIsWonByTaps()
+        public void LevelFourOpensItsBoardWithTheDiscoBallGuideAndIsWonByTaps()
         {
             // The operator's double coins (ActivityBuffId.GoldDouble) run at every level; level 1 is won before the hall loads them.
             var now = System.DateTimeOffset.UtcNow;
@@ -186,7 +186,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J5_ALifeSpentOnLevelFiveIsMissingInTheHallAfterTheLoss()
+        public void ALifeSpentOnLevelFiveIsMissingInTheHallAfterTheLoss()
         {
             using var server = new GameServer();
             string dir = GameRun.KnownUser(server);
@@ -233,7 +233,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J4_AHammerIsUsedOnTheBoardOfLevelNineAndAnotherBought()
+        public void AHammerIsUsedOnTheBoardOfLevelNineAndAnotherBought()
         {
             using var server = new GameServer();
             string dir = GameRun.KnownUser(server);
@@ -261,7 +261,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J26_NoLifeIsSpentOnLevelFiveWhileTheInfiniteLifeBuffRuns()
+        public void NoLifeIsSpentOnLevelFiveWhileTheInfiniteLifeBuffRuns()
         {
             // The operator's buff schedule: infinite lives (ActivityBuffId.TiliUnlimited) from an hour ago to tomorrow, at every level.
             var now = System.DateTimeOffset.UtcNow;

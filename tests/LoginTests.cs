@@ -2,7 +2,7 @@ using Xunit;
 
 namespace Tests
 {
-    // J1: log in. The game starts through GameFrame, loads, and enters the login stage.
+    // Log in. The game starts through GameFrame, loads, and enters the login stage.
     public class LoginTests
     {
         [Fact]

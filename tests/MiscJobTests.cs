@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests
 {
-    // J16 level-pass red envelope, J31 share from the win screen, J33 resync when the network returns and after another copy played.
+    // Level-pass red envelope, share from the win screen, resync when the network returns and after another copy played.
     public class MiscJobTests
     {
         const string Force = "UICamera/Tutorial/TutorialPanel/TutorialForcePart(Clone)";
@@ -18,7 +18,7 @@ namespace Tests
         static readonly int Open = Array.IndexOf(LevelJobTests.WinFirstLevel, "tap " + Force + "/goalParent/openBtn");
 
         [Fact]
-        public void J31_WinScreenSharePaysOncePerDay()
+        public void WinScreenSharePaysOncePerDay()
         {
             using var server = new GameServer();
             var lines = LevelJobTests.WinFirstLevel.Take(Open).Concat(new[]
@@ -42,7 +42,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J16_LevelPassRedEnvelopeShowsTheServersAmountAndBalance()
+        public void LevelPassRedEnvelopeShowsTheServersAmountAndBalance()
         {
             using var server = new GameServer();
             string dir = GameRun.NewDataDir();
@@ -59,7 +59,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J33_HallEnteredOfflineLoadsItsDataWhenTheNetworkReturns()
+        public void HallEnteredOfflineLoadsItsDataWhenTheNetworkReturns()
         {
             using var server = new GameServer();
             string dir = GameRun.KnownUser(server);
@@ -76,7 +76,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J33_AnAccountPlayedOnInAnotherCopyAsksToReloadItsData()
+        public void AnAccountPlayedOnInAnotherCopyAsksToReloadItsData()
         {
             using var server = new GameServer();
             string dir = GameRun.KnownUser(server), copy = GameRun.NewDataDir();
