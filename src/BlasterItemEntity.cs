@@ -148,8 +148,8 @@ namespace IxroLia
             }
             // A maxCount of 0 makes the float division give infinity or NaN rather than throw;
             // Clamp01 only tames the infinite case.
-            var vagle = Mathf.Clamp01((float)curCount / (float)maxCount);
-            var toPos = startPos + vagle * offsetPos;
+            var progress = Mathf.Clamp01((float)curCount / (float)maxCount);
+            var toPos = startPos + progress * offsetPos;
             var rect = fill.rectTransform;
             // Kill any running move first so rapid collections do not stack tweens that fight over
             // the position.

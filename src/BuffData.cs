@@ -184,9 +184,9 @@ public class BuffData : IActivityNetData
     /// </summary>
     public override bool IsOrignalShow()
     {
-        var tmp1 = ConfActivityShowOrClose.Get(6);
-        var tmp2 = ConfActivityShowOrClose.Get(18);
-        return tmp1.clientOpen == 1 || tmp2.clientOpen == 1;
+        var goldDoubleConf = ConfActivityShowOrClose.Get(6);
+        var lifeBuffConf = ConfActivityShowOrClose.Get(18);
+        return goldDoubleConf.clientOpen == 1 || lifeBuffConf.clientOpen == 1;
     }
 
     public override void ClearCacheData()

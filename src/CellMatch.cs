@@ -67,13 +67,13 @@ namespace IxroLia
             // The power-up depends on both the match size and the player's Level-type bag count. A
             // bag count below 2 means no power-up at all. For example, a match of 9 gives a Rocket
             // at 2, a Bomb at 3 and a MagicBall at 4 or more.
-            var s3 = Bag.Inst.GetItemCount(EItemType.Level);
+            var level = Bag.Inst.GetItemCount(EItemType.Level);
             // Size 5 and 6 are the only sizes in this band where hasSpecialItem can be true, since
             // it requires at least 5 cells.
             if (size > 3 && size < 7)
             {
                 //3个以上，6以下
-                if (s3 < 2)
+                if (level < 2)
                 {
                     hasSpecialItem = false;
                 }
@@ -84,13 +84,13 @@ namespace IxroLia
             }
             if (size >= 7 && size < 9)
             {
-                if (s3 < 2)
+                if (level < 2)
                 {
                     hasSpecialItem = false;
                 }
                 else
                 {
-                    if (s3 < 3)
+                    if (level < 3)
                     {
                         specialItemType = ItemType.Rocket;
                     }
@@ -102,19 +102,19 @@ namespace IxroLia
             }
             if (size >= 9)
             {
-                if (s3 < 2)
+                if (level < 2)
                 {
                     hasSpecialItem = false;
                 }
                 else
                 {
-                    if (s3 < 3)
+                    if (level < 3)
                     {
                         specialItemType = ItemType.Rocket;
                     }
                     else
                     {
-                        if (s3 < 4)
+                        if (level < 4)
                         {
                             specialItemType = ItemType.Bomb;
                         }

@@ -115,24 +115,24 @@ namespace IxroLia
                 GameObject bottle4 = t.Find("Render/SodaContainer/Soda4").gameObject;
                 GameObject bottle5 = t.Find("Render/SodaContainer/Soda5").gameObject;
 
-                SodaBottle tt1 = new SodaBottle();
-                SodaBottle tt2 = new SodaBottle();
-                SodaBottle tt3 = new SodaBottle();
-                SodaBottle tt4 = new SodaBottle();
-                SodaBottle tt5 = new SodaBottle();
+                SodaBottle soda1 = new SodaBottle();
+                SodaBottle soda2 = new SodaBottle();
+                SodaBottle soda3 = new SodaBottle();
+                SodaBottle soda4 = new SodaBottle();
+                SodaBottle soda5 = new SodaBottle();
 
-                tt1.InitItem(bottle1);
-                tt2.InitItem(bottle2);
-                tt3.InitItem(bottle3);
-                tt4.InitItem(bottle4);
-                tt5.InitItem(bottle5);
+                soda1.InitItem(bottle1);
+                soda2.InitItem(bottle2);
+                soda3.InitItem(bottle3);
+                soda4.InitItem(bottle4);
+                soda5.InitItem(bottle5);
 
                 matchTypeItems = new List<SodaBottle>();
-                matchTypeItems.Add(tt1);
-                matchTypeItems.Add(tt2);
-                matchTypeItems.Add(tt3);
-                matchTypeItems.Add(tt4);
-                matchTypeItems.Add(tt5);
+                matchTypeItems.Add(soda1);
+                matchTypeItems.Add(soda2);
+                matchTypeItems.Add(soda3);
+                matchTypeItems.Add(soda4);
+                matchTypeItems.Add(soda5);
             }
         }
     }

@@ -463,10 +463,10 @@ namespace IxroLia
 
         private void OnClickRedBagBtn(GameObject go)
         {
-            Active_CashOut_Request hr1020 = new Active_CashOut_Request(ReceiveCashOutData);
-            PHongBao.CTS_HongBao_Get_DangWei_MSG rev = (PHongBao.CTS_HongBao_Get_DangWei_MSG) hr1020.baseMessage.MessageData;
-            rev.NotUse = 1;
-            MsgSender.Instance.Send(hr1020, false);
+            Active_CashOut_Request request = new Active_CashOut_Request(ReceiveCashOutData);
+            PHongBao.CTS_HongBao_Get_DangWei_MSG messageData = (PHongBao.CTS_HongBao_Get_DangWei_MSG) request.baseMessage.MessageData;
+            messageData.NotUse = 1;
+            MsgSender.Instance.Send(request, false);
         }
         
         /// <summary>

@@ -174,18 +174,18 @@ namespace IxroLia
         /// </summary>
         public void OnWRefresh(IScrollRecord record, int index)
         {
-            GuildBattleWRecord ardRecord = record as GuildBattleWRecord;
+            GuildBattleWRecord wRecord = record as GuildBattleWRecord;
             GuildBattleActData data = ActData.Get<GuildBattleActData>();
-            ardRecord.Refresh(data.worldRankList[index]);
-            ardRecord.Index = index;
+            wRecord.Refresh(data.worldRankList[index]);
+            wRecord.Index = index;
 
         }
         public void OnURefresh(IScrollRecord record, int index)
         {
-            GuildBattleURecord ardRecord = record as GuildBattleURecord;
+            GuildBattleURecord uRecord = record as GuildBattleURecord;
             GuildBattleActData data = ActData.Get<GuildBattleActData>();
-            ardRecord.Refresh(data.selfRankList[index]);
-            ardRecord.Index = index;
+            uRecord.Refresh(data.selfRankList[index]);
+            uRecord.Index = index;
         }
 
         protected override void OnDestroy()

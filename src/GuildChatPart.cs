@@ -17,7 +17,7 @@ namespace IxroLia
         private GameObject redPoint;
         private Image askHeart;
         private Text askDes;
-        private Text asdCd;
+        private Text askCd;
         private static Color32 greenOutline = new Color32(0x1D, 0x74, 0x0C, 0xFF);
         private static Color32 greyOutline = new Color32(0x5C, 0x5C, 0x5C, 0xFF);
         private static Vector3 askUp = new Vector3(0, 18, 0);
@@ -83,7 +83,7 @@ namespace IxroLia
             redPoint = GetGameObjectByPath("askLives/Redpoint");
             askHeart = GetUIComponentByPath<Image>("askLives");
             askDes = GetUIComponentByPath<Text>("askLives/Text");
-            asdCd = GetUIComponentByPath<Text>("askLives/time");
+            askCd = GetUIComponentByPath<Text>("askLives/time");
             inputField = GetUIComponentByPath<InputField>("InputField");
             RegisteEvent();
         }
@@ -141,7 +141,7 @@ namespace IxroLia
             {
                 askLiveBtn.interactable = false;
                 askLiveRect.anchoredPosition = askUp;
-                asdCd.enabled = true;
+                askCd.enabled = true;
                 redPoint.SetActive(false);
                 Singleton.Instance.TriggerHandler(UIEventDefine.GuildHelpRed, false);
             }
@@ -149,7 +149,7 @@ namespace IxroLia
             {
                 askLiveBtn.interactable = true;
                 askLiveRect.anchoredPosition = askNormal;
-                asdCd.enabled = false;
+                askCd.enabled = false;
                 // The red dot only shows when the player holds fewer than 10 lives, matching the
                 // limit checked on click.
                 var dot = DBCache.Inst.live.List.Count < 10;
@@ -318,10 +318,10 @@ namespace IxroLia
                 // The countdown text is redrawn once a second rather than every frame.
                 if (helpTimer <= 0)
                 {
-                    asdCd.text = UITool.FormatRemainTimeWithoutSecond(askTimeStamp);
+                    askCd.text = UITool.FormatRemainTimeWithoutSecond(askTimeStamp);
                     // An empty remaining-time string means the cooldown has passed, so the button
                     // is restored.
-                    if (asdCd.text == string.Empty)
+                    if (askCd.text == string.Empty)
                     {
                         InitAskBtn();
                         shouldCheckCd = false;

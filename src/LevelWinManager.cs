@@ -147,13 +147,13 @@ namespace IxroLia {
 					Cell targetCell = celllist[i];
 					Vector3 targetPos = LevelEntityManager.Instance.GetCellPos(targetCell);
 					float distance = Vector3.Distance(targetPos, midPosition);
-					EffectEntity ee = EffectManager.Instance.ShowEffect(GameEffectType.MOVECOUNT, null);
-					ee.transform.position = startPos;
+					EffectEntity effect = EffectManager.Instance.ShowEffect(GameEffectType.MOVECOUNT, null);
+					effect.transform.position = startPos;
 					// The flight time grows with distance: 160 units takes 0.075*160/80 = 0.15 s.
 					// Launches are spaced 0.2 s apart.
 					float duration = 0.075f * distance / 80f;
-					_remainingMovesSequence.Insert(0.2f * i, ee.transform.DOLocalMove(targetPos, duration).SetEase(Ease.OutSine).OnStart(StartToThrow).OnComplete(RayReached(targetCell, ee)));
-					ee.Play();
+					_remainingMovesSequence.Insert(0.2f * i, effect.transform.DOLocalMove(targetPos, duration).SetEase(Ease.OutSine).OnStart(StartToThrow).OnComplete(RayReached(targetCell, effect)));
+					effect.Play();
 				}
 
 				_explodeCoroutine = TaskManager.Instance.StartNormalCoroutine(WaitAndExplode(count));
@@ -208,7 +208,7 @@ namespace IxroLia {
 			ContinueWinAfterMovesLeft();
 		}
 
-		TweenCallback RayReached(Cell cell, EffectEntity pp) {
+		TweenCallback RayReached(Cell cell, EffectEntity ray) {
 			return () => {
 				// The count rises even when the cell turns out to hold no item.
 				_completeCount++;
@@ -240,7 +240,7 @@ namespace IxroLia {
 					// is destroyed afterwards.
 					cell.SetItem(item);
 				}
-				pp.ClearBind();
+				ray.ClearBind();
 			};
 		}
 

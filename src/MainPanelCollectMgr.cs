@@ -164,9 +164,9 @@ public class MainPanelCollectMgr : MonoBehaviour
                 parent.gameObject.SetActive(true);
                 collectItem.transform.SetParent(parent, true);
                 // Scatters the start point randomly by up to 70 on x and 30 on y around fromPos.
-                float array = Random.Range(-70f, 70f);
-                float arrayz = Random.Range(-30f, 30f);
-                (collectItem.transform as RectTransform).anchoredPosition3D = new Vector3(fromPos.x+array, fromPos.y+arrayz, 0f);
+                float offsetX = Random.Range(-70f, 70f);
+                float offsetY = Random.Range(-30f, 30f);
+                (collectItem.transform as RectTransform).anchoredPosition3D = new Vector3(fromPos.x+offsetX, fromPos.y+offsetY, 0f);
                 collectItem.transform.localScale = Vector3.one;
                 collectItem.transform.localScale = Vector3.one * 0.1f;
                 Sequence sequence = DOTween.Sequence();

@@ -42,23 +42,23 @@ namespace IxroLia
             // Price is stored in hundredths and formatted through GetHundredStr before the
             // currency suffix is appended.
             price.text = string.Format("{0}元", UITool.GetHundredStr(data.tt.Price));
-            bool ff = data.HaveFirstPayReward();
-            bool pp = data.tt.PayPresent > 0;
+            bool hasFirstPayReward = data.HaveFirstPayReward();
+            bool hasPayPresent = data.tt.PayPresent > 0;
             // The first-pay badge takes priority; the regular gift badge only shows when no
             // first-pay reward is pending.
-            first.SetActive(ff);
-            song.SetActive((!ff) && pp);
+            first.SetActive(hasFirstPayReward);
+            song.SetActive((!hasFirstPayReward) && hasPayPresent);
             lText.SetValue(data.tt.Diamond, "shangcheng_txt_");
             // Amounts over 999 get four or more digits, so the number is shrunk to 80% to fit the
             // slot.
             lText.gameObject.transform.localScale = data.tt.Diamond > 999 ? Vector3.one * 0.8f : Vector3.one;
             // The right number shows the first-pay bonus, else the regular gift, else it is
             // hidden.
-            if (ff) {
+            if (hasFirstPayReward) {
                 rText.SetValue(data.tt.FirstPresent, "shangcheng_txt_");
                 rText.gameObject.transform.localScale = data.tt.FirstPresent > 999 ? Vector3.one * 0.8f : Vector3.one;
             }
-            else if (pp) {
+            else if (hasPayPresent) {
                 rText.SetValue(data.tt.PayPresent, "shangcheng_txt_");
                 // Re-enabled here because an earlier refresh may have hidden it in the last
                 // branch.

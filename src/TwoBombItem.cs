@@ -122,7 +122,7 @@ namespace IxroLia
                     Item item = cell.curItem;
                     if (item.IsFakeItem()) continue;
                     // The jump delay is the distance outside a 3-cell margin on each axis. For
-                    // example, with cellRef at (4,4), cell (9,2) gives x=5-3=2, y=2-3→0, so dd=2.
+                    // example, with cellRef at (4,4), cell (9,2) gives x=5-3=2, y=2-3→0, so force=2.
                     // Cells within 3 on both axes get 0.
                     int x = Mathf.Abs(cell.X - cellRef.X);
                     int y = Mathf.Abs(cell.Y - cellRef.Y);
@@ -136,12 +136,12 @@ namespace IxroLia
                     {
                         y = 0;
                     }
-                    int dd = x + y;
-                    if (dd < 0)
+                    int force = x + y;
+                    if (force < 0)
                     {
-                        dd = 0;
+                        force = 0;
                     }
-                    AnimationManager.Instance.AppendJumpAnimation(item, dd, cell.Y);
+                    AnimationManager.Instance.AppendJumpAnimation(item, force, cell.Y);
                 }
             }
             yield return TaskManager.Instance.GetWaitForSecond(0.25f *GameSpeedManager.Instance.TimeScale);
