@@ -185,16 +185,16 @@ namespace IxroLia
 			index++; index = checkInvalid(rs, index, "item");
 			arrLen = (int)rs.ReadShort();
 			int[] item= new int[arrLen];
-			for (int __i__3920 = 0; __i__3920 < arrLen; __i__3920++) { 
-				item[__i__3920] = (int)rs.ReadInt();
+			for (int i = 0; i < arrLen; i++) { 
+				item[i] = rs.ReadInt();
 			}
 
 			// field itemnum:int[]
 			index++; index = checkInvalid(rs, index, "itemnum");
 			arrLen = (int)rs.ReadShort();
 			int[] itemnum= new int[arrLen];
-			for (int __i__3924 = 0; __i__3924 < arrLen; __i__3924++) { 
-				itemnum[__i__3924] = (int)rs.ReadInt();
+			for (int i = 0; i < arrLen; i++) { 
+				itemnum[i] = rs.ReadInt();
 			}
 
 			// field adPlay:int
