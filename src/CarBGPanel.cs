@@ -200,7 +200,7 @@ namespace IxroLia
             var confls = ConfLevelShow.Get(curLv);
             if (confls != null)
             {
-                bool hard = confls.diff == 1;
+                bool hard = confls.diff == LEVEL_DIFFICULT.HARD;
                 if (hard)
                 {
                     ChangeHardShow();

@@ -1368,7 +1368,7 @@ namespace IxroLia
 				Logger.Log("levelcfg", string.Format("没有找到关卡{0}的配置信息！", curLevel));
 				return null;
 			}
-			array[0] = (confLevelShow.diff == 1);
+			array[0] = (confLevelShow.diff == LEVEL_DIFFICULT.HARD);
 			array[1] = LevelManager.Instance.IsBossLevel();
 			return array;
 		}

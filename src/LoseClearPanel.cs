@@ -182,7 +182,7 @@ namespace IxroLia
             }
             // Only a diff of 1 counts as hard here. A missing config returns early and leaves
             // isHard as it was last set.
-            bool hasEp = confLevel.diff == 1;
+            bool hasEp = confLevel.diff == LEVEL_DIFFICULT.HARD;
             isHard.SetActive(hasEp);
 
             closedBtn.gameObject.SetActive(true);

@@ -551,7 +551,7 @@ namespace IxroLia
                 return;
             }
 
-            bool difficulty = conf.diff == (int)LEVEL_DIFFICULT.HARD;
+            bool difficulty = conf.diff == LEVEL_DIFFICULT.HARD;
             UITool.SetGoActive(difficulty, diffGo);
 
             bool isBoss = LevelManager.Instance.IsBossLevel();
