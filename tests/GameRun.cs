@@ -67,8 +67,7 @@ namespace Tests
                 UseShellExecute = false,
             };
             env?.Invoke(info);
-            var p = Process.Start(info);
-            return p;
+            return Process.Start(info);
         }
 
         /// <summary>A new user who has won level 1 on this server: the next Play with the returned dir enters the main hall.</summary>
