@@ -34,7 +34,7 @@ public class TurntableActData : IActivityNetData
 	{
 		get
 		{
-			return 4;
+			return ActivityConst.TURNTABLE;
 		}
 	}
 

@@ -12,8 +12,8 @@ namespace IxroLia
         /// </summary>
         public static void RegisteAll(Action<int, IActivityNetData> onRegist)
         {
-            onRegist((int)ActivityConst.ZJB_TASK, new ZJB_TaskData());
-            onRegist((int)ActivityConst.AdHub, new ADHubActData());
+            onRegist(ActivityConst.ZJB_TASK, new ZJB_TaskData());
+            onRegist(ActivityConst.AdHub, new ADHubActData());
             onRegist(ActivityConst.STAR, new StarActData());
             onRegist(ActivityConst.CAKE_TOWER, new CakeTowerActData());
             onRegist(ActivityConst.TURNTABLE, new TurntableActData());

@@ -15,7 +15,7 @@ public class BuffData : IActivityNetData
     {
         get
         {
-            return 6;
+            return ActivityConst.BUFF;
         }
     }
     public override string Name{ get{ return "BUFF"; } }
@@ -184,8 +184,8 @@ public class BuffData : IActivityNetData
     /// </summary>
     public override bool IsOrignalShow()
     {
-        var goldDoubleConf = ConfActivityShowOrClose.Get(6);
-        var lifeBuffConf = ConfActivityShowOrClose.Get(18);
+        var goldDoubleConf = ConfActivityShowOrClose.Get(ActivityConst.BUFF);
+        var lifeBuffConf = ConfActivityShowOrClose.Get(ActivityConst.BUFF_LIFE);
         return goldDoubleConf.clientOpen == 1 || lifeBuffConf.clientOpen == 1;
     }
 

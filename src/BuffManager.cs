@@ -34,13 +34,13 @@ namespace IxroLia
         public long GetBuffFinishTime(ActivityBuffId buff, int level = -1)
         {
             if (buff == ActivityBuffId.GoldDouble) {
-                var tmp = ConfActivityShowOrClose.Get(6);
+                var tmp = ConfActivityShowOrClose.Get(ActivityConst.BUFF);
                 if (tmp.clientOpen == 0) {
                     return -1;
                 }
             }
             else if (buff == ActivityBuffId.TiliUnlimited) {
-                var tmp = ConfActivityShowOrClose.Get(18);
+                var tmp = ConfActivityShowOrClose.Get(ActivityConst.BUFF_LIFE);
                 if (tmp.clientOpen == 0) {
                     return -1;
                 }

@@ -18,7 +18,7 @@ namespace IxroLia
         public List<int> seriesLevelList = new List<int>();    //连续关卡
         public List<int> stepList = new List<int>();    //每个等级对应的步数
 
-        public override int Id => 2;
+        public override int Id => ActivityConst.CAKE_TOWER;
         public override string Name
         {
             get { return "步步糕升"; }

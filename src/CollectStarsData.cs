@@ -12,7 +12,7 @@ namespace IxroLia
         {
             get
             {
-                return 7;
+                return ActivityConst.COLLECT_STARS;
             }
         }
 

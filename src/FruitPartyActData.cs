@@ -19,7 +19,7 @@ namespace IxroLia
         {
             get
             {
-                return 11;
+                return ActivityConst.FruitParty;
             }
         }
 

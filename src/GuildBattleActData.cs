@@ -115,7 +115,7 @@ namespace IxroLia
         public bool bRankChanged = false;
         public bool bQuitGuild = false;
 
-        public override int Id { get { return 13; } }
+        public override int Id { get { return ActivityConst.GuildBattle; } }
 
         public override string Name { get { return "公会大战"; } }
 

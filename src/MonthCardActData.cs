@@ -20,7 +20,7 @@ namespace IxroLia
 
         public override int Id
         {
-            get { return 19; }
+            get { return ActivityConst.MonthCard; }
         }
 
         public override string Name

@@ -16,7 +16,7 @@ namespace IxroLia
         public override int Id
         {
             // Activity id; keep it unique among activities.
-            get { return 17; }
+            get { return ActivityConst.Share; }
         }
 
         public override string Name

@@ -22,7 +22,7 @@ namespace IxroLia
 
         public override int Id
         {
-            get { return 5; }
+            get { return ActivityConst.SIGN7; }
         }
 
         public override string Name

@@ -25,7 +25,7 @@ namespace IxroLia
         {
             get
             {
-                return 1;
+                return ActivityConst.STAR;
             }
         }
 

@@ -11,7 +11,7 @@ namespace IxroLia
         {
             get
             {
-                return 9;
+                return ActivityConst.STAR_BOXES;
             }
         }
 

@@ -13,7 +13,7 @@ namespace IxroLia
         public bool waitMsg;
         public bool waitSign7 = false;
 
-        public override int Id { get { return 14; } }
+        public override int Id { get { return ActivityConst.WeekSign; } }
 
         public override string Name { get { return "每日签到"; } }
 
