@@ -91,7 +91,7 @@ namespace IxroLia
             UITool.SetGoActive(isLimit, imgLimit.gameObject);
             if (isLimit)
             {
-                imgLimitTime.text = ((1.0 * confItem.timeLimit) / 86400).ToString();
+                imgLimitTime.text = ((1.0 * confItem.timeLimit) / TimeUtil.SECOND_PERDAY).ToString();
                 // Forcing the fitters and layout group now sizes the badge in this frame rather
                 // than waiting for the next layout pass.
                 imgLimitTime.GetComponent<ContentSizeFitter>().SetLayoutHorizontal();

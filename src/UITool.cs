@@ -183,8 +183,8 @@ namespace IxroLia {
 		public static string FormatRemainTime (long timeStamp) {
 			tempStr = string.Empty;
 			int timer = (int)(timeStamp - TimeUtil.GetServerTime ());
-			int h = timer / 3600;
-			int r = timer % 3600;
+			int h = timer / TimeUtil.SECOND_PERHOUR;
+			int r = timer % TimeUtil.SECOND_PERHOUR;
 			//处理小时
 			if (h > 0) {
 				tempStr = string.Format ("{0}hour ", h);
@@ -208,8 +208,8 @@ namespace IxroLia {
 		public static string FormatRemainTimeWithoutSecond (long timeStamp) {
 			tempStr = string.Empty;
 			int timer = (int)(timeStamp - TimeUtil.GetServerTime ());
-			int h = timer / 3600;
-			int r = timer % 3600;
+			int h = timer / TimeUtil.SECOND_PERHOUR;
+			int r = timer % TimeUtil.SECOND_PERHOUR;
 			//处理小时
 			if (h > 0) {
 				tempStr = string.Format ("{0}小时 ", h);
