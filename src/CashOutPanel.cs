@@ -151,7 +151,7 @@ namespace IxroLia
             // Both side buttons can be pressed and show the first sprite only when the current
             // stage id is not 4.
             short curstage_id = StageManager.getInstance().GetCurrentStage().stageId;
-            bool isLockByStage = curstage_id != 4;
+            bool isLockByStage = curstage_id != StageManager.GAMEPLAY;
             int imageLockIndex = isLockByStage ? 0 : 1;
             UITool.SetIsRaycastTarget(rushBtn.gameObject, isLockByStage);
             UITool.SetIsRaycastTarget(taskBtn.gameObject, isLockByStage);

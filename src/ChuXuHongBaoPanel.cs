@@ -199,7 +199,7 @@ namespace IxroLia
         {
             // Stage 3 shows the withdraw layout, so only there does the text need rebuilding; the
             // full badge is refreshed on either layout.
-            if (StageManager.getInstance().CurrentStage.stageId == 3)
+            if (StageManager.getInstance().CurrentStage.stageId == StageManager.LEVEL2_STAGE)
             {
                 RefreshMain();
             }
@@ -293,7 +293,7 @@ namespace IxroLia
                 m_Param = (HongBaoParam) param;
                 m_GamePromptTxt.gameObject.SetActive(m_Param.needAd);
             }
-            if (StageManager.getInstance().CurrentStage.stageId == 3)
+            if (StageManager.getInstance().CurrentStage.stageId == StageManager.LEVEL2_STAGE)
             {
                 RefreshMain();
             }

@@ -213,11 +213,11 @@ namespace IxroLia
                 // 打开商城界面（选中购买物品）
                 var stageId = StageManager.getInstance().CurrentStage.stageId;
                 // Only stages 3 and 4 open the shop; in any other stage the click does nothing.
-                if(stageId == 3)
+                if(stageId == StageManager.LEVEL2_STAGE)
                 {
                     LogicHandler.mUIManager.ShowUI(531, m_ItemType, UICollection.EUIParentType.MainUI);
                 }
-                else if(stageId == 4)
+                else if(stageId == StageManager.GAMEPLAY)
                 {
                     LogicHandler.mUIManager.ShowUI(531, m_ItemType, UICollection.EUIParentType.UI2);
                 }

@@ -587,7 +587,7 @@ namespace IxroLia
             short stageId = StageManager.getInstance().GetCurrentStage().stageId;
 
             // Stage 4 is GAMEPLAY. Every other stage plays the map song.
-            if (stageId != (short)4)
+            if (stageId != StageManager.GAMEPLAY)
             {
                 // 背景 BGM 采用名称加载
                 m_SoundClipPools.GetSoundClip(instance.MapSong, delegate(SoundClip soundClip) {
@@ -684,7 +684,7 @@ namespace IxroLia
         {
             float currrentVolumn = 1;
             short stageId = StageManager.getInstance().GetCurrentStage().stageId;
-            if (stageId == (short)4)
+            if (stageId == StageManager.GAMEPLAY)
             {
                 // Counter values outside 0 to 2 keep volume 1.
                 switch (_songCounter)

@@ -50,7 +50,7 @@ namespace IxroLia
             {
                 // Stage id 4 puts the waiting panel on UITop2; every other stage uses MainUITop.
                 // The parent only applies when the panel is first created.
-                UICollection.EUIParentType parent = subStage.stageId == 4 ? UICollection.EUIParentType.UITop2 : UICollection.EUIParentType.MainUITop;
+                UICollection.EUIParentType parent = subStage.stageId == StageManager.GAMEPLAY ? UICollection.EUIParentType.UITop2 : UICollection.EUIParentType.MainUITop;
                 subStage.UIManager.ShowUI((short)StagePanelId.WaitingPanel, null, parent);
             }
             else
@@ -66,7 +66,7 @@ namespace IxroLia
             var subStage = StageManager.getInstance().CurrentStage;
             if (visible)
             {
-                UICollection.EUIParentType parent = subStage.stageId == 4 ? UICollection.EUIParentType.UITop2 : UICollection.EUIParentType.MainUITop;
+                UICollection.EUIParentType parent = subStage.stageId == StageManager.GAMEPLAY ? UICollection.EUIParentType.UITop2 : UICollection.EUIParentType.MainUITop;
                 subStage.UIManager.ShowUI((short)StagePanelId.WaitingADPanel, null, parent);
             }
             else
