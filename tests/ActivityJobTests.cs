@@ -215,7 +215,8 @@ namespace Tests
                 SetStreaks(dir);
                 output = GameRun.Play(dir, server, lines.ToArray());
             }
-            string hall = GameRun.Play(dir, server, "wait 6", "tap " + Acts + "cakeTowerBtn", "wait 1", "show UICamera/MainUI", "tap UICamera/MainUI/CakeTowerPanel/btnClose", "wait 1", "tap " + Acts + "fruitPartyBtn", "wait 1", "show UICamera/MainUI");
+            // The hall's opening flow gives level 4's welfare gift, then opens the 7-day sign-in, which is closed first.
+            string hall = GameRun.Play(dir, server, "wait 8", "tap UICamera/MainUI/Sign7Panel/Comp/Mask/Continter/Bg/btnClose", "wait 1", "tap " + Acts + "cakeTowerBtn", "wait 1", "show UICamera/MainUI", "tap UICamera/MainUI/CakeTowerPanel/btnClose", "wait 1", "tap " + Acts + "fruitPartyBtn", "wait 1", "show UICamera/MainUI");
             Assert.DoesNotContain("tap: ", hall);
             // The prepare panel shows the streak; the level starts with its reward: one extra move (cake tower) and a rocket (fruit party).
             Assert.Contains("icon [caketower_cake1]", output);
