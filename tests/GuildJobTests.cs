@@ -70,7 +70,11 @@ namespace Tests
             using var server = new GameServer();
             string a = GameRun.NewDataDir(), b = GameRun.NewDataDir();
             Task.WaitAll(Task.Run(() => GameRun.Play(a, server, LevelJobTests.WinFirstLevel)), Task.Run(() => GameRun.Play(b, server, LevelJobTests.WinFirstLevel)));
-            var created = GameRun.Play(a, server, Create("Bees"));
+            // The level raised on the create tab goes back to the opening level when the tab is opened again, so a level-2 player can join.
+            var create = Create("Bees").ToList();
+            create.InsertRange(create.IndexOf("tap " + Panel + "/noJoin/toggleGroup/createBtn") + 1, new[] { "tap " + Panel + "/noJoin/CreatePart/levelDes/rightBtn",
+                "tap " + Panel + "/noJoin/toggleGroup/searchBtn", "wait 1", "tap " + Panel + "/noJoin/toggleGroup/createBtn" });
+            var created = GameRun.Play(a, server, create.ToArray());
             Assert.Contains("CtsUnionInfo", created);
             var leader = Task.Run(() => GameRun.Play(a, server, "wait 5", TeamBtn, "wait 12", "show " + Panel + "/join/ChatPart",
                 "tap " + Panel + "/join/toggleGroup/rankBtn", "wait 1.5", "show " + Panel + "/join/RankPart"));
