@@ -48,6 +48,7 @@ namespace IxroLia
         private int cubeSoundNo;
 
         private CoroutineTask _afterAcco;
+        private float _songVolume = 1f;
         /// <summary>
         /// 音效剪辑缓存，包含当前关卡的音效文件
         /// </summary>
@@ -301,11 +302,14 @@ namespace IxroLia
 
            public IEnumerator reduceIsPlayCount()
         {
-            // Yielding here does not stop the method, so the counter can still be decremented
-            // below zero.
             if (isPlayCount == 0)
             {
                 yield return null;
+            }
+            // The loop ends once the counter is at zero; the next play restarts it.
+            if (isPlayCount <= 0)
+            {
+                yield break;
             }
             isPlayCount--;
 
@@ -583,7 +587,7 @@ namespace IxroLia
             short stageId = StageManager.getInstance().GetCurrentStage().stageId;
 
             // Stage 4 is GAMEPLAY. Every other stage plays the map song.
-            if (stageId != (short)4)
+            if (stageId != StageManager.GAMEPLAY)
             {
                 // 背景 BGM 采用名称加载
                 m_SoundClipPools.GetSoundClip(instance.MapSong, delegate(SoundClip soundClip) {
@@ -668,6 +672,7 @@ namespace IxroLia
             yield return TaskManager.Instance.GetWaitForSecond(AccoClipLength);
             // Waits one more frame after the clip length before resuming.
             yield return null;
+            instance.CurrentMusicSource.volume = instance._songVolume;
             instance.CurrentMusicSource.Play();
             yield break;
         }
@@ -679,7 +684,7 @@ namespace IxroLia
         {
             float currrentVolumn = 1;
             short stageId = StageManager.getInstance().GetCurrentStage().stageId;
-            if (stageId == (short)4)
+            if (stageId == StageManager.GAMEPLAY)
             {
                 // Counter values outside 0 to 2 keep volume 1.
                 switch (_songCounter)
@@ -722,6 +727,7 @@ namespace IxroLia
                 instance.CurrentMusicSource.loop = true;
                 instance.CurrentMusicSource.enabled = true;
                 instance.CurrentMusicSource.volume = volumn;
+                instance._songVolume = volumn;
                 instance.CurrentMusicSource.Play();
             });
         }

@@ -66,7 +66,8 @@ namespace IxroLia {
 		}
 
 		public static GameObject CreateAndSetParent (string childRes, Transform parent) {
-			var go = GameObject.Instantiate (AssetBundleManager.GetInstance ().LoadAsset (childRes, null, false) as GameObject);
+			var prefab = AssetBundleManager.GetInstance ().LoadAsset (childRes, null, false) as GameObject;
+			var go = prefab != null ? GameObject.Instantiate (prefab) : null;
 			if (go == null) {
 				Logger.LogError ("The childPrefab is null!");
 				return null;
@@ -182,8 +183,8 @@ namespace IxroLia {
 		public static string FormatRemainTime (long timeStamp) {
 			tempStr = string.Empty;
 			int timer = (int)(timeStamp - TimeUtil.GetServerTime ());
-			int h = timer / 3600;
-			int r = timer % 3600;
+			int h = timer / TimeUtil.SECOND_PERHOUR;
+			int r = timer % TimeUtil.SECOND_PERHOUR;
 			//处理小时
 			if (h > 0) {
 				tempStr = string.Format ("{0}hour ", h);
@@ -207,8 +208,8 @@ namespace IxroLia {
 		public static string FormatRemainTimeWithoutSecond (long timeStamp) {
 			tempStr = string.Empty;
 			int timer = (int)(timeStamp - TimeUtil.GetServerTime ());
-			int h = timer / 3600;
-			int r = timer % 3600;
+			int h = timer / TimeUtil.SECOND_PERHOUR;
+			int r = timer % TimeUtil.SECOND_PERHOUR;
 			//处理小时
 			if (h > 0) {
 				tempStr = string.Format ("{0}小时 ", h);
@@ -405,9 +406,9 @@ namespace IxroLia {
 				var t = layout.transform.GetChild (i).GetComponent<Image> ();
 				t.gameObject.name = i.ToString ();
 				t.gameObject.SetActive (true);
-				t.SetNativeSize ();
 				string picName = string.Format (artNumPrefix + "{0}{1}", num [i], num [i]);
 				ChangeImage (t, picName);
+				t.SetNativeSize ();
 			}
 			layout.SetLayoutHorizontal ();
 			layout.SetLayoutVertical ();

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Tests
 {
-    // J8, J10, J15, J19-J23: activities, mail and tasks, reached from the main hall after level 1 is won.
+    // Activities, mail and tasks, reached from the main hall after level 1 is won.
     public class ActivityJobTests
     {
         const string Home = "UICamera/UICanvas/MainPanel/HomePanel/";
@@ -215,7 +215,8 @@ namespace Tests
                 SetStreaks(dir);
                 output = GameRun.Play(dir, server, lines.ToArray());
             }
-            string hall = GameRun.Play(dir, server, "wait 6", "tap " + Acts + "cakeTowerBtn", "wait 1", "show UICamera/MainUI", "tap UICamera/MainUI/CakeTowerPanel/btnClose", "wait 1", "tap " + Acts + "fruitPartyBtn", "wait 1", "show UICamera/MainUI");
+            // The hall's opening flow gives level 4's welfare gift, then opens the 7-day sign-in, which is closed first.
+            string hall = GameRun.Play(dir, server, "wait 8", "tap UICamera/MainUI/Sign7Panel/Comp/Mask/Continter/Bg/btnClose", "wait 1", "tap " + Acts + "cakeTowerBtn", "wait 1", "show UICamera/MainUI", "tap UICamera/MainUI/CakeTowerPanel/btnClose", "wait 1", "tap " + Acts + "fruitPartyBtn", "wait 1", "show UICamera/MainUI");
             Assert.DoesNotContain("tap: ", hall);
             // The prepare panel shows the streak; the level starts with its reward: one extra move (cake tower) and a rocket (fruit party).
             Assert.Contains("icon [caketower_cake1]", output);

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests
 {
-    // J11-J14: guild (union) over HTTP and the guild WebSocket, guild skills, guild battle, team gift box.
+    // Guild (union) over HTTP and the guild WebSocket, guild skills, guild battle, team gift box.
     public class GuildJobTests
     {
         const string TeamBtn = "tap UICamera/UICanvas/MainPanel/buttomPanel/teamBtn/icon";
@@ -70,7 +70,11 @@ namespace Tests
             using var server = new GameServer();
             string a = GameRun.NewDataDir(), b = GameRun.NewDataDir();
             Task.WaitAll(Task.Run(() => GameRun.Play(a, server, LevelJobTests.WinFirstLevel)), Task.Run(() => GameRun.Play(b, server, LevelJobTests.WinFirstLevel)));
-            var created = GameRun.Play(a, server, Create("Bees"));
+            // The level raised on the create tab goes back to the opening level when the tab is opened again, so a level-2 player can join.
+            var create = Create("Bees").ToList();
+            create.InsertRange(create.IndexOf("tap " + Panel + "/noJoin/toggleGroup/createBtn") + 1, new[] { "tap " + Panel + "/noJoin/CreatePart/levelDes/rightBtn",
+                "tap " + Panel + "/noJoin/toggleGroup/searchBtn", "wait 1", "tap " + Panel + "/noJoin/toggleGroup/createBtn" });
+            var created = GameRun.Play(a, server, create.ToArray());
             Assert.Contains("CtsUnionInfo", created);
             var leader = Task.Run(() => GameRun.Play(a, server, "wait 5", TeamBtn, "wait 12", "show " + Panel + "/join/ChatPart",
                 "tap " + Panel + "/join/toggleGroup/rankBtn", "wait 1.5", "show " + Panel + "/join/RankPart"));
@@ -119,7 +123,7 @@ namespace Tests
             Assert.Contains("Text \"LIVE_FULL\"", collected);
         }
 
-        // J12: the skill tab shows the server's skill (duration, cooldown); receiving it starts the cooldown the
+        // The skill tab shows the server's skill (duration, cooldown); receiving it starts the cooldown the
         // claim button counts down, and a second claim is refused by the server (UNION_SKILL_CD_ERROR 1229).
         // Started again, the hall loads the player's skills (HTTP 1264): the countdown goes on and the skill's
         // rocket is thrown into level 2.
@@ -149,18 +153,26 @@ namespace Tests
             Assert.Contains("RocketItem(Clone)", again);
         }
 
-        // J13: the weekly guild battle button opens the ranking of unions with members, the own union with its rank reward.
+        // The weekly guild battle button opens the ranking of unions with members, the own union with its rank reward.
         [Fact]
         public void GuildBattleButtonShowsTheUnionsRankAndReward()
         {
+            const string setting = "UICamera/MainUI/SettingPanel";
             var output = LeaderPlays("Bees", "tap UICamera/MainUI/TeamPanel/TeamPanel_Open(Clone)/closeBtn", "wait 1",
+                "tap " + Acts + "/guildBattleBtn", "wait 1", "show UICamera/MainUI/GuildBattlePanel/WScrollView",
+                // After a switch of account the ranking is loaded again into the emptied lists.
+                "tap UICamera/MainUI/GuildBattlePanel/btnClose", "wait 0.5", "tap UICamera/UICanvas/MainPanel/TopBasicPanel/setting", "wait 0.5",
+                "tap " + setting + "/swichAccountBg", "wait 0.3", "tap " + setting + "/remindTip/bgMiddle/confirmBtn", "wait 6",
                 "tap " + Acts + "/guildBattleBtn", "wait 1", "show UICamera/MainUI/GuildBattlePanel/WScrollView");
             Assert.Contains("UnionBattleWRankRequest", output);
             Assert.Matches("row0\\s+rank\\s+rankImage1 \\[txt_rank_01\\]\\s+name \"Bees\"", output);
             Assert.Matches("reward\\s+bg \\[item_10\\]\\s+Number\\s+value \"500\"", output);
+            string again = output.Substring(output.IndexOf("DataBase Closed"));
+            Assert.DoesNotContain("Exception", again);
+            Assert.Matches("row0\\s+rank\\s+rankImage1 \\[txt_rank_01\\]\\s+name \"Bees\"", again);
         }
 
-        // J14: the daily team gift box button opens the union's box: its name, the stars collected of the target, the time left.
+        // The daily team gift box button opens the union's box: its name, the stars collected of the target, the time left.
         // With stars won today the member has a rank, and the box opens on its ranked members (TeamGiftBoxRankPanel).
         [Fact]
         public void TeamGiftBoxButtonShowsTheUnionsBox()
