@@ -21,17 +21,17 @@ namespace IxroLia
         public override void Process()
         {
             var actData = ActData.Get<CakeTowerActData>();
-            // When there is no reward the finish callback fires right away, but the 0.9-second
-            // coroutine still starts in both branches and fires the callback a second time.
+            // When there is no reward the finish callback fires right away; otherwise the
+            // 0.9-second coroutine fires it after the button animation.
             if (actData.IsDisplay() && actData.HasReward)
             {
                 this.crownActBtn.EnableAnim(true);
+                TaskManager.Instance.StartNormalCoroutine(this.waitAnimOver());
             }
             else if (this.finishCallBack != null)
             {
                 this.finishCallBack(false);
             }
-            TaskManager.Instance.StartNormalCoroutine(this.waitAnimOver());
         }
 
         private IEnumerator waitAnimOver()
