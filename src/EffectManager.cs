@@ -607,13 +607,15 @@ namespace IxroLia
         }
         /// <summary>
         /// Reuses an idle entity of the type when one is queued, otherwise builds a new one from
-        /// the cached prefab. The pool only grows: entities are never destroyed here.
+        /// the cached prefab. The pool only grows: entities are never destroyed here. A type that
+        /// was never loaded gives null.
         /// </summary>
         public EffectEntity GetEffect(GameEffectType effectType)
         {
             if (!cachedEffects.ContainsKey((int)effectType))
             {
                 Debug.LogError("no eff for item: " + effectType);
+                return null;
             }
             Queue<EffectEntity> queue = cachedEffects[(int)effectType];
             if (queue != null && queue.Count > 0)
