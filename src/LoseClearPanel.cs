@@ -27,6 +27,7 @@ namespace IxroLia
         Image[] levelImgs;
         Image chineseLevelStage;
         RectTransform bgRect;
+        Vector2 bgPosition;
 
         GameObject blockImgGo;
 
@@ -121,6 +122,7 @@ namespace IxroLia
 
             // 限时任务
             bgRect = GetUIComponentByPath<RectTransform>("bg");
+            bgPosition = bgRect.anchoredPosition;
 
             limitGo = GetGameObjectByPath("bg1");
             limitedShow = Make<LimitedTaskShow>("bg1/Task");
@@ -382,8 +384,8 @@ namespace IxroLia
                 return;
             }
             hasClicked = true;
-            // Turns off raycasts on the retry button for the press animation. OnShow and
-            // PlayPopupInAnimation turn them back on.
+            // Turns off raycasts on the retry button for the press animation. OnShow,
+            // PlayPopupInAnimation and the out-of-lives path turn them back on.
             retryBtnImage.raycastTarget = false;
             if (btnPingPongTween != null)
             {
@@ -400,9 +402,10 @@ namespace IxroLia
                     // both need network. Offline, it needs enough lives.
                     if (!CheckIsInBuff() && !CheckIsInInfiniteLife() && Bag.Inst.GetItemCount(EItemType.Life) < PackagedParam.LifeLevelCost())
                     {
-                        // Clears the flag because the panel stays open. Otherwise the player could
-                        // never press retry again after buying lives.
+                        // Clears the flag and turns raycasts back on because the panel stays open.
+                        // Otherwise the player could never press retry again after buying lives.
                         hasClicked = false;
+                        retryBtnImage.raycastTarget = true;
                         if (LevelManager.Instance.LevelEnterType == LevelEnterType.Normal)
                         {
                             if (TutorialDataManager.NeedTutorialOnce(ETutorialOnceType.Send_InfiniteLifeTutorial))
@@ -489,6 +492,8 @@ namespace IxroLia
         {
             if (limitedShow.HasTask())
             {
+                UITool.SetGoActive(true, limitGo);
+                bgRect.anchoredPosition = bgPosition;
                 limitedShow.Show();
             }
             else
