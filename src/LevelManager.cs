@@ -665,6 +665,7 @@ namespace IxroLia
 			RandomSolidItemManger.Instance.Reset();
 			RatHoleManager.Instance.Reset();
 			CellEntity.hasPlaySound = false;
+			MoleHouseItem.MoleHouseList.Clear();
 			BallonItemEntity.hasPlaySound = false;
 			// InitBoss depends on SceneData already holding the new level's type and boss data.
 			this.InitBoss();
