@@ -636,6 +636,13 @@ namespace IxroLia {
 						int ltIndex = tIndex - 1;
 						entity.HasLeftTop = (ltIndex < len&&pathIndexes.Contains (ltIndex));
 					}
+
+					if (isEnd) {
+						entity.HasRightTop = false;
+					} else {
+						int rtIndex = tIndex + 1;
+						entity.HasRightTop = (rtIndex < len&&pathIndexes.Contains (rtIndex));
+					}
 				}
 			}
 

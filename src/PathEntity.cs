@@ -14,6 +14,7 @@ namespace IxroLia
         public bool HasRightDown;
         public bool HasTop;
         public bool HasLeftTop;
+        public bool HasRightTop;
 
         /// <summary>
         /// The array is sized with MaxRenderCount, one slot for each Border1..Border9 child.
@@ -39,7 +40,7 @@ namespace IxroLia
         private void InitState()
         {
             CurIndex = 0;
-            HasDown = HasLeft = HasLeftDown = HasRight = HasRightDown = HasTop = HasLeftTop = false;
+            HasDown = HasLeft = HasLeftDown = HasRight = HasRightDown = HasTop = HasLeftTop = HasRightTop = false;
         }
 
         public void Init()

@@ -27,8 +27,8 @@ namespace IxroLia
                 //边界渲染
                 if (!pathEntity.HasRight)//没有右边邻居
                 {
-                    // This inner check repeats !HasRight, so slot 9 depends only on HasTop here.
-                    if(pathEntity.HasRight == false && pathEntity.HasTop == false)
+                    // A top-right diagonal neighbour fills this corner as its slot 1.
+                    if(pathEntity.HasRightTop == false && pathEntity.HasTop == false)
                     {
                         //填充右上无边
                         pathEntity.FillBorderSpace(9, BorderImages[8]);
