@@ -144,10 +144,10 @@ namespace IxroLia
 					data.m_RewardImg = "P_chuizi";
 					break;
 				case EItemType.Anvil:
-					data.m_RewardImg = "P_shose";
+					data.m_RewardImg = "p_chengtuo";
 					break;
 				case EItemType.BoxingGlove:
-					data.m_RewardImg = "p_chengtuo";
+					data.m_RewardImg = "P_shose";
 					break;
 				case EItemType.BeforePlayThreeStep:
 					data.m_RewardImg = "p_three";

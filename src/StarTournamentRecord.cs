@@ -96,10 +96,10 @@ namespace IxroLia
                         UITool.ChangeImage(rewardImg, "P_chuizi");
                         break;
                     case EItemType.Anvil:
-                        UITool.ChangeImage(rewardImg, "P_shose");
+                        UITool.ChangeImage(rewardImg, "p_chengtuo");
                         break;
                     case EItemType.BoxingGlove:
-                        UITool.ChangeImage(rewardImg, "p_chengtuo");
+                        UITool.ChangeImage(rewardImg, "P_shose");
                         break;
                     case EItemType.BeforePlayThreeStep:
                         UITool.ChangeImage(rewardImg, "p_three");
