@@ -81,6 +81,17 @@ namespace IxroLia
 
                 isHighLightCell = false;
 
+                // minCellGo and maxCellGo are the first and last cell entity, highlighted or not;
+                // the mask layout below depends on both.
+                if (i == 0)
+                {
+                    minCellGo = tempGC;
+                }
+                if (i == cellEntitys.Length - 1)
+                {
+                    maxCellGo = tempGC;
+                }
+
                 //存储需要打亮的cell和最小、最大的cell
                 for (int j = 0; j < highLightCellArray.Length; j += 2)
                 {
@@ -99,20 +110,6 @@ namespace IxroLia
                     prefabModel.selfImage.enabled = false;
 
                     cellMatrix[cellEntitys[i].curCell.X][cellEntitys[i].curCell.Y] = tempGC;
-                }
-                else
-                {
-                    // minCellGo and maxCellGo are set only when the first or last cell entity is
-                    // not highlighted. If either is highlighted, the field keeps an earlier value
-                    // or stays null, and the mask layout below depends on both.
-                    if (i == 0)
-                    {
-                        minCellGo = tempGC;
-                    }
-                    if (i == cellEntitys.Length - 1)
-                    {
-                        maxCellGo = tempGC;
-                    }
                 }
 
 
