@@ -598,6 +598,7 @@ namespace IxroLia
             GameEventManager.Instance.UnRegisterEvent(GameEvent.GAME_RETRYPLAY, OnRetryPlay);
             GameEventManager.Instance.UnRegisterEvent(GameEvent.ShowButton, ShowButton);
             GameEventManager.Instance.UnRegisterEvent(GameEvent.HideButton, HidenButton);
+            Singleton.Instance.RemoveClientHandler(UIEventDefine.HongBaoYuEChange, RefreshRedMoney);
         }
 
         private void OnShowGoalEvent(int tempParam)

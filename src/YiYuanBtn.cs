@@ -20,6 +20,12 @@ public class YiYuanBtn : GameUIComponent
         Refresh();
     }
 
+    public override void Dispose()
+    {
+        Singleton.Instance.RemoveClientHandler(UIEventDefine.RefreshYiYuanBtn, Refresh);
+        base.Dispose();
+    }
+
     /// <summary>
     /// The button is shown only when the network is reachable, the offer exists and can still be
     /// bought, the config row has clientOpen 1, and the level is at least the opening level.
