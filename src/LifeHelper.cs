@@ -168,6 +168,9 @@ namespace IxroLia
         public int GetLeftTime()
         {
             int returnLeftTime = 0;
+            // The bag sync at the hall's start writes the server's count and time into the bag,
+            // so the time is read from there, not from the copy taken when this helper was made.
+            lastLifeSpendDate = Bag.Inst.GetLongItemData(EItemType.Life);
             int diffValue = (int) (TimeUtil.GetSyncEndServerTime() - lastLifeSpendDate);
             int needAddLifeValue = 0;
 
@@ -181,9 +184,9 @@ namespace IxroLia
             if (needAddLifeValue > 0)
             {
                 returnLeftTime = (int) TimeSpan.FromSeconds(diffValue%recoverCD).TotalSeconds;
-                // Moves the timer start forward by one CD only, even when several periods have
-                // passed.
-                float needRecoverTime = diffValue - (float) recoverCD;
+                // Moves the timer start forward by every period credited, keeping the part of the
+                // current one that has passed.
+                float needRecoverTime = diffValue % recoverCD;
 
                 lastLifeSpendDate = TimeUtil.GetSyncEndServerTime() - Convert.ToInt64(needRecoverTime);
                 DBCache.Inst.bag.AddItemCount(EItemType.Life, needAddLifeValue,"体力自我恢复");

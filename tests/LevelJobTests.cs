@@ -186,6 +186,24 @@ namespace Tests
         }
 
         [Fact]
+        public void LivesRecoveredWhileAwayAreCreditedOnceInTheHall()
+        {
+            using var server = new GameServer();
+            string dir = GameRun.KnownUser(server);
+            // One life, its recovery begun two and a half periods (LifeRecoverCD, 1800 s) ago, as the last session sent it (operation 4).
+            long start = System.DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 4500;
+            foreach (string db in System.IO.Directory.GetFiles(dir, "privenia_tap_db_*.db"))
+                using (var c = new SQLite.SQLiteConnection(db))
+                {
+                    c.Execute("update tb_bag set Amount = 1, Data = ? where Id = ?", start.ToString(), (int)EItemType.Life);
+                    c.Execute("insert into tb_gameLog (Id, OpType, Param1, Param2, Param3, Param4) values (100000, 4, 1, ?, 0, 0)", start);
+                }
+            string output = GameRun.Play(dir, server, "wait 11", "show " + Heart);
+            // Two lives for the two whole periods, also after the hall's bag sync; the next runs from the half period left.
+            Assert.Matches("count \"3\"\n  time \"1[34]:\\d\\d\"", output);
+        }
+
+        [Fact]
         public void ALifeSpentOnLevelFiveIsMissingInTheHallAfterTheLoss()
         {
             using var server = new GameServer();
