@@ -34,8 +34,8 @@ namespace IxroLia
 
 
         /// <summary>
-        /// Registering an id a second time does nothing. LOBBY_STAGE stores a null stage, which
-        /// EnterStage would later dereference.
+        /// Registering an id a second time does nothing. LOBBY_STAGE has no stage and is not stored,
+        /// so EnterStage logs it as not found.
         /// </summary>
         public void registerStage(short stageId)
         {
@@ -51,7 +51,7 @@ namespace IxroLia
                         stage = new LoadingStage(stageId);
                         break;
                     case StageManager.LOBBY_STAGE:
-                        break;
+                        return;
                     case StageManager.LEVEL2_STAGE:
                         stage = new Level2Stage(stageId);
                         break;
